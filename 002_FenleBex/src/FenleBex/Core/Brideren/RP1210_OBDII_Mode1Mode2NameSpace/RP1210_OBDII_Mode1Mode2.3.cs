@@ -1,0 +1,349 @@
+using static FenleBex.Core.Brideren.Utilities;
+
+namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
+{
+    public partial class RP1210_OBDII_Mode1Mode2
+    {
+        /// <summary>
+        /// Reads two big-endian 16-bit values from the reply: bytes 0-1 give the first sub-value
+        /// and bytes 2-3 the second, so b must hold at least four bytes from offset 0. Both are
+        /// scaled only, with no offset, so a raw zero shows as zero.
+        /// </summary>
+        private void DecodeScaledPair1( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            // Unpacked MSB first, so bytes 0x01 0x2C give 300 before scaling; an unscaled maximum
+            // of 0xFFFF is 65535.
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] =
+                string.Format( "B", new object[] { });
+
+            // Each value is formatted as the number, a space, then the unit text, using the
+            // current culture's number format, so the decimal separator can differ between
+            // devices.
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] =
+                string.Format( "{0} {1}", v2, "2");
+
+            // Set only after both slots are filled, so a consumer reading ucNumSubPIDs sees two
+            // filled entries; an exception from a short buffer leaves this count unchanged.
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and scaling as DecodeScaledPair1: two big-endian words at offsets 0 and 2,
+        /// each multiplied by its own scale factor.
+        /// </summary>
+        private void DecodeScaledPair2( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and scaling as DecodeScaledPair1; only the method name tells the handlers
+        /// apart.
+        /// </summary>
+        private void DecodeScaledPair3( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and scaling as DecodeScaledPair1.
+        /// </summary>
+        private void DecodeScaledPair4( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and scaling as DecodeScaledPair1.
+        /// </summary>
+        private void DecodeScaledPair5( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and scaling as DecodeScaledPair1.
+        /// </summary>
+        private void DecodeScaledPair6( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and scaling as DecodeScaledPair1.
+        /// </summary>
+        private void DecodeScaledPair7( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// The second value uses ThirdScaleFactor and then has 128 subtracted, so it can be
+        /// negative. A raw 0 always shows as -128, whatever the factor. The first value is scaled
+        /// only, as in the DecodeScaledPair handlers.
+        /// </summary>
+        private void DecodeOffsetPair1( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            // Order matters: the scale is applied before the offset. With a factor of 1, raw 200
+            // gives 72; subtracting first and then scaling would give a different result for any
+            // factor other than 1.
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            // This handler's second unit text differs from the other handlers'; the formatting
+            // itself is unchanged.
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "TTT2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout as DecodeOffsetPair1: the first word is scaled, the second is scaled and
+        /// then reduced by 128.
+        /// </summary>
+        private void DecodeOffsetPair2( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and offset as DecodeOffsetPair1.
+        /// </summary>
+        private void DecodeOffsetPair3( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and offset as DecodeOffsetPair1.
+        /// </summary>
+        private void DecodeOffsetPair4( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and offset as DecodeOffsetPair1.
+        /// </summary>
+        private void DecodeOffsetPair5( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and offset as DecodeOffsetPair1; this handler's first unit text differs from
+        /// the others'.
+        /// </summary>
+        private void DecodeOffsetPair6( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "VVV1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and offset as DecodeOffsetPair1.
+        /// </summary>
+        private void DecodeOffsetPair7( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+        /// <summary>
+        /// Same layout and offset as DecodeOffsetPair1, with the same second unit text as
+        /// DecodeOffsetPair1.
+        /// </summary>
+        private void DecodeOffsetPair8( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        {
+
+
+            double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
+            double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
+                         ThirdScaleFactor) - 128;
+
+
+            c.szSubPIDDescription[0] = string.Format( "A", new object[] { });
+            c.szSubPIDDescription[1] = string.Format( "B", new object[] { });
+
+            c.szValueBinary[0] = string.Format( "{0} {1}", v1, "1");
+            c.szValueBinary[1] = string.Format( "{0} {1}", v2, "TTT2");
+
+            c.ucNumSubPIDs = 2;
+
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+#nullable enable
+using System;
+using System.Threading.Tasks;
+using MvvmCross.Commands;
+
+namespace FenleBex.Core.Helpers
+{
+    /// <summary>
+    /// MvxAsyncCommand with this app's constructor shape. The base receives the literal true, not
+    /// allowConcurrentExecutions.
+    /// </summary>
+    public class EvranoAsyncCommand : MvxAsyncCommand
+    {
+        public EvranoAsyncCommand(Func<Task> execute, Func<bool>? canExecute = null, bool allowConcurrentExecutions = false)
+            : base(execute, canExecute, true)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+public static partial class VmrsCodes
+{
+    public static readonly CodeDescription[] VMRSList;
+
+    /// <summary>
+    /// Case-insensitive only if every stored szCode is upper case; input is upper-cased but table
+    /// entries are compared as stored.
+    /// </summary>
+    public static bool LookupVMRSCode(string szVMRSCode, out string szVMRSDescription)
+    {
+        // Set before upper-casing so an unknown code echoes the caller's original spelling.
+        szVMRSDescription = string.Format("Error VMRS {0}", szVMRSCode);
+        szVMRSCode = szVMRSCode.ToUpper();
+        for (int i = 0; i < VMRSList.Length; i++)
+        {
+            if (string.Compare(szVMRSCode, VMRSList[i].szCode) == 0)
+            {
+                szVMRSDescription = VMRSList[i].szDescription;
+                return true;
+            }
+        }
+        return false;
+    }
+}

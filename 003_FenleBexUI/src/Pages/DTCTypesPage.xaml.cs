@@ -1,0 +1,26 @@
+using FenleBex.UI.ViewModels;
+
+using MvvmCross.Forms.Views;
+using MvvmCross.Ioc;
+using MvvmCross.Localization;
+using MvvmCross.Logging;
+using MvvmCross.Navigation;
+using MvvmCross.UI;
+
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FenleBex.UI.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DTCTypesPage : MvxContentPage
+    {
+        public DTCTypesPage()
+        {
+            // Builds the compiled XAML; its LearnMoreCommand and DataSource bindings resolve only
+            // once MvvmCross sets the view model.
+            InitializeComponent();
+        }
+    }
+}
