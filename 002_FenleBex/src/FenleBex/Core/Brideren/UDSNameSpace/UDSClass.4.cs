@@ -7,14 +7,6 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
 {
 	public partial class UDSClass
 	{
-		public static byte UDS_0x19_0x14_reportDTCFaultDetectionCounter;
-
-		public static byte UDS_0x19_0x15_reportDTCWithPermanentStatus;
-
-		public static byte UDS_0x19_0x42_reportWWHOBDDTCByMaskRecord;
-
-		public static byte UDS_0x19_0x55_reportWWHOBDDTCWithPermanentStatus;
-
 		public short GetDTCFaultDetectionCounter_0x19_0x14(short nClientID, byte ucCANChan, eUDSDTCType eDTCType, byte ucTargetAddress, int iNumSecsForUDSRead, out string szOut)
 		{
 			byte[] buffer = new byte[4105];

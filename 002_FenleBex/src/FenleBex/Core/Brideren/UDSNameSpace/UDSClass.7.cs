@@ -3,59 +3,6 @@ namespace FenleBex.Core.Brideren.UDSNameSpace;
 public partial class UDSClass
 {
 	/// <summary>
-	/// One row of NRCList. Since this is a struct, assigning NRCList[i] to a local makes a copy,
-	/// and changing the copy leaves the table unchanged. Writing NRCList[i].Name = ... changes the
-	/// array slot itself. A default(NegativeResponse) has Code 0 and null strings. Every one of the
-	/// 256 slots here is filled explicitly, so none holds that default.
-	/// </summary>
-	public struct NegativeResponse
-	{
-		/// <summary>
-		/// Repeats the entry's array index. It must stay equal to that index, or a lookup by
-		/// position will disagree with the code stored in the row.
-		/// </summary>
-		public byte Code;
-
-		/// <summary>
-		/// A short mnemonic that is not unique across the table. "SI_REJ" appears at 1 and 50,
-		/// "RDR_REJ" at 65 and 72, "DI_REJ" at 86 and 212, and "PD_REJ" at 186 and 231. A search by
-		/// Name can therefore match more than one code. Some names contain spaces or an '=' ("FLASH
-		/// DRIVER_REJ", "RC = IBS_REJ", " V IMM" with a leading space), so trimming them before
-		/// comparing will not match the stored text.
-		/// </summary>
-		public string Name;
-
-		/// <summary>
-		/// Display text for the code. The same text can appear under several codes, for example
-		/// "Access Denied" at 17 and 62, and "Unknown NRC" at 254 and 255. The text at 106 is
-		/// empty. Entries 122, 134 and 135 contain a '\n', which shows as a line break in any label
-		/// that displays them.
-		/// </summary>
-		public string szNRCDescription;
-	}
-
-	/// <summary>
-	/// One row of DTCFailureSubTypeArray, pairing a sub-type byte with its text. It has the same
-	/// struct copy rules as NegativeResponse: changes must go through the array element, not a
-	/// local copy.
-	/// </summary>
-	public struct DTCFailureSubType
-	{
-		/// <summary>
-		/// Equal to this row's index in DTCFailureSubTypeArray, so
-		/// DTCFailureSubTypeArray[b].ucSubType == b for every byte b.
-		/// </summary>
-		public byte ucSubType;
-
-		/// <summary>
-		/// Display text for the sub-type byte. The same text recurs at many positions: "Open
-		/// Circuit" at 16, 37, 43, 62 and 170, and "No Sub Type Information" at 79, 157, 171, 175
-		/// and others. This means a description cannot be mapped back to a single sub-type byte.
-		/// </summary>
-		public string szSubTypeDescription;
-	}
-
-	/// <summary>
 	/// These are service identifiers. Each name carries the byte in hex, and the initializer gives
 	/// the same value in decimal: 0x10 = 16, 0x2E = 2×16+14 = 46, 0x87 = 8×16+7 = 135. Code reads
 	/// only the decimal value, so the two must agree when a constant is added. These are static
