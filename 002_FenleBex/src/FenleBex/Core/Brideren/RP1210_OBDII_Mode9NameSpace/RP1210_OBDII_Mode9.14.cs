@@ -1,25 +1,7 @@
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 {
-	public class RP1210_OBDII_Mode9
+	public partial class RP1210_OBDII_Mode9
 	{
-		/// <summary>
-		/// Parameterless struct constructors are not allowed in C# 7.3, so the dummy optional
-		/// argument gives a way to initialize fields; default(Mode9INFOTYPE) still leaves
-		/// szDescription null.
-		/// </summary>
-		public struct Mode9INFOTYPE
-		{
-			public byte ucINFOTYPE;
-
-			public string szDescription;
-
-			public Mode9INFOTYPE(int iUnused = 0)
-			{
-				ucINFOTYPE = 0;
-				szDescription = "";
-			}
-		}
-
 		public struct RP1210_OBDII_Mode9INFOTYPERecord
 		{
 			public uint ulECM;

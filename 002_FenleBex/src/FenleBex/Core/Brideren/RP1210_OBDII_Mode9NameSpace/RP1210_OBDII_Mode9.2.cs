@@ -1,10 +1,13 @@
 using System;
 using FenleBex.Core.Brideren.RP1210NameSpace;
+using FenleBex.Core.Brideren.GlobalsNameSpace;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 {
     public partial class RP1210_OBDII_Mode9
     {
+        private GlobalsClass Obd2Session => globals;
+
         /// <summary>
         /// Function Name:  RequestAllMode9SupportedINFOTYPEs
         /// Description:  Requests each supported Mode 9 INFOTYPE from every active OBD-II ECM, decodes

@@ -1,6 +1,5 @@
 using System;
 using FenleBex.Core.Services;
-using FenleBex.Core.Services.ViewModel;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 {

@@ -1,7 +1,5 @@
 using System;
 
-using FenleBex.Core.Brideren.GlobalNameSpace;
-using FenleBex.Core.Brideren.UtilitiesNameSpace;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 {

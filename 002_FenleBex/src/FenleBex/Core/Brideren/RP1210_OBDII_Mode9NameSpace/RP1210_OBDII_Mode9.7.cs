@@ -1,5 +1,3 @@
-using FenleBex.Core.Brideren.GeneralNameSpace;
-using FenleBex.Core.Brideren.NameSpace;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 {
