@@ -1,10 +1,5 @@
-using FenleBex.Core.Brideren.RP121032Namespace;
 using Acr.UserDialogs;
-using FenleBex.Core.Brideren.CustomPIDNamespace;
 using System;
-using FenleBex.Core.Brideren.HAL30InterfaceNamespace;
-using FenleBex.Core.Brideren.SASecurity;
-using static FenleBex.Core.Brideren.RP121032Namespace.J2534Wrapper;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {

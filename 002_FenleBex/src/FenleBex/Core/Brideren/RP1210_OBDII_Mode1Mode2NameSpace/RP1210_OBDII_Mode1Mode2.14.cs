@@ -1,6 +1,3 @@
-using FenleBex.Core.Brideren.BriderenObd.Mode1Objects;
-using FenleBex.Core.Brideren.BriderenObd.Mode2Objects;
-
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
     public partial class RP1210_OBDII_Mode1Mode2
@@ -12,7 +9,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// </summary>
         /// <param name="b"></param>
         /// <param name="c"></param>
-        private void DecodeMonitorStatusSinceDtcsCleared(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeMultiValuePidA(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             // Byte 0 holds eight flag bits, and each mask-and-shift reduces one of them to 0 or 1.
             // The reads below go up to b[16], so b must hold at least 17 bytes or an index
@@ -82,7 +79,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// </summary>
         /// <param name="b"></param>
         /// <param name="c"></param>
-        private void DecodeMonitorStatusThisDriveCycle(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeMultiValuePidB(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             // Flags come from three bytes: bits 0-3 of byte 0, bits 0-1 of byte 1 and bits 0-1 of
             // byte 4. With the two-byte read at offset 5, b must hold at least 7 bytes.
@@ -131,7 +128,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// </summary>
         /// <param name="b"></param>
         /// <param name="c"></param>
-        private void DecodeRpmAndTorque(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeMultiValuePidC(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             // Bit 6 of byte 0 is tested, and a 0 in this bit is shown as Supported.
             byte Mode2Supported = (byte)((b[0] & 0x40) >> 6);

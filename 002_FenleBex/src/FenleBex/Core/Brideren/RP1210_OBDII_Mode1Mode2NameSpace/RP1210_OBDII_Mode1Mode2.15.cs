@@ -1,5 +1,3 @@
-using FenleBex.Core.iOS.Implementations;
-
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
     public partial class RP1210_OBDII_Mode1Mode2
@@ -9,7 +7,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// arrays on c need at least three slots. The results are written into the caller's record
         /// through c.
         /// </summary>
-        private void DecodeFuelSystemStatusPid(byte[] b, ref RP1210_OBDII_Mode1Mode2.RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeMultiValuePidD(byte[] b, ref RP1210_OBDII_Mode1Mode2.RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             c.szSubPIDDescription[0] = "Fuel Injection System Status (01- 04)";
             c.szSubPIDDescription[1] = "Fuel Injection System Status (05-08)";

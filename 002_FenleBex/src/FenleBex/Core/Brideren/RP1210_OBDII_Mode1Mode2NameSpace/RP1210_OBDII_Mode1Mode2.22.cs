@@ -10,7 +10,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 		/// Copies only the definition fields; sub-parameter count, value arrays and module id in
 		/// the record are left as they were. Always returns true.
 		/// </summary>
-		private bool CopyPIDDefinition(byte pid, ref RP1210_OBDII_Mode1Mode2PIDRecord record)
+		private bool LookupPidRecord(byte pid, ref RP1210_OBDII_Mode1Mode2PIDRecord record)
 		{
 			record.ucPID = PIDLookupTable[pid].ucPID;
 			record.usPIDLen = PIDLookupTable[pid].usPIDLen;

@@ -3,7 +3,7 @@ using FenleBex.Core.Brideren.J1939NameSpace;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
-    public class RP1210_OBDII_Mode1Mode2
+    public partial class RP1210_OBDII_Mode1Mode2
     {
         /// <summary>
         /// eUnused is 0, so a zeroed value reads as unused rather than in range.

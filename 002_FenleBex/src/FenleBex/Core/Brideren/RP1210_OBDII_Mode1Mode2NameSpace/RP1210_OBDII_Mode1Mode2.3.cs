@@ -9,7 +9,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// and bytes 2-3 the second, so b must hold at least four bytes from offset 0. Both are
         /// scaled only, with no offset, so a raw zero shows as zero.
         /// </summary>
-        private void DecodeScaledPair1( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairB( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -37,10 +37,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and scaling as DecodeScaledPair1: two big-endian words at offsets 0 and 2,
+        /// Same layout and scaling as DecodeTwoByteScaledPairB: two big-endian words at offsets 0 and 2,
         /// each multiplied by its own scale factor.
         /// </summary>
-        private void DecodeScaledPair2( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairC( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -59,10 +59,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and scaling as DecodeScaledPair1; only the method name tells the handlers
+        /// Same layout and scaling as DecodeTwoByteScaledPairB; only the method name tells the handlers
         /// apart.
         /// </summary>
-        private void DecodeScaledPair3( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairD( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -81,9 +81,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and scaling as DecodeScaledPair1.
+        /// Same layout and scaling as DecodeTwoByteScaledPairB.
         /// </summary>
-        private void DecodeScaledPair4( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairE( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -102,9 +102,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and scaling as DecodeScaledPair1.
+        /// Same layout and scaling as DecodeTwoByteScaledPairB.
         /// </summary>
-        private void DecodeScaledPair5( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairF( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
             double v2 = UnPackTwoByteIntegerMSB( b, 2) * SecondScaleFactor;
@@ -121,9 +121,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and scaling as DecodeScaledPair1.
+        /// Same layout and scaling as DecodeTwoByteScaledPairB.
         /// </summary>
-        private void DecodeScaledPair6( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairG( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -142,9 +142,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and scaling as DecodeScaledPair1.
+        /// Same layout and scaling as DecodeTwoByteScaledPairB.
         /// </summary>
-        private void DecodeScaledPair7( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeTwoByteScaledPairH( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -165,9 +165,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// <summary>
         /// The second value uses ThirdScaleFactor and then has 128 subtracted, so it can be
         /// negative. A raw 0 always shows as -128, whatever the factor. The first value is scaled
-        /// only, as in the DecodeScaledPair handlers.
+        /// only, as in the DecodeTwoByteScaledPair handlers.
         /// </summary>
-        private void DecodeOffsetPair1( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairA( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -192,10 +192,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout as DecodeOffsetPair1: the first word is scaled, the second is scaled and
+        /// Same layout as DecodeCurrentScaledPairA: the first word is scaled, the second is scaled and
         /// then reduced by 128.
         /// </summary>
-        private void DecodeOffsetPair2( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairB( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
             double v2 = (UnPackTwoByteIntegerMSB( b, 2) *
@@ -213,9 +213,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and offset as DecodeOffsetPair1.
+        /// Same layout and offset as DecodeCurrentScaledPairA.
         /// </summary>
-        private void DecodeOffsetPair3( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairC( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -235,9 +235,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and offset as DecodeOffsetPair1.
+        /// Same layout and offset as DecodeCurrentScaledPairA.
         /// </summary>
-        private void DecodeOffsetPair4( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairD( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -257,9 +257,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and offset as DecodeOffsetPair1.
+        /// Same layout and offset as DecodeCurrentScaledPairA.
         /// </summary>
-        private void DecodeOffsetPair5( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairE( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -279,10 +279,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and offset as DecodeOffsetPair1; this handler's first unit text differs from
+        /// Same layout and offset as DecodeCurrentScaledPairA; this handler's first unit text differs from
         /// the others'.
         /// </summary>
-        private void DecodeOffsetPair6( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairF( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
             double v1 = UnPackTwoByteIntegerMSB( b, 0) * FirstScaleFactor;
@@ -301,9 +301,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and offset as DecodeOffsetPair1.
+        /// Same layout and offset as DecodeCurrentScaledPairA.
         /// </summary>
-        private void DecodeOffsetPair7( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairG( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 
@@ -323,10 +323,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// Same layout and offset as DecodeOffsetPair1, with the same second unit text as
-        /// DecodeOffsetPair1.
+        /// Same layout and offset as DecodeCurrentScaledPairA, with the same second unit text as
+        /// DecodeCurrentScaledPairA.
         /// </summary>
-        private void DecodeOffsetPair8( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeCurrentScaledPairH( byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
 
 

@@ -1,6 +1,6 @@
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
-    using FenleBex.Core.ActressMas;using System;
+    using System;
     /// <summary>The object to deal with RP1210 protocol.</summary>
     public partial class RP1210_OBDII_Mode1Mode2
     {

@@ -1,4 +1,3 @@
-using odoMUbCjaGMNbrNpMhbHRxbAv;
 using System;
 using System.Runtime.CompilerServices;
 

@@ -1,6 +1,5 @@
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
-using Kapua;
 using Serilog;
 using System;
 

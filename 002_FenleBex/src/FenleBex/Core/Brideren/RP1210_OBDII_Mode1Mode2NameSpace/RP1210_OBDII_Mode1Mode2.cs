@@ -3,11 +3,6 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
     public partial class RP1210_OBDII_Mode1Mode2
     {
         private GlobalsNameSpace.GlobalsClass globals;
-        private double FirstScaleFactor;
-        private double SecondScaleFactor;
-        private double ThirdScaleFactor;
-        private double ScaledPressure;
-        private double ScaledOutput;
 
         /// <summary>
         /// This is the upper bound on sub-PIDs that a single record is expected to describe. The
@@ -15,8 +10,23 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// </summary>
         public const byte MAX_NUM_SUB_PIDS = 32;
 
-        public static readonly RP1210_OBDII_Mode1Mode2PIDRecord[] PIDLookupTable;
-        private static readonly string[] StringTable;
+        /// <summary>
+        /// Indexed by PID, so it holds one slot per byte value. Only the PIDs below carry a
+        /// definition; every other slot stays eUnused and is handled by the binary decoders.
+        /// </summary>
+        public static readonly RP1210_OBDII_Mode1Mode2PIDRecord[] PIDLookupTable = NewPIDLookupTable();
+
+        private static RP1210_OBDII_Mode1Mode2PIDRecord[] NewPIDLookupTable()
+        {
+            var table = new RP1210_OBDII_Mode1Mode2PIDRecord[256];
+            table[0x00] = new RP1210_OBDII_Mode1Mode2PIDRecord { ucPID = 0x00, usPIDLen = 4, ePIDType = ePIDType.eBinary, szUnitsMetric = "", szUnitsEnglish = "", szPIDDescription = "PIDs supported [01 - 20]" };
+            table[0x01] = new RP1210_OBDII_Mode1Mode2PIDRecord { ucPID = 0x01, usPIDLen = 4, ePIDType = ePIDType.eBinary, szUnitsMetric = "", szUnitsEnglish = "", szPIDDescription = "Monitor status since DTCs cleared" };
+            table[0x05] = new RP1210_OBDII_Mode1Mode2PIDRecord { ucPID = 0x05, usPIDLen = 1, ePIDType = ePIDType.eNumeric, eNumericRep = eNumericType.eUnsigned, dBitRes = 1.0, dOffset = -40.0, dMin = -40.0, dMax = 215.0, szUnitsMetric = "°C", szUnitsEnglish = "°F", szPIDDescription = "Engine coolant temperature" };
+            table[0x0C] = new RP1210_OBDII_Mode1Mode2PIDRecord { ucPID = 0x0C, usPIDLen = 2, ePIDType = ePIDType.eNumeric, eNumericRep = eNumericType.eUnsigned, dBitRes = 0.25, dOffset = 0.0, dMin = 0.0, dMax = 16383.75, szUnitsMetric = "rpm", szUnitsEnglish = "rpm", szPIDDescription = "Engine speed" };
+            table[0x0D] = new RP1210_OBDII_Mode1Mode2PIDRecord { ucPID = 0x0D, usPIDLen = 1, ePIDType = ePIDType.eNumeric, eNumericRep = eNumericType.eUnsigned, dBitRes = 1.0, dOffset = 0.0, dMin = 0.0, dMax = 255.0, szUnitsMetric = "km/h", szUnitsEnglish = "mph", szPIDDescription = "Vehicle speed" };
+            table[0x1C] = new RP1210_OBDII_Mode1Mode2PIDRecord { ucPID = 0x1C, usPIDLen = 1, ePIDType = ePIDType.eBinary, szUnitsMetric = "", szUnitsEnglish = "", szPIDDescription = "OBD standards this vehicle conforms to" };
+            return table;
+        }
 
         public RP1210_OBDII_Mode1Mode2PIDRecord[,] Mode1ParameterMatrix;
         public RP1210_OBDII_Mode1Mode2PIDRecord[,] Mode2ParameterMatrix;
@@ -296,7 +306,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// Uses the same raw * 0.78125 - 100 scaling and the same "kPa" suffix as the other pair
         /// decoders, whatever the description text says.
         /// </summary>
-        private void DecodeScaledPairC(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeScaledPairC2(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             double pNOx = (double)(b[0] * 0.78125) - 100.0;
             double pNOx2 = (double)(b[1] * 0.78125) - 100.0;
@@ -332,7 +342,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// Only the low nibble of b[0] is examined, and bits 4..7 are ignored. Set flags are packed
         /// from index 0, so the result holds 0..4 entries.
         /// </summary>
-        private void DecodeLowNibbleBits(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
+        private void DecodeSecondaryAirStatus(byte[] b, ref RP1210_OBDII_Mode1Mode2PIDRecord c)
         {
             byte a_EGROffPointer = (byte)((b[0] & 0x01) >> 0);      // 1 bit
             byte a_VVTOffPointer = (byte)((b[0] & 0x02) >> 1);      // 1 bit
