@@ -1,5 +1,6 @@
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
+	using StringTable = global::StringTable.StringTable;
 	public partial class RP1210_OBDII_Mode1Mode2
 	{
 		//---------------------------------------------------------

@@ -7,10 +7,58 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode6NameSpace
 {
 	public partial class RP1210_OBDII_Mode6
 	{
-		public static readonly Mode6OBDMID_ISO15765[] Mode6OBDMIDList_ISO15765;
-		public static readonly Mode6OBDTID[] Mode6OBDTIDList_OP;
-		public static readonly Mode6OBDTID[] Mode6OBDTIDList_ISO15765;
-		public static readonly Mode6Scale[] Mode6ScaleList;
+		/// <summary>
+		/// The MID, TID and scaling tables are indexed by the byte read from the reply, so each holds
+		/// one slot per byte value; only the common identifiers below carry a text.
+		/// </summary>
+		public static readonly Mode6OBDMID_ISO15765[] Mode6OBDMIDList_ISO15765 = NewMode6OBDMIDList();
+		public static readonly Mode6OBDTID[] Mode6OBDTIDList_OP = NewMode6OBDTIDList();
+		public static readonly Mode6OBDTID[] Mode6OBDTIDList_ISO15765 = NewMode6OBDTIDList();
+		public static readonly Mode6Scale[] Mode6ScaleList = NewMode6ScaleList();
+
+		private static Mode6OBDMID_ISO15765[] NewMode6OBDMIDList()
+		{
+			var list = new Mode6OBDMID_ISO15765[256];
+			for (int i = 0; i < list.Length; i++)
+			{
+				list[i] = new Mode6OBDMID_ISO15765(0) { ucOBDMID = (byte)i };
+			}
+			list[0x00].szDescription = "OBD Monitor IDs supported ($01 - $20)";
+			list[0x01].szDescription = "Oxygen Sensor Monitor Bank 1 - Sensor 1";
+			list[0x21].szDescription = "Catalyst Monitor Bank 1";
+			list[0x31].szDescription = "EGR Monitor Bank 1";
+			list[0xA1].szDescription = "Misfire Monitor General Data";
+			return list;
+		}
+
+		private static Mode6OBDTID[] NewMode6OBDTIDList()
+		{
+			var list = new Mode6OBDTID[256];
+			for (int i = 0; i < list.Length; i++)
+			{
+				list[i] = new Mode6OBDTID(0) { ucTID = (byte)i };
+			}
+			list[0x01].szDescription = "Rich to lean sensor threshold voltage";
+			list[0x02].szDescription = "Lean to rich sensor threshold voltage";
+			list[0x05].szDescription = "Rich to lean sensor switch time";
+			list[0x06].szDescription = "Lean to rich sensor switch time";
+			return list;
+		}
+
+		private static Mode6Scale[] NewMode6ScaleList()
+		{
+			var list = new Mode6Scale[256];
+			for (int i = 0; i < list.Length; i++)
+			{
+				list[i] = new Mode6Scale(0) { ucID = (byte)i, dBitRes = 1.0, szDesc = "Raw Value" };
+			}
+			list[0x0A] = new Mode6Scale(0) { ucID = 0x0A, szDesc = "Voltage", dBitRes = 0.000122, dMax = 7.99, szUnitsMetric = "V", szUnitsEnglish = "V" };
+			list[0x0B] = new Mode6Scale(0) { ucID = 0x0B, szDesc = "Voltage", dBitRes = 0.001, dMax = 65.535, szUnitsMetric = "V", szUnitsEnglish = "V" };
+			list[0x10] = new Mode6Scale(0) { ucID = 0x10, szDesc = "Time", dBitRes = 1.0, dMax = 65535, szUnitsMetric = "ms", szUnitsEnglish = "ms" };
+			list[0x16] = new Mode6Scale(0) { ucID = 0x16, szDesc = "Temperature", dBitRes = 0.1, dOffset = -40.0, dMin = -40.0, dMax = 6513.5, szUnitsMetric = "Celsius", szUnitsEnglish = "Fahrenheit" };
+			list[0x81] = new Mode6Scale(0) { ucID = 0x81, bUN = false, szDesc = "Raw Signed Value", dBitRes = 1.0, dMin = -32768, dMax = 32767 };
+			return list;
+		}
 
 		private GlobalsClass globals;
 

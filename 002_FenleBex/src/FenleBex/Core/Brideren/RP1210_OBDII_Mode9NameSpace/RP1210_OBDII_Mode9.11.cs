@@ -1,5 +1,6 @@
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 {
+    using StringTable = global::StringTable.StringTable;
     public partial class RP1210_OBDII_Mode9
     {
         /// <summary>
