@@ -1,4 +1,4 @@
-using static FenleBex.Core.Brideren.Utilities;
+using static Utilities;
 
 namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 {
