@@ -117,7 +117,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         }
 
         /// <summary>
-        /// b[0] is used directly as an index into StringTable, so the table needs an entry for
+        /// b[0] is used directly as an index into OBDStandardsTable, so the table needs an entry for
         /// every byte value the controller can send. That means up to 256 entries, or an
         /// out-of-range exception is thrown.
         /// </summary>
@@ -127,7 +127,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 
             // X2 prints the byte as two upper-case hex digits, for example 10 becomes "0A". Trim
             // strips padding around the looked-up name.
-            p.szValueBinary[0] = string.Format("{0} ({1})", b[0].ToString("X2"), StringTable[b[0]].Trim());
+            p.szValueBinary[0] = string.Format("{0} ({1})", b[0].ToString("X2"), OBDStandardsTable[b[0]].Trim());
 
             p.ucNumSubPIDs = 1;
         }

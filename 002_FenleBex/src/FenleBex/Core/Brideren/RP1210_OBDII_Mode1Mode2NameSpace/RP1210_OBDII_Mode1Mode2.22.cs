@@ -180,7 +180,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 		/// Returns one of three fixed texts: the first when both flags are 1, the second when only
 		/// first is 1, and the third whenever first is not 1, whatever second is.
 		/// </summary>
-		private string SelectText(byte first, byte second)
+		private string FormatSupportCompletion(byte first, byte second)
 		{
 			if (1 == first)
 			{
@@ -194,10 +194,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 		}
 
 		/// <summary>
-		/// Unlike SelectText, second still chooses between two texts when first is not 1, giving
+		/// Unlike FormatSupportCompletion, second still chooses between two texts when first is not 1, giving
 		/// four outcomes in all.
 		/// </summary>
-		private string SelectTextVariant(byte first, byte second)
+		private string FormatMonitorStatus(byte first, byte second)
 		{
 			if (first == 1)
 			{

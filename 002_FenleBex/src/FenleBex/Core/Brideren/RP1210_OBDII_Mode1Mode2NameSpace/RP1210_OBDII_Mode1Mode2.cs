@@ -28,6 +28,40 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             return table;
         }
 
+        /// <summary>
+        /// Names of the OBD standards a vehicle reports in PID 0x1C, indexed by that byte; values
+        /// with no name listed here read "Reserved".
+        /// </summary>
+        private static readonly string[] OBDStandardsTable = NewOBDStandardsTable();
+
+        private static string[] NewOBDStandardsTable()
+        {
+            var table = new string[256];
+            for (int i = 0; i < table.Length; i++)
+            {
+                table[i] = "Reserved";
+            }
+            table[1] = "OBD-II as defined by the CARB";
+            table[2] = "OBD as defined by the EPA";
+            table[3] = "OBD and OBD-II";
+            table[4] = "OBD-I";
+            table[5] = "Not OBD compliant";
+            table[6] = "EOBD (Europe)";
+            table[7] = "EOBD and OBD-II";
+            table[8] = "EOBD and OBD";
+            table[9] = "EOBD, OBD and OBD II";
+            table[10] = "JOBD (Japan)";
+            table[11] = "JOBD and OBD II";
+            table[12] = "JOBD and EOBD";
+            table[13] = "JOBD, EOBD, and OBD II";
+            table[17] = "Engine Manufacturer Diagnostics (EMD)";
+            table[18] = "Engine Manufacturer Diagnostics Enhanced (EMD+)";
+            table[19] = "Heavy Duty On-Board Diagnostics (Child/Partial) (HD OBD-C)";
+            table[20] = "Heavy Duty On-Board Diagnostics (HD OBD)";
+            table[21] = "World Wide Harmonized OBD (WWH OBD)";
+            return table;
+        }
+
         public RP1210_OBDII_Mode1Mode2PIDRecord[,] Mode1ParameterMatrix;
         public RP1210_OBDII_Mode1Mode2PIDRecord[,] Mode2ParameterMatrix;
 

@@ -165,7 +165,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         /// Reads a single two-byte value at index 0. The scale of 10 means readings step by 10, so
         /// a raw 65535 shows as 655350.
         /// </summary>
-        private void ParseTwoByteTenfoldScale(byte[] data, int offset, ref RP1210_OBDII_Mode9.RP1210_OBDII_Mode9INFOTYPERecord record)
+        private void Process_OBDR2_INFOTYPE_MODE9_ITEM65(byte[] data, int offset, ref RP1210_OBDII_Mode9.RP1210_OBDII_Mode9INFOTYPERecord record)
         {
             record.szSubINFOTYPEName[0] = StringTable.tD2C4JniHI(1772474629 ^ 1776953931);
             double num = (double)Utilities.UnPackTwoByteIntegerMSB(data, 0) * 10.0;
@@ -199,7 +199,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         /// Same read and scale as ParseFourByteMicroScale, with its own label and unit strings. It
         /// shares its format pattern key with the value at index 4 of ParseAlternateInfoRecord.
         /// </summary>
-        private void ParseFourByteMicroScaleAlt(byte[] data, int offset, ref RP1210_OBDII_Mode9.RP1210_OBDII_Mode9INFOTYPERecord record)
+        private void Process_OBDR2_INFOTYPE_MODE9_ITEM68(byte[] data, int offset, ref RP1210_OBDII_Mode9.RP1210_OBDII_Mode9INFOTYPERecord record)
         {
             record.szSubINFOTYPEName[0] = StringTable.tD2C4JniHI(-132885484 ^ -128210758);
             double num = (double)Utilities.UnPackFourByteIntegerMSB(data, 0) * 0.0002;
@@ -230,7 +230,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         }
 
         /// <summary>
-        /// Same read and scale as ParseTwoByteTenfoldScale, with its own strings.
+        /// Same read and scale as Process_OBDR2_INFOTYPE_MODE9_ITEM65, with its own strings.
         /// </summary>
         private void ParseTwoByteTenfoldScaleAlt(byte[] data, int offset, ref RP1210_OBDII_Mode9.RP1210_OBDII_Mode9INFOTYPERecord record)
         {

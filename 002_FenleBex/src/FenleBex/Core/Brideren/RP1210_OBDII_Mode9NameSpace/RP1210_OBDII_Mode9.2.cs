@@ -231,7 +231,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                                             // Item 8 goes to the in-use performance ratio decoder.
                                             case 8:
                                                 //IUMPR DATA
-                                                J6_GetMode9_InUsePerformanceRatio(TempBytes, i, ref aMode9Record);
+                                                Process_OBDR2_INFOTYPE_MODE9_ITEM08(TempBytes, i, ref aMode9Record);
                                                 break;
                                             // Item 10 is read as an ASCII payload.
                                             case 10:
@@ -281,7 +281,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                                                 ParseDurations(TempBytes, i, ref aMode9Record);
                                                 break;
                                             case 26:
-                                                J6_GetMode9_ABSVariantRequest(TempBytes, i, ref aMode9Record);
+                                                Process_OBDR2_INFOTYPE_MODE9_ITEM1A(TempBytes, i, ref aMode9Record);
                                                 break;
                                             case 27:
                                                 ParseFuelVolumes(TempBytes, i, ref aMode9Record);
@@ -418,7 +418,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                                                 DecodeDurationInfoSet(TempBytes, i, ref aMode9Record);
                                                 break;
                                             case 72:
-                                                J6_GetMode9_DieselAftertreatmentActiveInfo(TempBytes, i, ref aMode9Record);
+                                                Process_OBDR2_INFOTYPE_MODE9_ITEM48(TempBytes, i, ref aMode9Record);
                                                 break;
                                             case 73:
                                                 DecodeHalfScaleInfoSet(TempBytes, i, ref aMode9Record);
@@ -509,7 +509,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                                             case 101:
                                                 // Item 101 goes to the large rationality-check
                                                 // decoder.
-                                                J6_GetMode9_Big_SEDRationalityCheckData(TempBytes, i, ref aMode9Record);
+                                                Process_OBDR2_INFOTYPE_MODE9_ITEM65(TempBytes, i, ref aMode9Record);
                                                 break;
                                             case 102:
                                                 ParseTwoByteHalfScale(TempBytes, i, ref aMode9Record);
@@ -519,7 +519,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                                                 break;
                                             case 104:
                                                 // Item 104 goes to the large function-test decoder.
-                                                J6_GetMode9_Big_SEDFunctionTestDataS3139_109(TempBytes, i, ref aMode9Record);
+                                                Process_OBDR2_INFOTYPE_MODE9_ITEM68(TempBytes, i, ref aMode9Record);
                                                 break;
                                             case 105:
                                                 ParseTwoByteUnscaledAlt(TempBytes, i, ref aMode9Record);

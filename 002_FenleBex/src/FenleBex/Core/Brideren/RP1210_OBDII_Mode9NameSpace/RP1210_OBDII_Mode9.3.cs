@@ -129,7 +129,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         /// Always writes 28 rows. The input must hold at least 56 bytes, because value k is read
         /// from byte offset 2*k.
         /// </summary>
-        private void UnpackRecord_INFOTYPE_5(byte[] InformationArray, int InformationLength, ref RP1210_OBDII_Mode9INFOTYPERecord DecodedArray)
+        private void Process_OBDR2_INFOTYPE_MODE9_ITEM08(byte[] InformationArray, int InformationLength, ref RP1210_OBDII_Mode9INFOTYPERecord DecodedArray)
         {
             // Names and values are matched by index only, so any reordering here must be repeated
             // in the value assignments below.

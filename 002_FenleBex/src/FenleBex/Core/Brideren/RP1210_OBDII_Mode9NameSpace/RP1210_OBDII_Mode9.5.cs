@@ -85,7 +85,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         /// Six fields at offsets 0 to 20, so b needs at least 24 bytes, all with a 0.1 scale. A raw
         /// 100000 gives 10000.00 in the first column.
         /// </summary>
-        private void ParseDistances(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
+        private void Process_OBDR2_INFOTYPE_MODE9_ITEM1A(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
         {
             // The names are not assigned in the same order as the values. The value from offset 20
             // lands in slot 5, while the name "Warm-ups Since DTCs Cleared" sits in slot 0.

@@ -55,7 +55,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         /// <summary>
         /// 5.49 - F1.5 Average Trip Time
         /// </summary>
-        private void DecodeQuarterScaleInfoSet(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
+        private void Process_OBDR2_INFOTYPE_MODE9_ITEM48(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
         {
             d.szSubINFOTYPEName[0] = "Federal Testprocedure Lifetime";
             d.szSubINFOTYPEName[1] = "California Testprocedure Lifetime";

@@ -186,7 +186,7 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
 						string szLookupExtra = "";
 						// Only the system letter and the first four hex digits are looked up; the
 						// failure-type digits are left out of the key.
-						FenleBex.Core.Brideren.UDSNameSpace.J2012DTCLists.J2012DTCLookup(sUDSDTC.DtcCode.Substring(0, 5), out szDescription, out usLookupCode, out szLookupExtra);
+						J2012DTCLists.J2012DTCLookup(sUDSDTC.DtcCode.Substring(0, 5), out szDescription, out usLookupCode, out szLookupExtra);
 						sUDSDTC.szDTCDescription = "(" + szDescription + ")";
 						byte ucFailureCategory = 0;
 						byte ucFailureSubType = 0;

@@ -16,7 +16,7 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
     {
         #region Fields
 
-        private readonly List<ComponentsClass.UDSComponent> udsComponentStore;
+        public readonly List<ComponentsClass.UDSComponent> UDSComponentList;
         private GlobalsClass globals;
         private Mutex udsLock;
         public UdsEcmInfo[] sECMListArray;
@@ -63,7 +63,7 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
             sECMListArray = new UdsEcmInfo[256];
             UDSDTCList = new DtcRecord[2048];
 
-            udsComponentStore = new List<ComponentsClass.UDSComponent>();
+            UDSComponentList = new List<ComponentsClass.UDSComponent>();
 
             globals = G;
 
