@@ -9,7 +9,6 @@ using FenleBex.Core.App;
 using FenleBex.UI.Resources;
 using FenleBex.UI.Pages;
 using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.IoC;
 using Rg.Plugins.Popup.Services;
 
 namespace FenleBex.UI
