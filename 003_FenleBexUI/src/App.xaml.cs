@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using MvvmCross;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.ViewModels;
-using FenleBex.Core.App;
 using FenleBex.UI.Resources;
 using FenleBex.UI.Pages;
 using Rg.Plugins.Popup.Contracts;
