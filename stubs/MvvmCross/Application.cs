@@ -29,9 +29,7 @@ namespace MvvmCross.ViewModels
         }
 
         /// <summary>Creatable types of the application's own assembly.</summary>
-        protected IEnumerable<Type> CreatableTypes() => CreatableTypes(GetType().GetTypeInfo().Assembly);
-
-        protected IEnumerable<Type> CreatableTypes(Assembly assembly) => assembly.CreatableTypes();
+        protected IEnumerable<Type> CreatableTypes() => GetType().GetTypeInfo().Assembly.CreatableTypes();
 
         /// <summary>Registers the app start the setup runs; it is built with constructor injection.</summary>
         protected void RegisterCustomAppStart<TMvxAppStart>() where TMvxAppStart : class, IMvxAppStart

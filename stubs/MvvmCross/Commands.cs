@@ -22,7 +22,6 @@ namespace MvvmCross.Commands
 
     public interface IMvxAsyncCommand<T> : IMvxAsyncCommand
     {
-        Task ExecuteAsync(T parameter);
     }
 
     public abstract class MvxCommandBase
@@ -150,8 +149,6 @@ namespace MvvmCross.Commands
             this.execute = execute;
             this.canExecute = canExecute;
         }
-
-        public Task ExecuteAsync(T parameter) => base.ExecuteAsync(parameter);
 
         protected override bool CanExecuteImpl(object parameter) => canExecute == null || canExecute(Cast<T>(parameter));
 

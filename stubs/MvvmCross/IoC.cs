@@ -33,11 +33,7 @@ namespace MvvmCross.IoC
 
         void RegisterSingleton(Type interfaceType, Func<object> theConstructor);
 
-        void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-
         void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
-
-        T IoCConstruct<T>() where T : class;
 
         object IoCConstruct(Type type);
     }
@@ -54,9 +50,9 @@ namespace MvvmCross.IoC
     }
 
     /// <summary>
-    /// The container. A registration is a resolver: a fixed object, a lazily built singleton (built on
-    /// first resolve, then shared), or a type built anew on every resolve. Types are built through their
-    /// public constructor with the most parameters whose parameters all resolve.
+    /// The container. A registration is a resolver: a fixed object or a lazily built singleton (built on
+    /// first resolve, then shared). IoCConstruct builds a type through its public constructor with the
+    /// most parameters whose parameters all resolve (or are optional).
     /// </summary>
     public class MvxIoCProvider : IMvxIoCProvider
     {
@@ -105,13 +101,8 @@ namespace MvvmCross.IoC
         public void RegisterSingleton(Type interfaceType, Func<object> theConstructor)
             => Register(interfaceType, new LazySingleton(theConstructor).Get);
 
-        public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
-            => Register(typeof(TFrom), () => IoCConstruct(typeof(TTo)));
-
         public void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface
             => RegisterSingleton(typeof(TInterface), () => IoCConstruct(typeof(TType)));
-
-        public T IoCConstruct<T>() where T : class => (T)IoCConstruct(typeof(T));
 
         public object IoCConstruct(Type type)
         {

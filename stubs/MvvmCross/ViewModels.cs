@@ -129,7 +129,7 @@ namespace MvvmCross.ViewModels
         }
     }
 
-    /// <summary>An ObservableCollection that can swap or extend its whole content with one Reset notification.</summary>
+    /// <summary>An ObservableCollection that can swap its whole content with one Reset notification.</summary>
     public class MvxObservableCollection<T> : ObservableCollection<T>
     {
         public MvxObservableCollection()
@@ -141,25 +141,12 @@ namespace MvvmCross.ViewModels
         {
         }
 
-        public void AddRange(IEnumerable<T> items)
-        {
-            CheckReentrancy();
-            foreach (var item in items)
-                Items.Add(item);
-            RaiseReset();
-        }
-
         public void ReplaceWith(IEnumerable<T> items)
         {
             CheckReentrancy();
             Items.Clear();
             foreach (var item in items)
                 Items.Add(item);
-            RaiseReset();
-        }
-
-        private void RaiseReset()
-        {
             OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
             OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
