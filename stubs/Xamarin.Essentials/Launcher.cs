@@ -12,7 +12,7 @@ namespace Xamarin.Essentials
 
         public static Task OpenAsync(Uri uri)
         {
-            Open(uri.ToString());
+            Open(uri);
             return Task.CompletedTask;
         }
 
@@ -26,11 +26,13 @@ namespace Xamarin.Essentials
 
         public static Task<bool> TryOpenAsync(Uri uri)
         {
-            Open(uri.ToString());
+            Open(uri);
             return Task.FromResult(true);
         }
 
-        internal static void Open(string what) => Console.Out.WriteLine("OPEN " + what);
+        static void Open(Uri uri) => Open((uri ?? throw new ArgumentNullException(nameof(uri))).ToString());
+
+        static void Open(string what) => Console.Out.WriteLine("OPEN " + what);
     }
 
     public static class Browser
