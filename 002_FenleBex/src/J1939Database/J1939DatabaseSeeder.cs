@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using FenleBex.Core.Brideren.DatabaseNameSpace.DatabaseClass;
+using static FenleBex.Core.Brideren.DatabaseNameSpace.DatabaseClass;
 
 namespace J1939Database
 {

@@ -1,6 +1,6 @@
 using api_weltenix_commons;
 using FenleBex.Core.Brideren.ParametersNameSpace;
-using FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace.RP1210_OBDII_Mode1Mode2;
+using static FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace.RP1210_OBDII_Mode1Mode2;
 
 namespace ParameterJsonMapping
 {
@@ -15,14 +15,14 @@ namespace ParameterJsonMapping
 			Parameter_JSON parameter_JSON = new Parameter_JSON
 			{
 				protocol_name = "J1939",
-				module_num = entry.SourceAddress.ToString(),
+				module_num = entry.SRC.ToString(),
 				data_units = parameter.Units,
 				data_value = string.Format("{0}", parameter.Value)
 			};
 			// Each call creates a new Parameter_JSON, so these Add calls cannot collide with keys
 			// from earlier calls.
 			parameter_JSON.GetUniqueId().Add("PARAMETER ID", entry.ParameterId.ToString());
-			parameter_JSON.GetUniqueId().Add("SPN ID", entry.Spn.ToString());
+			parameter_JSON.GetUniqueId().Add("SPN ID", entry.SPN.ToString());
 			return parameter_JSON;
 		}
 
@@ -31,12 +31,12 @@ namespace ParameterJsonMapping
 			Parameter_JSON parameter_JSON = new Parameter_JSON
 			{
 				protocol_name = "J1587",
-				module_num = entry.Mid.ToString(),
+				module_num = entry.MID.ToString(),
 				data_units = parameter.Units,
 				data_value = string.Format("{0}", parameter.Value)
 			};
 			parameter_JSON.GetUniqueId().Add("PARAMETER ID", entry.ParameterId.ToString());
-			parameter_JSON.GetUniqueId().Add("PID ID", entry.Pid.ToString());
+			parameter_JSON.GetUniqueId().Add("PID ID", entry.PID.ToString());
 			return parameter_JSON;
 		}
 
