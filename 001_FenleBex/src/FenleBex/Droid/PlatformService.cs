@@ -17,7 +17,7 @@ namespace FenleBex.Droid
     /// </summary>
     public class PlatformService : IPlatformService
     {
-        private const string szDatabaseFileName = "FenleBex.db";
+        private const string szDatabaseFileName = "database.db";
         private const string szUserManualFileName = "UserManual.html";
 
         public string GetAssetsBaseUrl()
