@@ -4,8 +4,22 @@ using FenleBex.Core.Brideren.ComponentsNameSpace;
 using FenleBex.Core.Brideren.RP1210_OBDII_ECMsSupportedPIDsNameSpace;
 using FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace;
 using FenleBex.Core.Brideren.UDSNameSpace;
+using FenleBex.Core.Brideren.BackOfficeNameSpace;
+using FenleBex.Core.Brideren.DatabaseNameSpace;
+using FenleBex.Core.Brideren.FaultsNameSpace;
+using FenleBex.Core.Brideren.ParametersNameSpace;
+using FenleBex.Core.Brideren.RawDataNameSpace;
+using FenleBex.Core.Brideren.RP1210NameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_Mode6NameSpace;
+using FenleBex.Core.Brideren.VINReaderNameSpace;
+using FenleBex.Core.Brideren.WWHNameSpace;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
 
 
 
@@ -60,6 +74,102 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
         public UDSClass cUDSClass;
         public RP1210_OBDII_ECMsSupportedPIDs cSuppPIDs;
         public RP1210_OBDII_Mode9 cMode9;
+        public RP1210Class cRP1210;
+        public ParametersClass cParams;
+        public FaultsClass cFaults;
+        public ComponentsClass cComponent;
+        public VINReaderClass cVINReader;
+        public RP1210_OBDII_DTCs cDTCs;
+        public RP1210_OBDII_Mode1Mode2 cMode1Mode2;
+        public RP1210_OBDII_Mode6 cMode6;
+        public WWHClass cWWHClass;
+        public BackOfficeClass cBackOffice;
+        public RawDataClass cRawData;
+        public DatabaseClass cDB;
+
+        public string szProgramNameAndVersionNumber;
+        public string szVersionNumber;
+        public string szSQLiteMessage;
+        public string szSQLiteVersion;
+        public string szUpdateFilename;
+        public string szInstallFilename;
+        public string szRP1210VehicleDataLogFile;
+        public string szRP1210TraceFileName;
+        public string szVDAVendorDLL;
+        public string szJ1939Channel;
+        public string szCANBaud;
+        public string szCAN1Protocol;
+        public string szCAN2Protocol;
+        public string szCAN3Protocol;
+        public string szCAN1Baud;
+        public string szCAN2Baud;
+        public string szCAN3Baud;
+        public StringBuilder sbVDAAPIVersion;
+        public StringBuilder sbVDADLLVersion;
+        public StringBuilder sbVDAFWVersion;
+        public StringBuilder sbDLLMajorVersion;
+        public StringBuilder sbDLLMinorVersion;
+        public StringBuilder sbAPIMajorVersion;
+        public StringBuilder sbAPIMinorVersion;
+        public string szReportHeaderImageFilename;
+        public string szReportLatLon;
+        public double dGPSLatitude;
+        public double dGPSLongitude;
+
+        public short nClientID_J1587;
+        public short nClientID_J1939_1;
+        public short nClientID_J1939_2;
+        public short nClientID_J1939_3;
+        public short nClientID_UDS_1;
+        public short nClientID_UDS_2;
+        public short nClientID_UDS_3;
+        public short nClientID_OBDII;
+
+        public byte ucJ1939Address_1;
+        public byte ucJ1939Address_2;
+        public byte ucJ1939Address_3;
+        public byte ucJ1587Address;
+        public byte[] ucNAME_1;
+        public byte[] ucNAME_2;
+        public byte[] ucNAME_3;
+        public string szNAME_1;
+        public string szNAME_2;
+        public string szNAME_3;
+
+        public uint ulTesterAddress;
+        public byte ucCANType;
+        public string szOBDIIECMFormat;
+        public string szOBDIIPIDFormat;
+        public string szOBDIIVIN;
+        public VINClass.KeyValue[] kvVINKeyValues;
+        public Semaphore sOBDIISemaphore;
+        public string szUserEnteredVIN;
+        public int iNumSecsForOBDIIRead;
+        public int iNumSecsForUDSRead;
+        public bool bMILStatus;
+
+        public bool bRP1210LoggingOn;
+        public bool bRP1210TracingOn;
+        public short nDeviceID;
+        public uint ulVDATimestampWeight;
+        public bool bJ1939Supported;
+        public bool bJ1587Supported;
+        public bool bISO15765Supported;
+        public bool bDataOpt;
+
+        public bool bIsConnectedToDevice;
+        public bool m_bSaveParms;
+        public bool wLQItPaLsK;
+        public eConnectType eConnectionType;
+        public ePrePostStatus ePrePostScanReportStatus;
+
+        /// <summary>
+        /// The name of the calling method, for trace lines.
+        /// </summary>
+        public string RoutineInfo([CallerMemberName] string szCaller = "")
+        {
+            return szCaller;
+        }
 
         public static string szOBDIIDoubleNumberFormat;
 

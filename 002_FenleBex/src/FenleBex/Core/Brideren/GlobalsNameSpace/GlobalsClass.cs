@@ -1,6 +1,18 @@
 using FenleBex.Core.Brideren.ComponentsNameSpace;
+using FenleBex.Core.Brideren.BackOfficeNameSpace;
+using FenleBex.Core.Brideren.DatabaseNameSpace;
+using FenleBex.Core.Brideren.FaultsNameSpace;
 using FenleBex.Core.Brideren.ParametersNameSpace;
-using Model.Sponsor;
+using FenleBex.Core.Brideren.RawDataNameSpace;
+using FenleBex.Core.Brideren.RP1210NameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_ECMsSupportedPIDsNameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_Mode6NameSpace;
+using FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace;
+using FenleBex.Core.Brideren.UDSNameSpace;
+using FenleBex.Core.Brideren.VINReaderNameSpace;
+using FenleBex.Core.Brideren.WWHNameSpace;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -234,6 +246,24 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
             // This overwrites the empty value assigned earlier in this constructor. The later
             // assignment is the one that takes effect.
             szReportHeaderImageFilename = Utilities.GetModuleDirectory() + @"ScanTool\ipad.png";
+
+            // The Brideren objects each keep a reference to this object.
+            GlobalsClass G = this;
+            cRP1210 = new RP1210Class();
+            cDB = new DatabaseClass();
+            cRawData = new RawDataClass();
+            cComponent = new ComponentsClass();
+            cWWHClass = new WWHClass();
+            cParams = new ParametersClass(ref G);
+            cFaults = new FaultsClass(ref G);
+            cVINReader = new VINReaderClass(ref G);
+            cUDSClass = new UDSClass(ref G);
+            cSuppPIDs = new RP1210_OBDII_ECMsSupportedPIDs(ref G);
+            cDTCs = new RP1210_OBDII_DTCs(ref G);
+            cMode1Mode2 = new RP1210_OBDII_Mode1Mode2(ref G);
+            cMode6 = new RP1210_OBDII_Mode6(ref G);
+            cMode9 = new RP1210_OBDII_Mode9(ref G);
+            cBackOffice = new BackOfficeClass(ref G);
         }
 
 
