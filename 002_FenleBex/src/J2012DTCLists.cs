@@ -3,10 +3,28 @@ using System.Collections.Generic;
 
 public static class J2012DTCLists
 {
-    public static readonly Dictionary<string, string> J2012DTCArray_P;
-    public static readonly Dictionary<string, string> J2012DTCArray_C;
-    public static readonly Dictionary<string, string> J2012DTCArray_B;
-    public static readonly Dictionary<string, string> J2012DTCArray_U;
+    public static readonly Dictionary<string, string> J2012DTCArray_P = new Dictionary<string, string>
+    {
+        { "P0100", "Mass or Volume Air Flow Circuit" },
+        { "P0115", "Engine Coolant Temperature Circuit" },
+        { "P0171", "System Too Lean Bank 1" },
+        { "P0300", "Random/Multiple Cylinder Misfire Detected" },
+        { "P0420", "Catalyst System Efficiency Below Threshold Bank 1" },
+        { "P2002", "Diesel Particulate Filter Efficiency Below Threshold Bank 1" },
+    };
+    public static readonly Dictionary<string, string> J2012DTCArray_C = new Dictionary<string, string>
+    {
+        { "C0035", "Left Front Wheel Speed Sensor Circuit" },
+    };
+    public static readonly Dictionary<string, string> J2012DTCArray_B = new Dictionary<string, string>
+    {
+        { "B0001", "Driver Frontal Stage 1 Deployment Control" },
+    };
+    public static readonly Dictionary<string, string> J2012DTCArray_U = new Dictionary<string, string>
+    {
+        { "U0100", "Lost Communication With ECM/PCM A" },
+        { "U0101", "Lost Communication With TCM" },
+    };
 
     public struct DtcEntry
     {

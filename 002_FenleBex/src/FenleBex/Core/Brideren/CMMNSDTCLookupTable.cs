@@ -4,7 +4,13 @@ namespace FenleBex.Core.Brideren
 
     public partial class CMMNSDTCLookupTable
     {
-        public static readonly Dictionary<int, CMMNS_Code> CMMNSDTCCodeDictionary;
+        public static readonly Dictionary<int, CMMNS_Code> CMMNSDTCCodeDictionary = new Dictionary<int, CMMNS_Code>
+        {
+            { 111, new CMMNS_Code { iCode = 111, SuspectParameterNumber = 629, FailureModeIdentifier = 12, sDescription = "Engine Control Module Critical Internal Failure" } },
+            { 115, new CMMNS_Code { iCode = 115, SuspectParameterNumber = 190, FailureModeIdentifier = 2, sDescription = "Engine Speed/Position Sensor Circuit Lost Both Signals" } },
+            { 143, new CMMNS_Code { iCode = 143, SuspectParameterNumber = 100, FailureModeIdentifier = 18, sDescription = "Engine Oil Pressure Low" } },
+            { 151, new CMMNS_Code { iCode = 151, SuspectParameterNumber = 110, FailureModeIdentifier = 0, sDescription = "Engine Coolant Temperature High" } },
+        };
 
         /// <summary>
         /// Returns the matching description, or "None" when the code is absent from the dictionary.

@@ -227,10 +227,9 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
         /// <summary>
         /// With no constructor, a new value starts with bInUse false and ucSRC 0.
         /// </summary>
-        public struct Dm56Message : IComparable
+        public partial struct Dm56Message : IComparable
         {
-            public bool bInUse;     //true if this structure is in use
-            public byte ucSRC;
+            // bInUse (true if this structure is in use) and ucSRC are declared in FaultsClass.9.cs.
 
 
             /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Timers;
-using FenleBex.Core.Brideren.LinkLayerNameSpace;
 using Newtonsoft.Json;
 using Serilog;
 

@@ -1,5 +1,4 @@
 using FenleBex.Core.Brideren.GlobalsNameSpace;
-using FenleBex.Core.Brideren.RS485NameSpace;
 using FenleBex.Core.Brideren.RP1210NameSpace;
 using Serilog;
 using System;
@@ -16,31 +15,36 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
 
         public uint UniqueMessages;
 
-        public static uint DM22_PGN;
+        public static uint DM22_PGN = 49920;
 
-        public static byte DM22_CLR_PA_REQ;
+        public static byte DM22_CLR_PA_REQ = 0x01;
 
-        public static byte DM22_CLR_PA_ACK;
+        public static byte DM22_CLR_PA_ACK = 0x02;
 
-        public static byte DM22_CLR_PA_NACK;
+        public static byte DM22_CLR_PA_NACK = 0x03;
 
-        public static byte DM22_CLR_ACT_REQ;
+        public static byte DM22_CLR_ACT_REQ = 0x11;
 
-        public static byte DM22_CLR_ACT_ACK;
+        public static byte DM22_CLR_ACT_ACK = 0x12;
 
-        public static byte DM22_CLR_ACT_NACK;
+        public static byte DM22_CLR_ACT_NACK = 0x13;
 
-        public static double dkPAtoPSI;
+        public static double dkPAtoPSI = 0.145038;
 
-        public static double dCelciustoFarenheitMultiplier;
+        public static double dCelciustoFarenheitMultiplier = 1.8;
 
-        public static double dCelciustoFarenheitOffset;
+        public static double dCelciustoFarenheitOffset = 32.0;
 
-        public static double dKPHtoMPH;
+        public static double dKPHtoMPH = 0.621371;
 
-        public static readonly uint[] ulGenericDTCPGNArray;
+        public static readonly uint[] ulGenericDTCPGNArray = { 40704, 64721, 64722, 64852, 64853, 64854, 64855, 64856, 64857, 64858, 64859, 64860, 64861, 64862, 64863, 64896, 64898, 64949, 65226, 65227, 65231, 65236 };
 
-        public static readonly Dictionary<CMMNSDTCStatus, string> CMMNSDTCStatusStrings;
+        public static readonly Dictionary<CMMNSDTCStatus, string> CMMNSDTCStatusStrings = new Dictionary<CMMNSDTCStatus, string>
+        {
+            { CMMNSDTCStatus.Active, "Active" },
+            { CMMNSDTCStatus.PreviouslyActive, "Previously Active" },
+            { CMMNSDTCStatus.Unknown, "Unknown" }
+        };
 
         public ActiveFault[] DMList;
 

@@ -590,16 +590,16 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
 
         public IEnumerable<FenleBex.Core.Models.Component.J1939Component> GetAllJ1939Components()
         {
-            // Only entries whose bSupported is true are mapped. The query is lazy, so it reflects
+            // Only entries whose bInUse is true are mapped. The query is lazy, so it reflects
             // the list as it is when enumerated.
-            return cComponent.J1939ComponentList.Where(component => component.bSupported == true).Select(FenleBex.Core.Repositories.Component.ComponentRepository.MapJ1939Component);
+            return cComponent.J1939ComponentList.Where(component => component.bInUse == true).Select(FenleBex.Core.Repositories.Component.ComponentRepository.MapJ1939Component);
         }
 
         public IEnumerable<FenleBex.Core.Models.Component.J1587Component> GetAllJ1587Components()
         {
             // As with the J1939 list, unsupported entries are skipped and evaluation is deferred
             // until enumeration.
-            return cComponent.J1587ComponentList.Where(component => component.bSupported == true).Select(FenleBex.Core.Repositories.Component.ComponentRepository.MapJ1587Component);
+            return cComponent.J1587ComponentList.Where(component => component.bInUse == true).Select(FenleBex.Core.Repositories.Component.ComponentRepository.MapJ1587Component);
         }
     }
 }

@@ -136,7 +136,7 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
         }
 
         // RP1210 driver entry points, with the RP1210 signatures.
-        public delegate short RP1210_ClientConnect(IntPtr hwndClient, short nDeviceID, string fpchProtocol, int lTxBufferSize, int lRcvBufferSize, short nIsAppPacketizingIncomingMsgs);
+        public delegate short RP1210_ClientConnect(IntPtr hwndClient, short nDeviceID, StringBuilder fpchProtocol, int lTxBufferSize, int lRcvBufferSize, short nIsAppPacketizingIncomingMsgs);
         public delegate short RP1210_ClientDisconnect(short nClientID);
         public delegate short RP1210_SendMessage(short nClientID, byte[] fpchClientMessage, short nMessageSize, short nNotifyStatusOnTx, short nBlockOnSend);
         public delegate short RP1210_ReadMessage(short nClientID, byte[] fpchAPIMessage, short nBufferSize, short nBlockOnRead);
