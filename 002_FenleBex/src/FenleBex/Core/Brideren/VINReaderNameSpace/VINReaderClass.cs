@@ -90,7 +90,7 @@ namespace FenleBex.Core.Brideren.VINReaderNameSpace
             tVINReaderThread = new Thread(VINReaderThread);
             tVINReaderThread.Name = szVINReaderThreadName;
 
-            hVINReaderThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset); // unnamed: .NET on Linux and Android has no named events
+            hVINReaderThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset); // unnamed: .NET on Linux does not support named events
 
             Initialize();
         }
@@ -257,7 +257,7 @@ namespace FenleBex.Core.Brideren.VINReaderNameSpace
                 tVINReaderThread = new Thread(VINReaderThread);
                 tVINReaderThread.Name = szVINReaderThreadName;
 
-                hVINReaderThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset); // unnamed: .NET on Linux and Android has no named events
+                hVINReaderThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset); // unnamed: .NET on Linux does not support named events
 
                 tVINReaderThread.Start();
 
