@@ -23,7 +23,49 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 		public DatabaseClass()
 		{
 			m_szDatabaseKey = "<DATABASE_KEY>";
-			_kTargetDBArtifactsVersion = "<DB_ARTIFACTS_VERSION>";
+			_kTargetDBArtifactsVersion = "1";
+		}
+
+		/// <summary>
+		/// sqlite-net's Query&lt;T&gt; cannot fill the record structs (its column setters bind to
+		/// classes only), so the rows are read here and each column is set by name on the boxed
+		/// record, as Query&lt;T&gt; would. Arguments are bound as text to the ? placeholders.
+		/// </summary>
+		private System.Collections.Generic.List<T> QueryRecords<T>(string szQuery, params object[] args) where T : new()
+		{
+			var records = new System.Collections.Generic.List<T>();
+			SQLite.TableMapping map = m_dbConnection.GetMapping(typeof(T));
+			var stmt = SQLite.SQLite3.Prepare2(m_dbConnection.Handle, szQuery);
+			try
+			{
+				for (int i = 0; i < args.Length; i++)
+				{
+					SQLitePCL.raw.sqlite3_bind_text(stmt, i + 1, args[i].ToString());
+				}
+				while (SQLite.SQLite3.Step(stmt) == SQLite.SQLite3.Result.Row)
+				{
+					object record = new T();
+					for (int i = 0; i < SQLite.SQLite3.ColumnCount(stmt); i++)
+					{
+						SQLite.TableMapping.Column column = map.FindColumn(SQLite.SQLite3.ColumnName16(stmt, i));
+						SQLite.SQLite3.ColType type = SQLite.SQLite3.ColumnType(stmt, i);
+						if (column == null || type == SQLite.SQLite3.ColType.Null)
+						{
+							continue;
+						}
+						object value = type == SQLite.SQLite3.ColType.Integer ? SQLite.SQLite3.ColumnInt64(stmt, i)
+							: type == SQLite.SQLite3.ColType.Float ? SQLite.SQLite3.ColumnDouble(stmt, i)
+							: (object)SQLite.SQLite3.ColumnString(stmt, i);
+						column.SetValue(record, Convert.ChangeType(value, column.ColumnType, System.Globalization.CultureInfo.InvariantCulture));
+					}
+					records.Add((T)record);
+				}
+			}
+			finally
+			{
+				SQLite.SQLite3.Finalize(stmt);
+			}
+			return records;
 		}
 
 		/// <summary>
@@ -41,7 +83,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1939DatabasePGNSPNRecord>(database_command);
+				var query = QueryRecords<J1939DatabasePGNSPNRecord>(database_command);
 
 				if (query.Count > 0)
 				{
@@ -186,7 +228,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1587DatabasePIDRecord>(database_command);
+				var query = QueryRecords<J1587DatabasePIDRecord>(database_command);
 
 				if (query.Count > 0)
 				{
@@ -229,7 +271,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 				database_command = string.Format("SELECT szPIDDescription FROM PID_Number_Table WHERE PID={0}", ulPID.ToString());
 				try
 				{
-					var query2 = m_dbConnection.Query<DatabaseDescription>(database_command);
+					var query2 = QueryRecords<DatabaseDescription>(database_command);
 
 					if (query2.Count > 0)
 					{
@@ -280,7 +322,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1939DatabasePGNSPNRecord>(database_command);
+				var query = QueryRecords<J1939DatabasePGNSPNRecord>(database_command);
 
 
 				for (j = 0; j < query.Count; j++)
@@ -445,7 +487,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 			{
 				// The query orders by PID and then by sub-PID, so the list comes back grouped in
 				// that order.
-				var query = m_dbConnection.Query<J1587DatabasePIDRecord>(database_command);
+				var query = QueryRecords<J1587DatabasePIDRecord>(database_command);
 
 				//copy returned records into a list that is returned to the caller
 				for (i = 0; i < query.Count; i++)
@@ -608,7 +650,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1587DatabaseBinaryRecord>(database_command);
+				var query = QueryRecords<J1587DatabaseBinaryRecord>(database_command);
 
 				//copy returned records into a list that is returned to the caller
 				for (i = 0; i < query.Count; i++)
@@ -712,7 +754,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1939DatabasePGNSPNRecord>(database_command);
+				var query = QueryRecords<J1939DatabasePGNSPNRecord>(database_command);
 
 				if (query.Count > 0)
 				{
@@ -849,7 +891,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1939DatabaseSLOTRecord>(database_command);
+				var query = QueryRecords<J1939DatabaseSLOTRecord>(database_command);
 
 				if (query.Count > 0)
 				{
@@ -904,7 +946,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1939DatabaseSLOTRecord>(database_command);
+				var query = QueryRecords<J1939DatabaseSLOTRecord>(database_command);
 
 				for (j = 0; j < query.Count; j++)
 				{
@@ -964,7 +1006,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 
 			try
 			{
-				var query = m_dbConnection.Query<J1939DatabaseBINARYRecord>(database_command);
+				var query = QueryRecords<J1939DatabaseBINARYRecord>(database_command);
 
 				for (i = 0; i < query.Count; i++)
 				{
@@ -1090,7 +1132,7 @@ namespace FenleBex.Core.Brideren.DatabaseNameSpace
 			{
 				// Bound with ?, so the code text is passed as a value and is not spliced into the
 				// SQL.
-				var query = m_dbConnection.Query<DatabaseDescription>(database_command, szJ2012Code);
+				var query = QueryRecords<DatabaseDescription>(database_command, szJ2012Code);
 
 				for (i = 0; i < query.Count; i++)
 				{
