@@ -53,9 +53,7 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed class ActivityAttribute : Attribute
     {
-        public string Label { get; set; }
         public string Theme { get; set; }
-        public bool MainLauncher { get; set; }
     }
 
     /// <summary>

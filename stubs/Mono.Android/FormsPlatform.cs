@@ -22,11 +22,8 @@ namespace Xamarin.Forms
     {
         public static bool IsInitialized { get; private set; }
 
-        public static Context Context { get; private set; }
-
         public static void Init(Context activity, Bundle bundle)
         {
-            Context = activity;
             if (IsInitialized)
                 return;
             Device.PlatformServices = new Platform.Android.HeadlessPlatformServices();
@@ -110,7 +107,8 @@ namespace Xamarin.Forms.Platform.Android
             return await response.Content.ReadAsStreamAsync().ConfigureAwait(false);
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage in the headless host.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStorageFile(
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "IsolatedStorage"));
 
         public void OpenUriAction(Uri uri) => Console.WriteLine($"[open] {uri}");
 
@@ -125,6 +123,38 @@ namespace Xamarin.Forms.Platform.Android
                     timer.Dispose();
             }, null, interval, interval);
         }
+    }
+
+    /// <summary>The app's isolated storage (image cache of UriImageSource) kept in a folder on disk.</summary>
+    internal sealed class FolderStorageFile : IIsolatedStorageFile
+    {
+        private readonly string root;
+
+        public FolderStorageFile(string root)
+        {
+            this.root = root;
+            Directory.CreateDirectory(root);
+        }
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            Directory.CreateDirectory(Full(path));
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
+            => Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+            => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+
+        private string Full(string path) => Path.Combine(root, path);
     }
 
     /// <summary>Animation ticker driven by a thread-pool timer at about 60 frames a second.</summary>
