@@ -46,6 +46,7 @@ namespace MvvmCross.Forms.Presenters
     public class MvxFormsPagePresenter : IMvxViewPresenter
     {
         private readonly Assembly[] viewAssemblies;
+        private readonly Dictionary<Type, Type> pageTypes = new Dictionary<Type, Type>();
         private Application subscribedApplication;
 
         public MvxFormsPagePresenter(params Assembly[] viewAssemblies)
@@ -58,8 +59,14 @@ namespace MvvmCross.Forms.Presenters
 
         public async Task<bool> Show(IMvxViewModel viewModel)
         {
-            var pageType = FindPageType(viewModel.GetType())
-                ?? throw new InvalidOperationException($"No page found for {viewModel.GetType().FullName}");
+            Type pageType;
+            lock (pageTypes)
+            {
+                if (!pageTypes.TryGetValue(viewModel.GetType(), out pageType))
+                    pageTypes[viewModel.GetType()] = pageType = FindPageType(viewModel.GetType());
+            }
+            if (pageType == null)
+                throw new InvalidOperationException($"No page found for {viewModel.GetType().FullName}");
             var page = (Page)Activator.CreateInstance(pageType);
             if (page is MvxContentPage mvxPage)
                 mvxPage.ViewModel = viewModel;
@@ -132,19 +139,37 @@ namespace MvvmCross.Forms.Presenters
             return true;
         }
 
-        /// <summary>XViewModel -> XPage, looked up in the view assemblies, then in every loaded assembly.</summary>
+        /// <summary>
+        /// The page typed for the view model (MvxContentPage&lt;XViewModel&gt;), else by name XViewModel -> XPage;
+        /// looked up in the view assemblies, then in every loaded assembly.
+        /// </summary>
         protected virtual Type FindPageType(Type viewModelType)
         {
+            var assemblies = viewAssemblies.Concat(AppDomain.CurrentDomain.GetAssemblies()).Distinct().ToList();
+            var typedPage = assemblies.SelectMany(CreatablePages).FirstOrDefault(t => ViewModelTypeOf(t) == viewModelType);
+            if (typedPage != null)
+                return typedPage;
+
             var name = viewModelType.Name;
             if (name.EndsWith("ViewModel", StringComparison.Ordinal))
                 name = name.Substring(0, name.Length - "ViewModel".Length);
             var pageName = name + "Page";
-            foreach (var assembly in viewAssemblies.Concat(AppDomain.CurrentDomain.GetAssemblies()))
+            foreach (var assembly in assemblies)
             {
                 var pageType = CreatablePages(assembly).FirstOrDefault(t => t.Name == pageName)
                     ?? CreatablePages(assembly).FirstOrDefault(t => string.Equals(t.Name, pageName, StringComparison.OrdinalIgnoreCase));
                 if (pageType != null)
                     return pageType;
+            }
+            return null;
+        }
+
+        private static Type ViewModelTypeOf(Type pageType)
+        {
+            for (var t = pageType; t != null; t = t.BaseType)
+            {
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(MvxContentPage<>))
+                    return t.GetGenericArguments()[0];
             }
             return null;
         }
