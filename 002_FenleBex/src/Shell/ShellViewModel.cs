@@ -5,7 +5,7 @@ namespace Shell
     /// <summary>
     /// It adds nothing of its own and inherits the lazily resolved services from BaseViewModel.
     /// </summary>
-    class ShellViewModel : BaseViewModel
+    public class ShellViewModel : BaseViewModel
     {
     }
 }

@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 namespace FenleBex.UI.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class AboutPage : MvxContentPage
+    public partial class AboutPage : MvxContentPage<Shell.ShellViewModel>
     {
         public AboutPage()
         {

@@ -1,11 +1,6 @@
-using FenleBex.UI.ViewModels;
 
 using MvvmCross.Forms.Views;
-using MvvmCross.Ioc;
-using MvvmCross.Localization;
-using MvvmCross.Logging;
 using MvvmCross.Navigation;
-using MvvmCross.UI;
 
 
 using Xamarin.Forms;
