@@ -264,5 +264,17 @@ namespace DeviceRecords
         public uint SecondValue;
         public uint ThirdValue;
         public StatusCode Detail;
+
+        /// <summary>
+        /// Firmware uploader states, numbered as the device reports them; anything else is NFU_ERROR.
+        /// </summary>
+        public enum StatusCode
+        {
+            NFU_SEARCHING,
+            NFU_READY,
+            NFU_BUSY,
+            NFU_VERIFY,
+            NFU_ERROR
+        }
     }
 }

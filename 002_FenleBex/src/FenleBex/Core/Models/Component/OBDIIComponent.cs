@@ -1,6 +1,5 @@
 using System;
 
-using FenleBex.Core.Models.Config;
 
 namespace FenleBex.Core.Models.Component
 {

@@ -1,4 +1,4 @@
-using FenleBex.Core.Brideren.FaultsNameSpace.FaultsClass;
+using static FenleBex.Core.Brideren.FaultsNameSpace.FaultsClass;
 
 namespace FenleBex.Core.Models.Fault
 {

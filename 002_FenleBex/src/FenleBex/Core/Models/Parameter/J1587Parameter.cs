@@ -1,4 +1,4 @@
-using FenleBex.Core.Brideren.ParametersNameSpace.ParametersClass;
+using static FenleBex.Core.Brideren.ParametersNameSpace.ParametersClass;
 
 namespace FenleBex.Core.Models.Parameter
 {

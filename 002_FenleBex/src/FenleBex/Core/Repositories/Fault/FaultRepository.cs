@@ -197,7 +197,7 @@ namespace FenleBex.Core.Repositories.Fault
 			{
 				var vmrsCode = _bleService.ComponentsClass.GetJ1939OrJ1587VMRSCode(j1587.MID, false);
 				// Any type other than the exact text "PID" is sent as a SID.
-				var eJ1587DTCType = j1587.Type == "PID" ? DieselRepair.eJ1587DTCType.eStandardPID : DieselRepair.eJ1587DTCType.eStandardSID;
+				var eJ1587DTCType = j1587.Type == "PID" ? DieselRepair.eJ1587DTCType.ePID : DieselRepair.eJ1587DTCType.eSID;
 				await DieselRepair.RallaTroPunchout(DieselRepair.ePunchOutType.eTruckFaultCodes, DieselRepair.ePunchOutDatabusDTCType.eJ1587, j1587.MID, eJ1587DTCType, vin, j1587.Code.ToString(), j1587.FMI.ToString(), vmrsCode).ConfigureAwait(false);
 			}
 			else if (fault is J2012Fault j2012)

@@ -331,7 +331,11 @@ namespace FenleBex.Core.Services.Interfaces {
     public enum DeviceProtectionStatus {
         Unknown = 0,
         PasswordSet = 1,
-        NotProtected = 2
+        NotProtected = 2,
+        /// <summary>
+        /// The name callers wait on while no state has been reported yet; the same value as Unknown.
+        /// </summary>
+        NotApplicable = Unknown
     }
 
     /// <summary>
@@ -340,6 +344,14 @@ namespace FenleBex.Core.Services.Interfaces {
     public enum AuthenticationStatus {
         Unknown = 0,
         PasswordAccepted = 1,
-        PasswordRejected = 2
+        PasswordRejected = 2,
+        /// <summary>
+        /// A password was sent and the adapter has not answered yet.
+        /// </summary>
+        PasswordPending = 3,
+        /// <summary>
+        /// The name callers wait on while no password has been tried; the same value as Unknown.
+        /// </summary>
+        NotApplicable = Unknown
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FenleBex.Core.Adapters;
 using FenleBex.Core.Services;
+using FenleBex.Core.ResourceFiles.Resx;
 using MvvmCross.ViewModels;
 
 namespace FenleBex.Core.ViewModels.Connections

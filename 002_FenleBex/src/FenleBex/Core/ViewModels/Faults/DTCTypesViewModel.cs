@@ -1,5 +1,4 @@
 using FenleBex.Core.Adapters;
-using FenleBex.Core.Helpers.Popups;
 using FenleBex.Core.Repositories.Fault;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;

@@ -8,6 +8,7 @@ using MvvmCross.Commands;
 using Xamarin.Forms;
 using Acr.UserDialogs;
 using FenleBex.Core.Models.Fault;
+using FenleBex.Core.ResourceFiles.Resx;
 using System.Collections.Generic;
 
 namespace FenleBex.Core.ViewModels.Faults

@@ -9,8 +9,6 @@ using MvvmCross.ViewModels;
 using Plugin.BluetoothLE.Server;
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using FenleBex.Core.Helpers.MVDA;
-using Models;
 using Shell;
 
 namespace FenleBex.Core.ViewModels.Settings
