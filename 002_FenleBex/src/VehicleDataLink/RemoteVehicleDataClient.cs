@@ -23,6 +23,7 @@ using System.Text;
 using System.Threading;
 using VehicleDataApiV1;
 using FenleBex.Core.MiniVDA;
+using ConfigParameter = FenleBex.Core.MiniVDA.ConfigParameter;
 using FenleBex.Core.Brideren.GlobalsNameSpace;
 using FenleBex.Core.Brideren.RP1210NameSpace;
 using FenleBex.Core.Brideren.UDSNameSpace;

@@ -24,6 +24,19 @@ namespace FenleBex.Core.Adapters {
             protected set;
         }
 
+        /// <summary>
+        /// A group row shows only its header and icon; these stay null, as IBaseAdapter allows.
+        /// </summary>
+        public string Title {
+            get;
+            protected set;
+        }
+
+        public string Subtitle {
+            get;
+            protected set;
+        }
+
         public SimpleGroupAdapter(string header, IEnumerable<TModelAdapter> elements = null, string icon = null) : base(elements) {
             Header = header;
             Icon = icon;
