@@ -4,7 +4,6 @@ using System.Text;
 using Serilog;
 using FenleBex;
 using FenleBex.Core.Brideren.GlobalsNameSpace;
-using FenleBex.Core.Brideren.UtilitiesStorage;
 
 public static partial class ReportClass
 {
@@ -86,7 +85,7 @@ public static partial class ReportClass
         sb.AppendLine(StringTable.StringTable.tD2C4JniHI(2737030));
     }
 
-    private static void WriteVIName(GlobalsClass Globals, StringBuilder sb)
+    private static void PrintVehicleVINInformationOBDII(GlobalsClass Globals, StringBuilder sb)
     {
         Log.Logger.Information("Creating VI Name");
         sb.AppendLine(CreateStyledTable(

@@ -5,8 +5,6 @@ using System.Text;
 using Newtonsoft.Json;
 
 using FenleBex.Core.Brideren.GlobalsNameSpace;
-using static SAE_Service;
-using static J1939ParameterClass;
 using FenleBex.Core.Brideren;
 using FenleBex.Core.Brideren.RP1210NameSpace;
 using Serilog;

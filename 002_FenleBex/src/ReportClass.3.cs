@@ -3,7 +3,6 @@ using FenleBex.Core.Brideren.FaultsNameSpace;
 using FenleBex.Core.Brideren.GlobalsNameSpace;
 using FenleBex.Core.Brideren.UDSNameSpace;
 using FenleBex.Core.Brideren.WWHNameSpace;
-using FenleBex.Core.Brideren.J1708NameSpace;
 
 using Serilog;
 using System;
@@ -11,8 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using static FenleBex.Core.Helpers.TranslationHelper;
-using static FenleBex.Core.Brideren.J1587NameSpace.SRCMID;
+using static SRCMID;
 using static FenleBex.Core.Brideren.UDSNameSpace.UDSClass;
 using FenleBex.Core.Repositories;
 

@@ -1,5 +1,4 @@
 using System;
-using FenleBex.Core.Brideren.DTC;
 using FenleBex.Core.Brideren.GlobalsNameSpace;
 using System.Collections.Generic;
 using System.Text;
@@ -7,10 +6,6 @@ using System.Drawing;
 using Xamarin.Essentials;
 using Newtonsoft.Json.Linq;
 using System.Linq;
-using FenleBex.Core.Brideren.DBObjects;
-using FenleBex.Core.Brideren.OBDII;
-using FenleBex.Core.Brideren.J1939;
-using FenleBex.Core.Brideren.J1587;
 using Serilog;
 
 public static partial class ReportClass
@@ -396,6 +391,102 @@ public static partial class ReportClass
         sbHTML.Append(Value);
         sbHTML.Append("</font></td></tr>");
         return sbHTML.ToString();
+    }
+    #endregion
+
+    #region "Report body and OBD-II parameters"
+
+    /// <summary>
+    /// The closing section's logo is read from the same ScanTool folder as the report header image.
+    /// </summary>
+    private static string zenvadexLogo = Utilities.GetModuleDirectory() + "/ScanTool/zenvadex.png";
+
+    /// <summary>
+    /// Opens the HTML document and writes the header: the header image (embedded as Base64 when
+    /// images are requested and the file can be read), the title, the subtitle and the date.
+    /// </summary>
+    private static void AppendReportBody(ref GlobalsClass Globals, string szTitle, string szSubTitle, string szReportHeaderImageFilename, Boolean bPrintImagesInHTMLFile, StringBuilder sbOut)
+    {
+        Log.Logger.Information("AppendReportBody");
+        sbOut.AppendLine("<HTML>");
+        sbOut.AppendLine("<HEAD>");
+        sbOut.AppendLine("<META charset=\"utf-8\">");
+        sbOut.AppendLine("<TITLE>" + EscapeHtmlText(szTitle) + "</TITLE>");
+        sbOut.AppendLine("</HEAD>");
+        sbOut.AppendLine("<BODY>");
+
+        string szImageBase64;
+        if (bPrintImagesInHTMLFile == true && Utilities.ReadImageFileConvertToBase64(szReportHeaderImageFilename, out szImageBase64))
+        {
+            sbOut.AppendLine("<IMG Width=30% Align=Middle src=\"data:image/png;base64," + szImageBase64 + "\">");
+        }
+
+        sbOut.AppendLine(CreateStyledTable("80%", "Left", "2", "2", "#000040", "10pt"));
+        sbOut.AppendLine(FormatColoredText(EscapeHtmlText(szTitle), "#000040"));
+        sbOut.AppendLine(FormatColoredText(EscapeHtmlText(szSubTitle), "#000040"));
+        sbOut.AppendLine(FormatLabeledValue("Date", DateTime.Now.ToString()));
+        sbOut.AppendLine("</TABLE>");
+        sbOut.AppendLine("<HR>");
+    }
+
+    /// <summary>
+    /// Writes the OBD-II Mode 1 (current data) parameters of every ECM that answered.
+    /// </summary>
+    private static void WriteMode1Report(GlobalsClass Globals, StringBuilder sbOut)
+    {
+        Log.Logger.Information("WriteMode1Report");
+        WriteOBDIIParameterTable(Globals, Globals.cMode1Mode2.Mode1ParameterMatrix, "OBD-II Mode 1 Parameters", sbOut);
+    }
+
+    /// <summary>
+    /// Writes the OBD-II Mode 2 (freeze frame) parameters of every ECM that answered.
+    /// </summary>
+    private static void WriteMode2Report(GlobalsClass Globals, StringBuilder sbOut)
+    {
+        Log.Logger.Information("WriteMode2Report");
+        WriteOBDIIParameterTable(Globals, Globals.cMode1Mode2.Mode2ParameterMatrix, "OBD-II Mode 2 Freeze Frame Parameters", sbOut);
+    }
+
+    /// <summary>
+    /// One row per sub-parameter of each PID record, in ECM then PID order. Records with no
+    /// sub-parameters add nothing, and values of "??" (unknown) are left out, as in BuildReport.
+    /// </summary>
+    private static void WriteOBDIIParameterTable(GlobalsClass Globals, FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace.RP1210_OBDII_Mode1Mode2.RP1210_OBDII_Mode1Mode2PIDRecord[,] Matrix, string szTitle, StringBuilder sbOut)
+    {
+        sbOut.AppendLine(CreateStyledTable("80%", "Left", "2", "2", "#000040", "10pt"));
+        sbOut.AppendLine(FormatColoredText(szTitle, "#000040"));
+        sbOut.AppendLine("<HR>");
+        sbOut.AppendLine(CreateStyledTable("80%", "Left", "2", "2", "#000040", "10pt"));
+        sbOut.AppendLine(FormatStringArrayTable(new string[] { "ECM", "PID", "Description", "Value (Metric)", "Units Metric", "Value (English)", "Units English" }));
+
+        for (int e = 0; e < Matrix.GetLength(0); e++)
+        {
+            for (int p = 0; p < Matrix.GetLength(1); p++)
+            {
+                for (int x = 0; x < Matrix[e, p].ucNumSubPIDs; x++)
+                {
+                    string szValue = Matrix[e, p].szValueMetric[x];
+                    if (string.IsNullOrEmpty(szValue) || !szValue.Equals("??"))
+                    {
+                        sbOut.AppendLine(FormatStringListTable(new List<string>
+                        {
+                            "0x" + Matrix[e, p].ulECM.ToString(Globals.szOBDIIECMFormat),
+                            "0x" + Matrix[e, p].ucPID.ToString("X2"),
+                            Matrix[e, p].szSubPIDDescription[x],
+                            szValue,
+                            Matrix[e, p].szUnitsMetric,
+                            Matrix[e, p].szValueEnglish[x],
+                            Matrix[e, p].szUnitsEnglish
+                        }));
+                    }
+                }
+            }
+        }
+
+        sbOut.AppendLine("</TABLE>");
+        sbOut.AppendLine("<BR>");
+        sbOut.AppendLine("<BR>");
+        sbOut.AppendLine("<BR>");
     }
     #endregion
 

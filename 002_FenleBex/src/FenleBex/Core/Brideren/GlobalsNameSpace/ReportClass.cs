@@ -7,8 +7,8 @@ using FenleBex.Core.Brideren.ParametersNameSpace;
 using static FenleBex.Core.Brideren.ParametersNameSpace.ParameterCategories;
 using static FenleBex.Core.Brideren.ParametersNameSpace.ParametersClass;
 
-namespace FenleBex.Core.Brideren.GlobalsNameSpace
-{
+using FenleBex.Core.Brideren.GlobalsNameSpace;
+
     public static partial class ReportClass
     {
         /// <summary>
@@ -298,4 +298,3 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
             sbOut.AppendLine(StringTable.StringTable.tD2C4JniHI((-414727053 + 1671530110) ^ 1254132067));
         }
     }
-}
