@@ -188,10 +188,16 @@ public static partial class VINClass
     }
 
     /// <summary>
-    /// There is no constructor here, so both fields are null until they are assigned.
+    /// One row of the WMI table: the WMI code (2 to 8 characters) and its manufacturer.
     /// </summary>
     public struct WmiEntry
     {
+        public WmiEntry(string szWmiCode, string szManufacturerName)
+        {
+            WmiCode = szWmiCode;
+            szManufacturer = szManufacturerName;
+        }
+
         public string WmiCode;
         public string szManufacturer;
     }
