@@ -160,7 +160,7 @@ public static partial class ReportClass
         sbFile.AppendLine(FormatStringListTable(new List<string>() { StringTable.StringTable.GetString(unchecked(2095969440 + -1989237298) ^ 106794138), global.GetEngineHours() != null ? global.GetEngineHours() : "" }));
         // The VIN row always reads from sWikiVIN, even when the rows above came from the internet
         // or NHTSA source.
-        sbFile.AppendLine(FormatStringListTable(new List<string>() { StringTable.StringTable.GetString(502637293 ^ 500722743), global.cVINReader.sWikiVIN.szVIN != null ? global.cVINReader.sWikiVIN.szVIN : "" }));
+        sbFile.AppendLine(FormatStringListTable(new List<string>() { StringTable.StringTable.GetString(502637293 ^ 500722743), global.cVINReader.sWikiVIN.Vin != null ? global.cVINReader.sWikiVIN.Vin : "" }));
 
         sbFile.AppendLine(StringTable.StringTable.GetString(unchecked(-493526461 - 824385604) ^ -1319402867));
         sbFile.AppendLine(StringTable.StringTable.GetString(-287804104 ^ -286148930));

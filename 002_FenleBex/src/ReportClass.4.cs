@@ -165,7 +165,7 @@ public static partial class ReportClass
 
                     case 15:
                         szLabel = GlobalStrings.GVWR;
-                        szValue = Globals.cVINReader.sDLInternetVIN.szGVWR;
+                        szValue = Globals.cVINReader.sDLInternetVIN.Gvwr;
                         break;
 
                     case 16:
@@ -175,7 +175,7 @@ public static partial class ReportClass
 
                     case 17:
                         szLabel = GlobalStrings.VIN;
-                        szValue = Globals.cVINReader.sDLInternetVIN.szVIN;
+                        szValue = Globals.cVINReader.sDLInternetVIN.Vin;
                         break;
 
                     case 18:

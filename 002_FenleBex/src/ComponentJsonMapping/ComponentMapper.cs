@@ -46,10 +46,13 @@ namespace ComponentJsonMapping
 			AddIfNotEmpty(componentDataContainer_JSON.module_information, "ECU P/N", component.szECUPartNumber);
 			AddIfNotEmpty(componentDataContainer_JSON.module_information, "ECU S/N", component.szECUSerialNumber);
 			AddIfNotEmpty(componentDataContainer_JSON.module_information, "LOCATION", component.szECULocation);
-			AddIfNotEmpty(componentDataContainer_JSON.module_information, "TYPE", component.szECUType);
+			AddIfNotEmpty(componentDataContainer_JSON.module_information, "ECU TYPE", component.szECUType);
 			AddIfNotEmpty(componentDataContainer_JSON.module_information, "MANUFACTURER", component.szECUManufacturer);
 			return componentDataContainer_JSON;
 		}
+
+		// ScanDataBuilder calls the J1587 mapper under this name.
+		public static ComponentDataContainer_JSON jLBkiff5B0(ComponentsClass.J1587Component component) => BuildJ1587Json(component);
 
 		/// <summary>
 		/// J1587 always runs on the J1708 link, so the channel is fixed rather than taken from the

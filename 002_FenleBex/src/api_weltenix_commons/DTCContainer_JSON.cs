@@ -39,6 +39,11 @@ namespace api_weltenix_commons
             this.child_parameters = new List<DTCParam_JSON>();
         }
 
+        internal Dictionary<string, string> GetUniqueId()
+        {
+            return this.unique_id;
+        }
+
         /// <summary>
         /// A null other, or a null protocol_name or module_num on this side, throws rather than
         /// returning false.

@@ -20,6 +20,11 @@ namespace api_weltenix_commons
             this.unique_id = new Dictionary<string, string>();
         }
 
+        internal Dictionary<string, string> GetUniqueId()
+        {
+            return this.unique_id;
+        }
+
         /// <summary>
         /// Every key of this unique_id must exist in other with an equal value; other's extra keys
         /// are ignored, so an empty unique_id matches everything.

@@ -111,7 +111,7 @@ namespace api_weltenix_commons
         static internal bool UploadPendingFiles()
         {
             // Load dir
-            string path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "briderenoutbox");
+            string path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "outbox");
 
             if (Directory.Exists(path))
             {

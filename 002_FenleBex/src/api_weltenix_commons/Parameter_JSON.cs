@@ -33,6 +33,11 @@ namespace api_weltenix_commons
             this.unique_id = new Dictionary<string, string>();
         }
 
+        internal Dictionary<string, string> GetUniqueId()
+        {
+            return this.unique_id;
+        }
+
         /// <summary>
         /// A null other, or a null protocol_name or module_num on this side, throws rather than
         /// returning false.

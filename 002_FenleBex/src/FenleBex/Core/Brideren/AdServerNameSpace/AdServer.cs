@@ -152,6 +152,12 @@ namespace FenleBex.Core.Brideren.AdServerNameSpace
         }
 
         /// <summary>
+        /// The event names of the two actions reported to the ad server.
+        /// </summary>
+        public const string eACTION_OPEN = "open";
+        public const string eACTION_CLOSE = "close";
+
+        /// <summary>
         /// Body fields for a view/open event. Attributes are always sent as JSON null.
         /// </summary>
         public struct sPOSTViewOrOpenRecord

@@ -41,7 +41,7 @@ namespace FenleBex.Core.Brideren.BackOfficeNameSpace
         {
             tBackOfficeThread = new Thread(BackOfficeThread);
             tBackOfficeThread.Name = szBackOfficeThreadName;
-            hBackOfficeThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset, szBackOfficeShutdownEventName);
+            hBackOfficeThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset); // unnamed: named events throw PlatformNotSupportedException off Windows
         }
 
         public BackOfficeClass(ref GlobalsClass G)
@@ -70,7 +70,7 @@ namespace FenleBex.Core.Brideren.BackOfficeNameSpace
                 hBackOfficeThreadShutdownEvent.Reset();
                 tBackOfficeThread = new Thread(this.BackOfficeThread);
                 tBackOfficeThread.Name = szBackOfficeThreadName;
-                hBackOfficeThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset, szBackOfficeShutdownEventName);
+                hBackOfficeThreadShutdownEvent = new EventWaitHandle(false, EventResetMode.ManualReset); // unnamed: named events throw PlatformNotSupportedException off Windows
                 tBackOfficeThread.Start();
             }
             catch (Exception ex)
