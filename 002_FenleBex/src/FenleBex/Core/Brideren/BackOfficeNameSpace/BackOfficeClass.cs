@@ -196,10 +196,10 @@ namespace FenleBex.Core.Brideren.BackOfficeNameSpace
                             // A report is saved when the connection type is not the enum default
                             // or when the data-opt setting is true. In any other case the status
                             // stays eReady.
-                            if (Globals.eConnectionType != default(GlobalsClass.eConnType) || Globals.bDataOpt == true)
+                            if (Globals.eConnectionType != default(GlobalsClass.eConnectType) || Globals.bDataOpt == true)
                             {
                                 bool bSendSuccess = JSON_Client.SaveEncryptedReport(ReportDataBuilder.ScanDataBuilder.CreateScanData(Globals, cDeviceInfoClient), szVIN);
-                                Globals.ePrePostScanReportStatus = (bSendSuccess == true) ? GlobalsClass.ePrePostStatus.eSent : GlobalsClass.ePrePostStatus.eFailed;
+                                Globals.ePrePostScanReportStatus = (bSendSuccess == true) ? GlobalsClass.ePrePostStatus.eSent : GlobalsClass.ePrePostStatus.eErrorSending;
                             }
                             // Reached even when no report was saved. The state stays here until
                             // the device disconnects, so at most one report is made per
