@@ -5,11 +5,9 @@ using Xamarin.Forms.Xaml;
 using MvvmCross;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.ViewModels;
-using FenleBex.Core.App;
 using FenleBex.UI.Resources;
 using FenleBex.UI.Pages;
 using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.IoC;
 using Rg.Plugins.Popup.Services;
 
 namespace FenleBex.UI
