@@ -32,7 +32,7 @@ namespace BleGattChannels
         }
 
         /// <summary>Clean state machine for connect/disconnect modes.</summary>
-        public void Reset()
+        public void Disconnect()
         {
             _characteristic = null;
             readCount = 0;

@@ -23,6 +23,10 @@ namespace GpsSensors
         private bool awaitingResponse;
         public event EventHandler<DeviceGpsLocationEventArgs> GpsLocationEvent;
 
+        public GpsSensorClient() : base("GpsSensors", IdentifierSetD.SensorIdentifiers.SensorGuid)
+        {
+        }
+
         public override void Initialize()
         {
             // The first request goes out 30 seconds after Initialize, not on the first poll.
@@ -112,6 +116,10 @@ namespace DeviceSetupServices
         private DeviceSecurityMode securityMode;
         private System.Collections.Concurrent.ConcurrentQueue<DeviceSetupCommandBase> commandQueue;
         public event EventHandler<DeviceSecurityModeEventArgs> DeviceSecurityModeEvent;
+
+        public SecurityModeSetup() : base("DeviceSetup", IdentifierSetA.ProfileIdentifiers.ProfileGuid)
+        {
+        }
 
         public override void Initialize()
         {

@@ -48,7 +48,7 @@ namespace VehicleDataLink
         // ----------------------------------------
         // Member variables
 
-        private GlobalsClass m_GlobalsClass = new GlobalsClass();
+        private GlobalsClass m_GlobalsClass;
 
         private ChannelStatusInfo m_Status_CAN1;
         private ChannelStatusInfo m_Status_CAN2;
@@ -101,6 +101,12 @@ namespace VehicleDataLink
         public uint BleIdleMessages         // Idle messages received
         {
             get { return m_cIdleMessages; }
+        }
+
+        public RemoteVehicleDataClient(GlobalsClass globals, IEncryptionService encryptionService) : base("VehicleData", IdentifierSetB.SessionIdentifiers.SessionGuid)
+        {
+            m_GlobalsClass = globals;
+            m_EncryptionService = encryptionService;
         }
 
         public override void Initialize()

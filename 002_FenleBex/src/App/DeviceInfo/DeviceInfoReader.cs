@@ -25,6 +25,10 @@ namespace App.DeviceInfo
 
 		private uint maximumApiLevel;
 
+		public DeviceInfoReader() : base("DeviceInfo", IdentifierSetC.DeviceIdentifiers.DeviceGuid)
+		{
+		}
+
 		public string HardwareVersion
 		{
 			get

@@ -46,6 +46,13 @@ namespace App.FirmwareUpdate
         private bool _bUpdateRunning = false;
         private int _iChunkSize = 0;
 
+        /// <summary>
+        /// Shares the device characteristic with DeviceInfoReader.
+        /// </summary>
+        public FirmwareUpdater() : base("FirmwareUpdate", IdentifierSetC.DeviceIdentifiers.DeviceGuid)
+        {
+        }
+
         public override void Initialize()
         {
             _bIgnoreDevice = false;

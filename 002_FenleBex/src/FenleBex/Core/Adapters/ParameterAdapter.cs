@@ -30,7 +30,7 @@ namespace FenleBex.Core.Adapters
             if(parameter == null) return;
 
             // Any standard other than J1939 is read as J1587.
-            if(parameter.Standard == ProtocolStandards.J1939) {
+            if(parameter.Standard == Models.SAEStandard.J1939) {
                 J1939Parameter j1939 = parameter as J1939Parameter;
                 Title = j1939.SPNName;
                 Subtitle = $"PGN:  {j1939.PGN}   SPN:  {j1939.SPN}";

@@ -582,11 +582,11 @@ namespace FenleBex.Core.Repositories.Fault
 
 		/// <summary>
 		/// Takes the digits after the two-letter prefix of the enum name, for example Dm29 gives
-		/// 29; CMMNS and unparsable names give 0.
+		/// 29; eUnused and unparsable names give 0.
 		/// </summary>
 		static int GetDMType(FaultsClass.eDMType b)
         {
-            if (b == FaultsClass.eDMType.cMMNS)
+            if (b == FaultsClass.eDMType.eUnused)
                 return 0;
             else
             {

@@ -29,7 +29,7 @@ namespace FenleBex.Core.Repositories.VinInfo
         {
             // With no number read from the link there is nothing to decode, so every source yields
             // null.
-            if (string.IsNullOrEmpty(_bleService.VINReaderClass.szVIN))
+            if (string.IsNullOrEmpty(_bleService.VINReaderClass.CurrentVIN))
             {
                 return null;
             }
@@ -58,7 +58,7 @@ namespace FenleBex.Core.Repositories.VinInfo
         {
             // With no number read yet, the online source is still picked, although Get will return
             // null for it until a number exists.
-            if (string.IsNullOrEmpty(_bleService.VINReaderClass.szVIN))
+            if (string.IsNullOrEmpty(_bleService.VINReaderClass.CurrentVIN))
             {
                 return VINInformationType.RallaTro;
             }

@@ -154,7 +154,7 @@ namespace FenleBex.Core.Services.Interfaces {
         /// <returns></returns>
         string PrintTruckDataReport(string szTitle, string szSubTitle, string szTechnician,
             string szWorkOrder,
-            uint ulConfig, string szReportHeaderImageFilename);
+            uint ulConfig, string szReportHeaderImageFilename = "");
         /// <summary>
         /// Names of saved report files.
         /// </summary>
