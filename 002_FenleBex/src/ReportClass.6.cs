@@ -25,12 +25,12 @@ public static partial class ReportClass
         // The header array has twelve entries and must stay in step with the cells
         // FormatEngineParameter writes per row, or columns shift.
         sbOut.AppendLine(FormatStringArrayTable(new[] { StringTable.StringTable.tD2C4JniHI(-(500025284) ^ -501233634), StringTable.StringTable.tD2C4JniHI(-531689506 ^ -346150831 ^ 188536769), StringTable.StringTable.tD2C4JniHI(~-955090248 ^ 952137021), StringTable.StringTable.tD2C4JniHI(-(-189567719) ^ 190931521), StringTable.StringTable.tD2C4JniHI(909289292 ^ 908023710), StringTable.StringTable.tD2C4JniHI(-415164263 ^ -412293017), StringTable.StringTable.tD2C4JniHI(-712968735 ^ -710081333), StringTable.StringTable.tD2C4JniHI(-415164263 ^ -412292657), StringTable.StringTable.tD2C4JniHI(-221577907 + 615649510 ^ 391184305), StringTable.StringTable.tD2C4JniHI(1225709236 >> 3 ^ 151792504), StringTable.StringTable.tD2C4JniHI(1322648664 ^ 1325135234), StringTable.StringTable.tD2C4JniHI(747711586 ^ 1912444322 ^ 1564560326) }));
-        foreach (ParametersClass.EngineParameter cParam in Globals.cParams.J1939.Values)
+        foreach (ParametersClass.EngineParameter cParam in Globals.cParams.EngineParameters.Values)
         {
             // Row order follows the enumeration order of the J1939 dictionary values, not the
             // order of TotalsDataPGNList, so a PGN listed twice still produces one row per
             // parameter, never a duplicate.
-            if (ParameterCategories.TotalsDataPGNList.Contains(cParam.PGN.PGN))
+            if (ParameterCategories.TotalsDataPGNList.Contains(cParam.J1939Metadata.PGN))
             {
                 // Each matching parameter contributes exactly one line; several parameters sharing
                 // a PGN each get their own row.
@@ -46,11 +46,11 @@ public static partial class ReportClass
         // J1587 entries are typed as PidParameter, so the cast in this foreach throws
         // InvalidCastException if the dictionary ever holds another subtype; the same holds for
         // EngineParameter in the J1939 loop above.
-        foreach (ParametersClass.PidParameter cParam in Globals.cParams.J1587.Values)
+        foreach (ParametersClass.PidParameter cParam in Globals.cParams.PidParameters.Values)
         {
             // Filtering is by membership only: a PID missing from TotalsDataPIDList is silently
             // left out, and an empty list yields a table with headers but no rows.
-            if (ParameterCategories.TotalsDataPIDList.Contains(cParam.PID.PID))
+            if (ParameterCategories.TotalsDataPIDList.Contains(cParam.J1587Metadata.PID))
             {
                 // J1587 rows go through FormatFaultRecord rather than FormatEngineParameter, so
                 // their columns must line up with the nine headers in the array above, not the
@@ -81,11 +81,11 @@ public static partial class ReportClass
         sbOut.AppendLine(FormatStringArrayTable(new[] { StringTable.StringTable.tD2C4JniHI(70450637 + -346194603 ^ -272789378), StringTable.StringTable.tD2C4JniHI(-1830908173 ^ -1829542501), StringTable.StringTable.tD2C4JniHI(1513565060 ^ 1511702774), StringTable.StringTable.tD2C4JniHI(-1093863014 ^ -1092548068), StringTable.StringTable.tD2C4JniHI(70450637 + -346194603 ^ -272791370), StringTable.StringTable.tD2C4JniHI(-1759922198 ^ -1758176186), StringTable.StringTable.tD2C4JniHI(-960487106 >> 4 ^ -62789211), StringTable.StringTable.tD2C4JniHI(1140835669 ^ 1137850083), StringTable.StringTable.tD2C4JniHI(735446263 ^ 737933093), StringTable.StringTable.tD2C4JniHI(1039349691 ^ 190670254 ^ 914596347), StringTable.StringTable.tD2C4JniHI(-146317553 ^ -144004349), StringTable.StringTable.tD2C4JniHI(1595943347 >> 5 ^ 47510887) }));
         // With no J1939 parameters loaded, the loop is skipped and only the headers and column row
         // remain.
-        foreach (ParametersClass.EngineParameter cParam in Globals.cParams.J1939.Values)
+        foreach (ParametersClass.EngineParameter cParam in Globals.cParams.EngineParameters.Values)
         {
             // A parameter whose PGN appears in both CruiseControlPGNList and TotalsDataPGNList is
             // printed in both sections.
-            if (ParameterCategories.CruiseControlPGNList.Contains(cParam.PGN.PGN))
+            if (ParameterCategories.CruiseControlPGNList.Contains(cParam.J1939Metadata.PGN))
             {
                 sbOut.AppendLine(FormatEngineParameter(cParam));
             }
@@ -96,11 +96,11 @@ public static partial class ReportClass
         sbOut.AppendLine(StringTable.StringTable.tD2C4JniHI(-(-189567719) ^ 189876241));
         sbOut.AppendLine(CreateStyledTable(StringTable.StringTable.tD2C4JniHI(-(-2116426314) ^ 2117601672), StringTable.StringTable.tD2C4JniHI(583027329 ^ 585990153), StringTable.StringTable.tD2C4JniHI(-2075553602 ^ -2074639518), StringTable.StringTable.tD2C4JniHI(-(-562349962) ^ 563795046), StringTable.StringTable.tD2C4JniHI(-681802337 - -1188397058 ^ 506205779), StringTable.StringTable.tD2C4JniHI(-47008565 - 268458601 ^ -315864678)));
         sbOut.AppendLine(FormatStringArrayTable(new[] { StringTable.StringTable.tD2C4JniHI(-271703349 - 1628223356 ^ -1897102255), StringTable.StringTable.tD2C4JniHI(-1382366829 ^ -1380502229), StringTable.StringTable.tD2C4JniHI(-(-1301968854) ^ 1303872268), StringTable.StringTable.tD2C4JniHI(-1482057545 ^ -1484493729), StringTable.StringTable.tD2C4JniHI(-404725321 ^ -405958143), StringTable.StringTable.tD2C4JniHI(199446227 + 1654963264 ^ 1856370881), StringTable.StringTable.tD2C4JniHI(~-1326797561 ^ 1329111318), StringTable.StringTable.tD2C4JniHI(-1418414445 ^ -1420213601), StringTable.StringTable.tD2C4JniHI(502637293 ^ 500717255) }));
-        foreach (ParametersClass.PidParameter cParam in Globals.cParams.J1587.Values)
+        foreach (ParametersClass.PidParameter cParam in Globals.cParams.PidParameters.Values)
         {
             // Only PIDs in CruiseControlPIDList are printed; others stay in the dictionary
             // untouched.
-            if (ParameterCategories.CruiseControlPIDList.Contains(cParam.PID.PID))
+            if (ParameterCategories.CruiseControlPIDList.Contains(cParam.J1587Metadata.PID))
             {
                 sbOut.AppendLine(FormatFaultRecord(cParam));
             }

@@ -61,8 +61,8 @@ public static partial class ReportClass
     {
         StringBuilder sb = new StringBuilder();
 
-        string xLoValResult = b.NIrW7JK7C3;
-        string xHiValResult = b.YShW3dl5nQ;
+        string xLoValResult = b.MetricValueString;
+        string xHiValResult = b.EnglishValueString;
 
         // Only the low value is tested for "N/A", but both ends are then replaced, so a real high
         // value is dropped too. The row then shows the fixed range -2125 to 8031.875.
@@ -89,7 +89,7 @@ public static partial class ReportClass
         // The nine values must stay in the same order as the columns of the table this row goes
         // into. The text fields go through EscapeHtmlText, but the two range strings are passed as
         // they are.
-        sb.AppendLine(FormatObjectListTable(new List<object>    { b.oeHWw9bI1r.miyWFR2GXG, b.SZUWQtVIUB, b.oeHWw9bI1r.QrGWb6sYJk, b.kblW1iyoVG, EscapeHtmlText(b.xYGWcNPhKc), xLoValResult, EscapeHtmlText(b.zZTWttN2On), xHiValResult, EscapeHtmlText(b.NxyW29nkV9), }));
+        sb.AppendLine(FormatObjectListTable(new List<object>    { b.J1587Metadata.MID, b.MIDName, b.J1587Metadata.PID, b.PIDName, EscapeHtmlText(b.PIDDescription), xLoValResult, EscapeHtmlText(b.MetricUnit), xHiValResult, EscapeHtmlText(b.EnglishUnit), }));
 
         return sb.ToString();
     }
@@ -98,8 +98,8 @@ public static partial class ReportClass
     {
         StringBuilder sb = new StringBuilder();
 
-        string xEngLoValResult = b.XA0Wx2pvPy;
-        string xEngHiValResult = b.T8pWdfgvg1;
+        string xEngLoValResult = b.MetricValueString;
+        string xEngHiValResult = b.EnglishValueString;
 
         // This is the same "N/A" rule as in FormatFaultRecord. A missing low value forces the
         // range -2125 to 8031.875 on both ends.
@@ -122,7 +122,7 @@ public static partial class ReportClass
         // This row has twelve columns and includes the group number and another field. The
         // configuration section builds its own eleven-value row instead of calling this method, so
         // the two layouts must be kept apart.
-        sb.AppendLine(FormatObjectListTable(new List<object>    { b.c2eWZs99bL.qjAWVIq5r0, b.c2eWZs99bL.XdZWA7s3Te, b.m1TW8OPaMI, b.c2eWZs99bL.Y1CWPxG1O7, b.GcgWY0fFZs, b.c2eWZs99bL.VBLWrnygBT, b.rwJWRbunce, EscapeHtmlText(b.cJxWyaxGvi), xEngLoValResult, EscapeHtmlText(b.xpyWCERjcI), xEngHiValResult, EscapeHtmlText(b.XKPW0nRjcP), }));
+        sb.AppendLine(FormatObjectListTable(new List<object>    { b.J1939Metadata.SRC, b.J1939Metadata.ParameterId, b.SRCName, b.J1939Metadata.PGN, b.PGNLabel, b.J1939Metadata.SPN, b.SPNName, EscapeHtmlText(b.PGNDescription), xEngLoValResult, EscapeHtmlText(b.MetricUnit), xEngHiValResult, EscapeHtmlText(b.EnglishUnit), }));
 
         return sb.ToString();
     }
@@ -148,7 +148,7 @@ public static partial class ReportClass
         // never printed.
         for (int i = 0; i < 3; i++)
         {
-            foreach (EngineParameter b in Globals.cParams.WqOIEoudGp.Values)
+            foreach (EngineParameter b in Globals.cParams.EngineParameters.Values)
             {
                 // The zero default is never used, because i only runs from 0 to 2 and each case
                 // sets a value.
@@ -168,10 +168,10 @@ public static partial class ReportClass
 
                 // A parameter has one group number, so it matches in at most one pass and is
                 // printed at most once.
-                if (b.c2eWZs99bL.Y1CWPxG1O7 == pgn)
+                if (b.J1939Metadata.PGN == pgn)
                 {
-                    string xEngLoValResult = b.XA0Wx2pvPy;
-                    string xEngHiValResult = b.T8pWdfgvg1;
+                    string xEngLoValResult = b.MetricValueString;
+                    string xEngHiValResult = b.EnglishValueString;
 
                     // This repeats the range substitution from FormatEngineParameter. Changes to
                     // the "N/A" or "(off) " handling must be made in all three places to keep the
@@ -194,7 +194,7 @@ public static partial class ReportClass
 
                     // The eleven values must line up with the eleven headers written above. The
                     // order starts with a field that FormatEngineParameter does not use.
-                    sbOut.AppendLine(FormatObjectListTable(new List<object>    { b.hNGWjm4vfT, b.c2eWZs99bL.qjAWVIq5r0, b.c2eWZs99bL.XdZWA7s3Te, b.m1TW8OPaMI, b.c2eWZs99bL.VBLWrnygBT, b.rwJWRbunce, EscapeHtmlText(b.cJxWyaxGvi), xEngLoValResult, EscapeHtmlText(b.xpyWCERjcI), xEngHiValResult, EscapeHtmlText(b.XKPW0nRjcP), }));
+                    sbOut.AppendLine(FormatObjectListTable(new List<object>    { b.PGNAcronym, b.J1939Metadata.SRC, b.J1939Metadata.ParameterId, b.SRCName, b.J1939Metadata.SPN, b.SPNName, EscapeHtmlText(b.PGNDescription), xEngLoValResult, EscapeHtmlText(b.MetricUnit), xEngHiValResult, EscapeHtmlText(b.EnglishUnit), }));
                 }
             }
         }

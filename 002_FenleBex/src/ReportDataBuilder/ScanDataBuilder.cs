@@ -75,11 +75,11 @@ namespace ReportDataBuilder
         private static List<Parameter_JSON> BuildParameters(GlobalsClass b)
         {
             List<Parameter_JSON> c = new List<Parameter_JSON>();
-            foreach (KeyValuePair<cAytuvWsu5BD6Aeg4By, EngineParameter> e in b.cParams.WqOIEoudGp)
+            foreach (KeyValuePair<J1939ParameterEntry, EngineParameter> e in b.cParams.EngineParameters)
             {
                 c.Add(ParameterJsonMapping.ParameterMapper.BuildJ1939Parameter(e.Key, e.Value));
             }
-            foreach (KeyValuePair<pfClwjWEZFmM4yM2Z3B, PidParameter> e in b.cParams.lL0IFu1CE4)
+            foreach (KeyValuePair<J1587ParameterEntry, PidParameter> e in b.cParams.PidParameters)
             {
                 c.Add(ParameterJsonMapping.ParameterMapper.BuildJ1587Parameter(e.Key, e.Value));
             }
@@ -109,7 +109,7 @@ namespace ReportDataBuilder
                             {
                                 if ((s.ePIDType == ePIDType.eBinary))
                                 {
-                                    c.Add(ParameterJsonMapping.ParameterMapper.d1JmanAUQs(s, x));
+                                    c.Add(ParameterJsonMapping.ParameterMapper.BuildRp1210BinaryParameter(s, x));
                                 }
                             }
                         }

@@ -65,13 +65,13 @@ using FenleBex.Core.Brideren.GlobalsNameSpace;
             // Walks every recorded engine parameter and keeps only those of this category. Output
             // order follows the enumeration order of the Values collection, not any sort. If the
             // collection is empty, only the surrounding headers and labels are written.
-            foreach (ParametersClass.EngineParameter c in Globals.cParams.WqOIEoudGp.Values)
+            foreach (ParametersClass.EngineParameter c in Globals.cParams.EngineParameters.Values)
             {
                 // Membership in AftertreatmentPGNList decides inclusion. A parameter whose key is
                 // not in the list is silently skipped. A key listed twice in the list still prints
                 // the parameter once, because each parameter is visited once.
                 if (AftertreatmentPGNList
-                    .Contains(c.c2eWZs99bL.Y1CWPxG1O7))
+                    .Contains(c.J1939Metadata.PGN))
                 {
                     sbOut.AppendLine(FormatEngineParameter(c));
                 }
@@ -111,12 +111,12 @@ using FenleBex.Core.Brideren.GlobalsNameSpace;
                 StringTable.StringTable.tD2C4JniHI(-351547494 ^ -349815396)
             }));
 
-            // Same filtering pattern as the engine parameters, but over lL0IFu1CE4 and keyed by
+            // Same filtering pattern as the engine parameters, but over PidParameters and keyed by
             // AftertreatmentPIDList. A record appears only if its key is in that list.
-            foreach (ParametersClass.PidParameter e in Globals.cParams.lL0IFu1CE4.Values)
+            foreach (ParametersClass.PidParameter e in Globals.cParams.PidParameters.Values)
             {
                 if (AftertreatmentPIDList
-                    .Contains(e.oeHWw9bI1r.QrGWb6sYJk))
+                    .Contains(e.J1587Metadata.PID))
                 {
                     sbOut.AppendLine(FormatFaultRecord(e));
                 }
@@ -179,10 +179,10 @@ using FenleBex.Core.Brideren.GlobalsNameSpace;
             // Includes only engine parameters whose key is in TripDataPGNList. A parameter whose
             // key is also in AftertreatmentPGNList is printed in both sections, since each section
             // filters independently.
-            foreach (ParametersClass.EngineParameter c in Globals.cParams.WqOIEoudGp.Values)
+            foreach (ParametersClass.EngineParameter c in Globals.cParams.EngineParameters.Values)
             {
                 if (TripDataPGNList
-                    .Contains(c.c2eWZs99bL.Y1CWPxG1O7))
+                    .Contains(c.J1939Metadata.PGN))
                 {
                     sbOut.AppendLine(FormatEngineParameter(c));
                 }
@@ -223,10 +223,10 @@ using FenleBex.Core.Brideren.GlobalsNameSpace;
 
             // Fault records filtered by TripDataPIDList. As with the parameters, a record can
             // appear in more than one section if its key is in more than one list.
-            foreach (ParametersClass.PidParameter e in Globals.cParams.lL0IFu1CE4.Values)
+            foreach (ParametersClass.PidParameter e in Globals.cParams.PidParameters.Values)
             {
                 if (TripDataPIDList
-                    .Contains(e.oeHWw9bI1r.QrGWb6sYJk))
+                    .Contains(e.J1587Metadata.PID))
                 {
                     sbOut.AppendLine(FormatFaultRecord(e));
                 }

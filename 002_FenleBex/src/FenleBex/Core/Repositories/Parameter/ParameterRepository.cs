@@ -83,7 +83,7 @@ namespace FenleBex.Core.Repositories.Parameter
         /// when no entry has this PGN/SPN pair.
         /// </summary>
         public IParameter GetJ1939ParameterByPGNSPN(uint PGN, uint SPN) =>
-            _bleService.ParametersClass.J1939Dict.Values
+            _bleService.ParametersClass.EngineParameters.Values
                 .Where(p => p.J1939Metadata.PGN == PGN && p.J1939Metadata.SPN == SPN)
                 .Select(ToJ1939ExportParam).FirstOrDefault();
 
@@ -96,7 +96,7 @@ namespace FenleBex.Core.Repositories.Parameter
             // Only PGN is matched against the category list, so every SPN carried in a listed PGN
             // is returned. Entries whose English string still equals DefaultValue were never
             // received and are skipped.
-            return _bleService.ParametersClass.J1939Dict.Values
+            return _bleService.ParametersClass.EngineParameters.Values
                 .Where(p => paramList.Contains(p.J1939Metadata.PGN) && p.EnglishValueString != DefaultValue)
                 .Select(ToJ1939ExportParam);
         }
@@ -105,20 +105,20 @@ namespace FenleBex.Core.Repositories.Parameter
         {
             // Matches on PID alone, so readings of the same PID from different MIDs are all
             // included.
-            return _bleService.ParametersClass.J1587Dict.Values
+            return _bleService.ParametersClass.PidParameters.Values
                 .Where(p => paramList.Contains(p.J1587Metadata.PID) && p.EnglishValueString != DefaultValue)
                 .Select(ToJ1587ExportParam);
         }
 
         private IEnumerable<IParameter> ExportJ1939Params()
         {
-            return _bleService.ParametersClass.J1939Dict.Values.Where(p => p.EnglishValueString != DefaultValue)
+            return _bleService.ParametersClass.EngineParameters.Values.Where(p => p.EnglishValueString != DefaultValue)
                 .Select(ToJ1939ExportParam);
         }
 
         private IEnumerable<IParameter> ExportJ1587Params()
         {
-            return _bleService.ParametersClass.J1587Dict.Values.Where(p => p.EnglishValueString != DefaultValue)
+            return _bleService.ParametersClass.PidParameters.Values.Where(p => p.EnglishValueString != DefaultValue)
                 .Select(ToJ1587ExportParam);
         }
 
