@@ -20,7 +20,7 @@ namespace MvvmCross.Commands
         Task ExecuteAsync(object parameter = null);
     }
 
-    public interface IMvxAsyncCommand<T> : IMvxAsyncCommand
+    public interface IMvxAsyncCommand<T> : IMvxAsyncCommand, IMvxCommand<T>
     {
     }
 

@@ -97,7 +97,7 @@ namespace FenleBex.UI.Pages
 
             switch (request.Type)
             {
-                case HomeViewModel.PopupRequest.RequestType.Login:
+                case HomeViewModel.PopupRequest.RequestType.UsePassword:
                     page = new UsePasswordDialogPage();
                     break;
                 case HomeViewModel.PopupRequest.RequestType.SetPassword:

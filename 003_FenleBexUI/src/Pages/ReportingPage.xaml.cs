@@ -1,5 +1,5 @@
 using FenleBex.Core.Resources;
-using FenleBex.Core.ViewModels.Reporting;
+using FenleBex.Core.ViewModels.Report;
 using MvvmCross.Forms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

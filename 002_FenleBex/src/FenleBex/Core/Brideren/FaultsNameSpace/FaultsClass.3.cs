@@ -6,6 +6,7 @@ using FenleBex.Core.Brideren.GlobalsNameSpace;
 using FenleBex.Core.Brideren.RP1210NameSpace;
 using Serilog;
 using Serilog.Events;
+using FenleBex.Core.ResourceFiles.Resx;
 
 namespace FenleBex.Core.Brideren.FaultsNameSpace
 {
