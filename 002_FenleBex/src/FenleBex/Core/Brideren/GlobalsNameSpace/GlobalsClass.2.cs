@@ -173,6 +173,12 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
 
         public static string szOBDIIDoubleNumberFormat;
 
+        // Trace lines of the OBD-II Mode 1/2 decoder: ECM, mode, PID, type, length, representation, bytes.
+        public const string cRP1210_OBDII_Mode1Mode2_ProcessIncomingOBDIIMessage1 = "ECM 0x{0} Mode 0x{1} PID 0x{2}: {3}, {4} bytes, {5}, [{6}]";
+
+        // ECM, mode, PID, then the row and column of the parameter matrix it was stored in.
+        public const string cMode1Mode2_CookIncomingMessageRange3Success = "ECM 0x{0} Mode 0x{1} PID 0x{2} stored at [{3}, {4}]";
+
         static GlobalsClass()
         {
             szCompanyName = ""; //Name of the development company
@@ -198,7 +204,7 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
 
             // Six optional decimals with a two-digit signed exponent, so 12345.6789 prints as
             // 1.234568E+04.
-            szOBDIIDoubleNumberFormat = "0.######E+00";
+            szOBDIIDoubleNumberFormat = "{0:0.######E+00}";
 
         }
 

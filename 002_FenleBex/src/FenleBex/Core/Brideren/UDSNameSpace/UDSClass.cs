@@ -108,6 +108,42 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
         }
 
         /// <summary>
+        /// Keeps the identification of a positive ReadDataByIdentifier (0x22) reply for one of the
+        /// standard 0xF1xx identifiers, laid out like the other replies: the echoed header with the
+        /// source at byte 9, the reply service at byte 11 and the identifier at bytes 12..13.
+        /// </summary>
+        public bool Process_ComponentInfo_0x22_0xF1(byte ucSRC, byte[] ucTxRxBuffer, int nMsgLength)
+        {
+            if (nMsgLength < 15 || ucTxRxBuffer[9] != ucSRC ||
+                ucTxRxBuffer[11] != (0x40 + UDS_S_0x22_ReadDataByIdentifier) || ucTxRxBuffer[12] != 0xF1)
+            {
+                return false;
+            }
+
+            string szValue = System.Text.Encoding.ASCII.GetString(ucTxRxBuffer, 14, nMsgLength - 14).Trim('\0', ' ');
+            int iIndex = UDSComponentList.FindIndex(c => c.SRC == ucSRC);
+            ComponentsClass.UDSComponent component = iIndex < 0 ? new ComponentsClass.UDSComponent(0) { SRC = ucSRC, CANChannel = Array.Find(sECMListArray, e => e.ucSRC == ucSRC).ucCANChannel } : UDSComponentList[iIndex];
+
+            switch (ucTxRxBuffer[13])
+            {
+                case 0x90: component.VIN = szValue; break;
+                case 0x8C: component.ECUSerialNumber = szValue; break;
+                case 0x87: component.ECUPartNumber = szValue; break;
+                case 0x88: component.SoftwareID = szValue; break;
+                case 0x8A: component.ECUManufacturer = szValue; break;
+                case 0x80: component.BootSoftwareID = szValue; break;
+                case 0x97: component.ECUType = szValue; break;
+                default: return false;
+            }
+
+            if (iIndex < 0)
+                UDSComponentList.Add(component);
+            else
+                UDSComponentList[iIndex] = component;
+            return true;
+        }
+
+        /// <summary>
         /// Records the sender of every J1939 message as a known control unit. The slot index is
         /// discarded, so a full table goes unnoticed, and the method always returns true.
         /// </summary>
