@@ -31,6 +31,13 @@ namespace MvvmCross.Forms.Platforms.Android.Core
         /// <summary>The MvvmCross core application.</summary>
         public IMvxApplication Application { get; protected set; }
 
+        /// <summary>Forgets the setup, so the next activity runs a new one as a new process would (tests).</summary>
+        public static void Reset()
+        {
+            lock (gate)
+                Instance = null;
+        }
+
         protected abstract ILoggerProvider CreateLogProvider();
 
         protected abstract ILoggerFactory CreateLogFactory();
