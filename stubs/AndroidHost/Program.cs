@@ -18,18 +18,18 @@ namespace AndroidHost
     public static class Program
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        static int busy;
 
-        /// <summary>Launches the activity the manifest in <paramref name="folder"/> names as MAIN/LAUNCHER.</summary>
+        /// <summary>Launches the activity that the manifest in <paramref name="folder"/> names as MAIN/LAUNCHER.</summary>
         public static Android.App.Activity Start(string folder)
         {
             var manifest = XDocument.Load(Path.Combine(folder, "Properties", "AndroidManifest.xml"));
-            var name = manifest.Descendants("activity").First(a => a.Elements("intent-filter").Any(f =>
-                f.Elements("action").Any(e => (string)e.Attribute(android + "name") == "android.intent.action.MAIN") &&
-                f.Elements("category").Any(e => (string)e.Attribute(android + "name") == "android.intent.category.LAUNCHER")))
-                .Attribute(android + "name").Value;
-            var package = (string)manifest.Root.Attribute("package");
+            bool Has(XElement filter, string element, string name) => filter.Elements(element).Any(e => (string)e.Attribute(android + "name") == name);
+            var name = (string)manifest.Descendants("activity").First(a => a.Elements("intent-filter").Any(f =>
+                Has(f, "action", "android.intent.action.MAIN") && Has(f, "category", "android.intent.category.LAUNCHER"))).Attribute(android + "name");
             if (name.StartsWith("."))
-                name = package + name;
+                name = (string)manifest.Root.Attribute("package") + name;
             var type = Assembly.Load(new AssemblyName("FenleBex.Droid")).GetType(name, true);
             var activity = (Android.App.Activity)Activator.CreateInstance(type);
             activity.PerformCreate(null);
@@ -38,62 +38,13 @@ namespace AndroidHost
 
         public static int Main(string[] args) => Run(() => Start(AppContext.BaseDirectory));
 
-        // Starts the app on the main thread, then shows the screen and passes on commands until quit.
+        // Starts the app on the "main" (UI) thread, then shows the screen and passes on commands until quit.
         internal static int Run(Action start)
         {
             var output = new WatchedWriter(Console.Out);
             Console.SetOut(output);
-            var input = new SharedInput(Console.In, Console.IsInputRedirected ? output : null);
+            var input = new SharedInput(Console.In, output, Console.IsInputRedirected);
             DialogConsole.In = input;
-            DialogConsole.Out = Console.Out;
-            var main = new MainThread();
-            var screen = new Screen();
-            main.Run(start);
-            while (!screen.Quit)
-            {
-                WaitQuiet(input, output, main);
-                if (screen.Quit)
-                    break;
-                main.Run(() => Console.Out.Write(screen.Render()));
-                Console.Out.Write("> ");
-                var line = input.ReadCommand();
-                if (line == null)
-                    break;
-                line = line.Trim();
-                if (line == "quit")
-                    break;
-                if (line.Length > 0)
-                    main.Post(() => screen.Do(line));
-            }
-            Console.Out.WriteLine();
-            return 0;
-        }
-
-        // The app is quiet when no dialog waits for an answer, the main thread is idle and nothing has been
-        // printed for 300 ms; without a dialog waiting, the wait ends after 5 s in any case.
-        static void WaitQuiet(SharedInput input, WatchedWriter output, MainThread main)
-        {
-            var since = DateTime.UtcNow;
-            while (true)
-            {
-                Thread.Sleep(50);
-                var now = DateTime.UtcNow;
-                if (input.DialogsWaiting > 0)
-                    since = now;
-                else if ((main.Idle && now - output.LastWrite > TimeSpan.FromMilliseconds(300) && now - input.LastRead > TimeSpan.FromMilliseconds(300)) || now - since > TimeSpan.FromSeconds(5))
-                    return;
-            }
-        }
-    }
-
-    /// <summary>A dedicated "main" (UI) thread running the host's work items in turn.</summary>
-    sealed class MainThread
-    {
-        readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
-        int busy;
-
-        public MainThread()
-        {
             new Thread(() =>
             {
                 foreach (var action in work.GetConsumingEnumerable())
@@ -103,47 +54,66 @@ namespace AndroidHost
                     Interlocked.Decrement(ref busy);
                 }
             }) { Name = "main", IsBackground = true }.Start();
-        }
-
-        public bool Idle => Volatile.Read(ref busy) == 0;
-
-        public void Post(Action action)
-        {
-            Interlocked.Increment(ref busy);
-            work.Add(action);
-        }
-
-        public void Run(Action action)
-        {
-            using (var done = new ManualResetEventSlim())
+            var screen = new Screen();
+            OnMain(start);
+            while (true)
             {
-                Post(() => { try { action(); } finally { done.Set(); } });
-                done.Wait();
+                // Wait until the app is quiet: no dialog waits for its answer, the main thread is idle, no loading
+                // mask is up and nothing was printed for 300 ms; without a dialog waiting, 5 s at most (30 s under a
+                // loading mask, which takes no touches on a phone either).
+                for (var since = DateTime.UtcNow; ; Thread.Sleep(50))
+                {
+                    var now = DateTime.UtcNow;
+                    if (input.DialogsWaiting > 0)
+                        since = now;
+                    else if ((Volatile.Read(ref busy) == 0 && !output.Loading && now - output.LastWrite > TimeSpan.FromMilliseconds(300))
+                        || now - since > TimeSpan.FromSeconds(output.Loading ? 30 : 5))
+                        break;
+                }
+                if (screen.Quit)
+                    break;
+                OnMain(() => Console.Out.Write(screen.Render() + "> "));
+                var line = input.ReadCommand()?.Trim();
+                if (line == null || line == "quit")
+                    break;
+                if (line.Length > 0)
+                    Post(() => screen.Do(line));
             }
+            Console.Out.WriteLine();
+            return 0;
+        }
+
+        static void Post(Action action) { Interlocked.Increment(ref busy); work.Add(action); }
+
+        static void OnMain(Action action)
+        {
+            using var done = new ManualResetEventSlim();
+            Post(() => { try { action(); } finally { done.Set(); } });
+            done.Wait();
         }
     }
 
-    /// <summary>Standard output that remembers when it was last written to.</summary>
+    /// <summary>Standard output that remembers when it was last written to and whether a loading mask is up.</summary>
     sealed class WatchedWriter : TextWriter
     {
         readonly TextWriter inner;
         long last = DateTime.UtcNow.Ticks;
 
+        public volatile bool Loading;
         public WatchedWriter(TextWriter inner) { this.inner = inner; }
-
         public DateTime LastWrite => new DateTime(Interlocked.Read(ref last), DateTimeKind.Utc);
-
         public override Encoding Encoding => inner.Encoding;
-
         public override void Write(char value) { lock (inner) inner.Write(value); Touch(); }
-
         public override void Write(string value) { lock (inner) { inner.Write(value); inner.Flush(); } Touch(); }
 
-        public override void WriteLine(string value) { lock (inner) { inner.WriteLine(value); inner.Flush(); } Touch(); }
+        public override void WriteLine(string value)
+        {
+            Write(value + Environment.NewLine);
+            if (value != null && value.StartsWith("[LOADING] "))
+                Loading = value != "[LOADING] done";
+        }
 
-        public override void Flush() { lock (inner) inner.Flush(); }
-
-        void Touch() => Interlocked.Exchange(ref last, DateTime.UtcNow.Ticks);
+        public void Touch() => Interlocked.Exchange(ref last, DateTime.UtcNow.Ticks);
     }
 
     /// <summary>
@@ -154,14 +124,14 @@ namespace AndroidHost
     {
         readonly object gate = new object();
         readonly Queue<string> lines = new Queue<string>();
-        readonly TextWriter echo;
+        readonly WatchedWriter output;
+        readonly bool echo;
         bool ended;
         int dialogs;
-        long lastRead;
 
-        public SharedInput(TextReader source, TextWriter echo)
+        public SharedInput(TextReader source, WatchedWriter output, bool echo)
         {
-            this.echo = echo;
+            (this.output, this.echo) = (output, echo);
             new Thread(() =>
             {
                 string line;
@@ -173,26 +143,17 @@ namespace AndroidHost
 
         public int DialogsWaiting { get { lock (gate) return dialogs; } }
 
-        public DateTime LastRead => new DateTime(Interlocked.Read(ref lastRead), DateTimeKind.Utc);
-
         public override string ReadLine()
         {
             lock (gate)
             {
                 dialogs++;
                 Monitor.PulseAll(gate);
-                try
-                {
-                    while (lines.Count == 0 && !ended)
-                        Monitor.Wait(gate);
-                    return Take();
-                }
-                finally
-                {
-                    dialogs--;
-                    Interlocked.Exchange(ref lastRead, DateTime.UtcNow.Ticks);
-                    Monitor.PulseAll(gate);
-                }
+                while (lines.Count == 0 && !ended)
+                    Monitor.Wait(gate);
+                dialogs--;
+                Monitor.PulseAll(gate);
+                return Take();
             }
         }
 
@@ -202,11 +163,8 @@ namespace AndroidHost
             lock (gate)
             {
                 var answered = false;
-                while (dialogs > 0 || (lines.Count == 0 && !ended))
-                {
+                for (; dialogs > 0 || (lines.Count == 0 && !ended); Monitor.Wait(gate))
                     answered |= dialogs > 0;
-                    Monitor.Wait(gate);
-                }
                 return answered ? "" : Take();
             }
         }
@@ -214,8 +172,9 @@ namespace AndroidHost
         string Take()
         {
             var line = lines.Count > 0 ? lines.Dequeue() : null;
-            if (line != null)
-                echo?.WriteLine(line);
+            if (line != null && echo)
+                output.WriteLine(line);
+            output.Touch();
             return line;
         }
     }
