@@ -1,0 +1,241 @@
+// Stand-in for the adapter maker's firmware update server (it can't be had here), on 127.0.0.1 only.
+// It answers FirmwareUpdater's two requests:
+//   GET /fenlebex/checkforupgrade?hardwareversion=<hw>&firmwareversion=<fw>&serialnumber=<sn>
+//       -> {"status","updateavailable":"yes"|"no","updatefilename","installfilename","message"}
+//   GET /fenlebex/firmware/files/<name>  -> the image file's bytes
+// Images sit in one folder, named "<hardware version>_<firmware version>.bin" (for example
+// MVDA-HW2_1.1.0.bin: the hardware version is everything before the last '_'). The check offers the
+// newest image for the given hardware whose version is above the given firmware version; versions
+// compare part by part (split on '.'), numerically where both parts are numbers.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace FenleBex.StandIns
+{
+    public class FirmwareStandIn
+    {
+        private HttpListener listener;
+
+        /// <summary>The folder the images are served from.</summary>
+        public string Folder { get; }
+
+        /// <summary>Folder given, else FIRMWARE_FOLDER, else the "firmware" folder shipped beside this assembly.</summary>
+        public FirmwareStandIn(string folder = null)
+        {
+            if (string.IsNullOrEmpty(folder))
+            {
+                folder = Environment.GetEnvironmentVariable("FIRMWARE_FOLDER");
+            }
+            if (string.IsNullOrEmpty(folder))
+            {
+                folder = Path.Combine(Path.GetDirectoryName(typeof(FirmwareStandIn).Assembly.Location), "firmware");
+            }
+            Folder = Path.GetFullPath(folder);
+        }
+
+        /// <summary>Starts listening on 127.0.0.1 (port 0 picks a free one); returns the base URL.</summary>
+        public string Start(int port)
+        {
+            if (port == 0)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            string baseUrl = "http://127.0.0.1:" + port;
+            listener = new HttpListener();
+            listener.Prefixes.Add(baseUrl + "/");
+            listener.Start();
+            HttpListener running = listener;
+            Task.Run(() => Serve(running));
+            return baseUrl;
+        }
+
+        public void Stop()
+        {
+            listener?.Close();
+            listener = null;
+        }
+
+        private void Serve(HttpListener running)
+        {
+            while (running.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = running.GetContext();
+                }
+                catch (Exception)
+                {
+                    return; // stopped
+                }
+                Task.Run(() => Handle(context));
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            try
+            {
+                string path = context.Request.Url.AbsolutePath;
+                const string filesPath = "/fenlebex/firmware/files/";
+                if (path == "/fenlebex/checkforupgrade")
+                {
+                    CheckForUpgrade(context);
+                }
+                else if (path.StartsWith(filesPath))
+                {
+                    SendFile(context, Uri.UnescapeDataString(path.Substring(filesPath.Length)));
+                }
+                else
+                {
+                    Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+                }
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("[FirmwareServer] " + e.Message);
+                try { Reply(context, 500, "text/plain", Encoding.UTF8.GetBytes(e.Message)); } catch (Exception) { }
+            }
+        }
+
+        private void CheckForUpgrade(HttpListenerContext context)
+        {
+            string hardware = context.Request.QueryString["hardwareversion"];
+            string firmware = context.Request.QueryString["firmwareversion"];
+            string serial = context.Request.QueryString["serialnumber"];
+            if (string.IsNullOrEmpty(hardware) || string.IsNullOrEmpty(firmware))
+            {
+                ReplyJson(context, 400, "error", "no", "", "hardwareversion and firmwareversion are required");
+                return;
+            }
+
+            var newest = Images()
+                .Where(i => string.Equals(i.Hardware, hardware, StringComparison.OrdinalIgnoreCase) && CompareVersions(i.Version, firmware) > 0)
+                .OrderByDescending(i => i.Version, Comparer<string>.Create(CompareVersions))
+                .FirstOrDefault();
+
+            if (newest.File == null)
+            {
+                Console.Error.WriteLine($"[FirmwareServer] check {hardware} {firmware} ({serial}): no update");
+                ReplyJson(context, 200, "success", "no", "", $"No newer firmware than {firmware} for {hardware}");
+            }
+            else
+            {
+                Console.Error.WriteLine($"[FirmwareServer] check {hardware} {firmware} ({serial}): offering {newest.File}");
+                ReplyJson(context, 200, "success", "yes", newest.File, $"Firmware {newest.Version} is available for {hardware}");
+            }
+        }
+
+        private void SendFile(HttpListenerContext context, string name)
+        {
+            string file = Path.Combine(Folder, name);
+            if (name.Length == 0 || Path.GetFileName(name) != name || !File.Exists(file))
+            {
+                Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("no firmware file " + name));
+                return;
+            }
+            Console.Error.WriteLine("[FirmwareServer] sending " + name);
+            Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
+        }
+
+        /// <summary>The images in the folder, each "&lt;hardware&gt;_&lt;version&gt;.bin".</summary>
+        private IEnumerable<(string File, string Hardware, string Version)> Images()
+        {
+            if (!Directory.Exists(Folder))
+            {
+                yield break;
+            }
+            foreach (string path in Directory.GetFiles(Folder, "*.bin"))
+            {
+                string file = Path.GetFileName(path);
+                string stem = Path.GetFileNameWithoutExtension(file);
+                int split = stem.LastIndexOf('_');
+                if (split > 0 && split < stem.Length - 1)
+                {
+                    yield return (file, stem.Substring(0, split), stem.Substring(split + 1));
+                }
+            }
+        }
+
+        /// <summary>Part by part on '.', numerically where both parts are numbers; a missing part counts as 0.</summary>
+        public static int CompareVersions(string a, string b)
+        {
+            string[] pa = a.Split('.');
+            string[] pb = b.Split('.');
+            for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+            {
+                string x = i < pa.Length ? pa[i] : "0";
+                string y = i < pb.Length ? pb[i] : "0";
+                int result = ulong.TryParse(x, out ulong nx) && ulong.TryParse(y, out ulong ny)
+                    ? nx.CompareTo(ny)
+                    : string.CompareOrdinal(x, y);
+                if (result != 0)
+                {
+                    return result;
+                }
+            }
+            return 0;
+        }
+
+        private static void ReplyJson(HttpListenerContext context, int status, string state, string available, string file, string message)
+        {
+            var body = new Dictionary<string, string>
+            {
+                ["status"] = state,
+                ["updateavailable"] = available,
+                ["updatefilename"] = file,
+                ["installfilename"] = file,
+                ["message"] = message
+            };
+            Reply(context, status, "application/json", JsonSerializer.SerializeToUtf8Bytes(body));
+        }
+
+        private static void Reply(HttpListenerContext context, int status, string contentType, byte[] body)
+        {
+            context.Response.StatusCode = status;
+            context.Response.ContentType = contentType;
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+    }
+
+    internal static class Program
+    {
+        /// <summary>
+        /// FirmwareServer [port] [folder]: a number is the port, anything else the image folder.
+        /// Port default: FIRMWARE_SERVER_PORT, else 8701. Runs until stdin closes or Ctrl-C.
+        /// </summary>
+        private static int Main(string[] args)
+        {
+            string portText = args.FirstOrDefault(a => a.All(char.IsDigit)) ?? Environment.GetEnvironmentVariable("FIRMWARE_SERVER_PORT");
+            string folder = args.FirstOrDefault(a => !a.All(char.IsDigit));
+            int port = string.IsNullOrEmpty(portText) ? 8701 : int.Parse(portText);
+
+            FirmwareStandIn server = new FirmwareStandIn(folder);
+            Console.WriteLine($"FirmwareServer on {server.Start(port)} serving {server.Folder}");
+            RunUntilStdinClosesOrCtrlC();
+            server.Stop();
+            return 0;
+        }
+
+        private static void RunUntilStdinClosesOrCtrlC()
+        {
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+            new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
+            done.Wait();
+        }
+    }
+}
