@@ -208,7 +208,7 @@ public static partial class VINClass
             return false;
         }
 
-        szSite1 = "https://cdn.vehicle-info.com:444/take_info";
+        szSite1 = FenleBex.Core.EnvironmentVariables.VIN_SITE1_URL;
         szSite2 = "/";
         szURL = szSite1 + "/free_info/" + szVIN + "/json" + szSite2;
         
@@ -412,7 +412,7 @@ public static partial class VINClass
         }
 
         // modelyear is passed through from iYear as given.
-        string szURL = @"https://vpic.nhtsa.dot.gov/api/vehicles/decodevinvalues/" + szVIN + @"?format=xml&modelyear=" + szYear;
+        string szURL = FenleBex.Core.EnvironmentVariables.VIN_NHTSA_URL + @"/api/vehicles/decodevinvalues/" + szVIN + @"?format=xml&modelyear=" + szYear;
         szURLForDebug = szURL;
 
         try

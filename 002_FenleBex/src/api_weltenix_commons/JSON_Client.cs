@@ -11,7 +11,7 @@ namespace api_weltenix_commons
 {
     public static class JSON_Client
     {
-        static string url = "http://scans.example/uploadscandata.php";
+        static string url = FenleBex.Core.EnvironmentVariables.SCAN_UPLOAD_URL;
         static string url2 = "https://crm-instance.example/services/oauth2/token?grant_type=password" + 
             "&client_id=<CLIENT_ID>" +
             "&client_secret=<CLIENT_SECRET>" +

@@ -152,10 +152,9 @@ namespace FenleBex.Core.Brideren.AdServerNameSpace
         }
 
         /// <summary>
-        /// The event names of the two actions reported to the ad server.
+        /// The event reported to the ad server when the user opens an ad.
         /// </summary>
         public const string eACTION_OPEN = "open";
-        public const string eACTION_CLOSE = "close";
 
         /// <summary>
         /// Body fields for a view/open event. Attributes are always sent as JSON null.
