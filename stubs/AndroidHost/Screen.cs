@@ -72,12 +72,9 @@ namespace AndroidHost
         {
             if (e is VisualElement visual && !visual.IsVisible)
                 return;
-            var tap = (e as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
-            var touch = e is View ? TouchEffect.GetCommand(e) : null;
-            if (e is View view && !inItem && (tap != null || touch != null))
+            if (!inItem && Tapper(e) is Action tap)
             {
-                Add(depth, "Tap", Texts(view), touch != null ? () => Run(touch, TouchEffect.GetCommandParameter(view))
-                    : tap.Command != null ? () => Run(tap.Command, tap.CommandParameter) : () => tap.SendTapped(view));
+                Add(depth, "Tap", Texts(e), tap);
                 inItem = true;
             }
             switch (e)
@@ -85,6 +82,9 @@ namespace AndroidHost
                 case Label label:
                     if (!inItem) Line(depth, LabelText(label));
                     lastLabel = LabelText(label);
+                    foreach (var span in label.FormattedText?.Spans ?? Enumerable.Empty<Span>())
+                        if (span.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer link)
+                            Add(depth + 1, "Tap", span.Text, () => link.SendTapped(label));
                     return;
                 case Button button:
                     Add(depth, "Button", button.Text, button.SendClicked, enabled: button.IsEnabled);
@@ -153,10 +153,20 @@ namespace AndroidHost
                 {
                     var (group, index, item) = (g, i, items[i]);
                     var built = template == null ? new Label { Text = item?.ToString() } : Build(list, template, item);
-                    Add(depth + 1, "Item", Texts(built), () => tap(group, index, item));
-                    Walk(built is ViewCell cell ? cell.View : built, depth + 2, true);
+                    var root = built is ViewCell cell ? cell.View : built;
+                    Add(depth + 1, "Item", Texts(built), Tapper(root) ?? (() => tap(group, index, item)));
+                    Walk(root, depth + 2, true);
                 }
             }
+        }
+
+        // A tap on an element with a tap gesture (Command and Tapped) or a TouchEffect command, as on a phone.
+        static Action Tapper(Element e)
+        {
+            var view = e as View;
+            var gesture = view?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+            var touch = view == null ? null : TouchEffect.GetCommand(view);
+            return touch != null ? () => Run(touch, TouchEffect.GetCommandParameter(view)) : gesture != null ? () => gesture.SendTapped(view) : (Action)null;
         }
 
         static Element Build(Element list, DataTemplate template, object item)
