@@ -128,7 +128,7 @@ namespace AndroidHost
                 case ItemsView list:
                     if (list.ItemsSource?.Cast<object>().Any() != true)
                     {
-                        if (list.EmptyView is View empty) { empty.BindingContext = empty.BindingContext ?? list.BindingContext; Walk(empty, depth + 1, false); }
+                        if (list.EmptyView is View empty) { empty.Parent = empty.Parent ?? list; Walk(empty, depth + 1, false); }
                         else Line(depth + 1, list.EmptyView?.ToString());
                         return;
                     }
