@@ -168,4 +168,23 @@ public static partial class ReportClass
         sbFile.AppendLine(StringTable.StringTable.GetString(~-1326797561 ^ 1329369482));
         sbFile.AppendLine(StringTable.StringTable.GetString(-1604609307 ^ -1603118729));
     }
+
+    /// <summary>
+    /// Picks the NHTSA rows of the vehicle section. VINClass.GetNHTSAInformationForVIN keys each
+    /// vPIC element as "Value " + element name; the five rows follow the internet-lookup branch:
+    /// model year, make, model, engine manufacturer, engine model.
+    /// </summary>
+    private static class ReportFilters
+    {
+        public static bool MatchKeyOne(VINClass.KeyValue kv) { return kv.szKey == "Value ModelYear"; }
+        public static bool MatchKeyTwo(VINClass.KeyValue kv) { return kv.szKey == "Value Make"; }
+        public static bool MatchKeyThree(VINClass.KeyValue kv) { return kv.szKey == "Value Model"; }
+        public static bool MatchKeyFour(VINClass.KeyValue kv) { return kv.szKey == "Value EngineManufacturer"; }
+        public static bool MatchKeyFive(VINClass.KeyValue kv) { return kv.szKey == "Value EngineModel"; }
+        public static string GetValueOne(VINClass.KeyValue kv) { return kv.szValue; }
+        public static string GetValueTwo(VINClass.KeyValue kv) { return kv.szValue; }
+        public static string GetValueThree(VINClass.KeyValue kv) { return kv.szValue; }
+        public static string GetValueFour(VINClass.KeyValue kv) { return kv.szValue; }
+        public static string GetValueFive(VINClass.KeyValue kv) { return kv.szValue; }
+    }
 }

@@ -150,9 +150,9 @@ public static partial class ReportClass
                 // "Src.0A".
                 sbOut.AppendLine(FormatTextCell("Src." + Globals.cUDSClass.UDSDTCList[i].ucSRC.ToString("X2"), null));
                 sbOut.AppendLine(FormatTextCell(tmpSRCDescription, null));
-                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szDTC, null));
+                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].DtcCode, null));
                 sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szDTCDescription, null));
-                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szFTB, null));
+                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].FailureTypeByte, null));
                 sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szFTBDescription, null));
                 sbOut.AppendLine(FormatTextCell(strFaultStatus, null));
                 sbOut.AppendLine(StringTable.StringTable.tD2C4JniHI(1956610));

@@ -8,6 +8,7 @@ namespace ReportDataBuilder
     using FenleBex.Core.Brideren.GlobalsNameSpace;
     using FenleBex.Core.Brideren.ParametersNameSpace;
     using FenleBex.Core.Brideren.RawDataNameSpace;
+    using FenleBex.Core.Brideren.RP1210NameSpace;
     using FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace;
     using FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace;
     using FenleBex.Core.Brideren.UDSNameSpace;
@@ -232,7 +233,7 @@ namespace ReportDataBuilder
             int d = 1;
             foreach (RawData i in b.cRawData.RawDataList)
             {
-                if ((i.eChannelType != ChannelType.RX_BUFF))
+                if ((i.eChannelType != RP1210Class.eChannelType.RX_BUFF))
                 {
                     c.Add(new Message_JSON {
 						order = d++,
