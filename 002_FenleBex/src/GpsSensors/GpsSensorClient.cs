@@ -23,6 +23,10 @@ namespace GpsSensors
         private bool awaitingResponse;
         public event EventHandler<DeviceGpsLocationEventArgs> GpsLocationEvent;
 
+        public GpsSensorClient() : base("GpsSensors", IdentifierSetD.SensorIdentifiers.SensorGuid)
+        {
+        }
+
         public override void Initialize()
         {
             // The first request goes out 30 seconds after Initialize, not on the first poll.
@@ -112,6 +116,10 @@ namespace DeviceSetupServices
         private DeviceSecurityMode securityMode;
         private System.Collections.Concurrent.ConcurrentQueue<DeviceSetupCommandBase> commandQueue;
         public event EventHandler<DeviceSecurityModeEventArgs> DeviceSecurityModeEvent;
+
+        public SecurityModeSetup() : base("DeviceSetup", IdentifierSetA.ProfileIdentifiers.ProfileGuid)
+        {
+        }
 
         public override void Initialize()
         {
@@ -264,5 +272,17 @@ namespace DeviceRecords
         public uint SecondValue;
         public uint ThirdValue;
         public StatusCode Detail;
+
+        /// <summary>
+        /// Firmware uploader states, numbered as the device reports them; anything else is NFU_ERROR.
+        /// </summary>
+        public enum StatusCode
+        {
+            NFU_SEARCHING,
+            NFU_READY,
+            NFU_BUSY,
+            NFU_VERIFY,
+            NFU_ERROR
+        }
     }
 }

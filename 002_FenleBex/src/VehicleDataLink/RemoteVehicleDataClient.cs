@@ -23,6 +23,7 @@ using System.Text;
 using System.Threading;
 using VehicleDataApiV1;
 using FenleBex.Core.MiniVDA;
+using ConfigParameter = FenleBex.Core.MiniVDA.ConfigParameter;
 using FenleBex.Core.Brideren.GlobalsNameSpace;
 using FenleBex.Core.Brideren.RP1210NameSpace;
 using FenleBex.Core.Brideren.UDSNameSpace;
@@ -47,7 +48,7 @@ namespace VehicleDataLink
         // ----------------------------------------
         // Member variables
 
-        private GlobalsClass m_GlobalsClass = new GlobalsClass();
+        private GlobalsClass m_GlobalsClass;
 
         private ChannelStatusInfo m_Status_CAN1;
         private ChannelStatusInfo m_Status_CAN2;
@@ -100,6 +101,12 @@ namespace VehicleDataLink
         public uint BleIdleMessages         // Idle messages received
         {
             get { return m_cIdleMessages; }
+        }
+
+        public RemoteVehicleDataClient(GlobalsClass globals, IEncryptionService encryptionService) : base("VehicleData", IdentifierSetB.SessionIdentifiers.SessionGuid)
+        {
+            m_GlobalsClass = globals;
+            m_EncryptionService = encryptionService;
         }
 
         public override void Initialize()

@@ -1,29 +1,29 @@
 namespace FenleBex.Core.Resources
 {
     /// <summary>
-    /// Row labels of the report's vehicle VIN section (ReportClass.PrintVehicleVINInformation).
+    /// Labels of the report's VIN information table.
     /// </summary>
     public static class GlobalStrings
     {
-        public static string EnteredVIN => "Entered VIN";
-        public static string Manufacturer => "Manufacturer";
-        public static string Year => "Year";
-        public static string Model => "Model";
-        public static string Type => "Type";
-        public static string Info => "Info";
-        public static string CabType => "Cab Type";
-        public static string EngineManufacturer => "Engine Manufacturer";
-        public static string EngineModel => "Engine Model";
-        public static string EngineCapacity => "Engine Capacity";
-        public static string EngineInfo => "Engine Info";
-        public static string FuelType => "Fuel Type";
-        public static string ChassisWheelBase => "Chassis Wheel Base";
-        public static string DriveLineType => "Drive Line Type";
-        public static string FLWheelPosition => "Front Axle Position";
-        public static string BrakeSystem => "Brake System";
-        public static string GVWR => "GVWR";
-        public static string AssemblyPlant => "Assembly Plant";
-        public static string VIN => "VIN";
-        public static string Source => "Source";
+        public const string EnteredVIN = "Entered VIN";
+        public const string Manufacturer = "Manufacturer";
+        public const string Year = "Year";
+        public const string Model = "Model";
+        public const string Type = "Type";
+        public const string Info = "Info";
+        public const string CabType = "Cab Type";
+        public const string EngineManufacturer = "Engine Manufacturer";
+        public const string EngineModel = "Engine Model";
+        public const string EngineCapacity = "Engine Capacity";
+        public const string EngineInfo = "Engine Info";
+        public const string FuelType = "Fuel Type";
+        public const string ChassisWheelBase = "Chassis Wheel Base";
+        public const string DriveLineType = "Drive Line Type";
+        public const string FLWheelPosition = "Front Left Wheel Position";
+        public const string BrakeSystem = "Brake System";
+        public const string GVWR = "GVWR";
+        public const string AssemblyPlant = "Assembly Plant";
+        public const string VIN = "VIN";
+        public const string Source = "Source";
     }
 }
