@@ -61,9 +61,9 @@ public static partial class ReportClass
                 //Source
                 sbOut.AppendLine(FormatByteCell(Globals.cFaults.J1587FaultList[i].ucMID, null));
                 sbOut.AppendLine(FormatTextCell(Globals.cFaults.J1587FaultList[i].szMIDDescription, null));
-                sbOut.AppendLine(FormatTextCell(Globals.cFaults.J1587FaultList[i].szPIDorSID, null));
+                sbOut.AppendLine(FormatTextCell(Globals.cFaults.J1587FaultList[i].PidOrSidDescription, null));
                 sbOut.AppendLine(FormatDoubleCell(Globals.cFaults.J1587FaultList[i].iSPID, null));
-                sbOut.AppendLine(FormatByteCell(Globals.cFaults.J1587FaultList[i].ucFMI, null));
+                sbOut.AppendLine(FormatByteCell(Globals.cFaults.J1587FaultList[i].Fmi, null));
                 sbOut.AppendLine(FormatUintCell(Globals.cFaults.J1587FaultList[i].ulOccurenceCount, null));
                 // Both SAE descriptions share one cell joined by ", ", so the cell shows a lone
                 // comma when both are empty.

@@ -280,7 +280,7 @@ public static partial class ReportClass
 
                 sbOut.AppendLine(FormatTextCell(Globals.cFaults.J2012FaultList[i].szCodeDescription, null));
 
-                sbOut.AppendLine(FormatByteCell(Globals.cFaults.J2012FaultList[i].ucOC, null));
+                sbOut.AppendLine(FormatByteCell(Globals.cFaults.J2012FaultList[i].OccurrenceCounter, null));
 
                 sbOut.AppendLine("    </tr>");
             }

@@ -137,9 +137,9 @@ public static partial class ReportClass
                 sbOut.AppendLine(FormatStringListTable(new List<string>
                 {
                     string.Format("{0}", Globals.cFaults.DM25List[i].ucCANChannel), string.Format("{0}", Globals.cFaults.DM25List[i].ucSRC), Globals.cFaults.DM25List[i].szSRCDescription ?? "",
-                    string.Format("{0}", Globals.cFaults.DM25List[i].ucExpandedFreezeFrameLength), string.Format("{0}", Globals.cFaults.DM25List[i].ulSPN),
+                    string.Format("{0}", Globals.cFaults.DM25List[i].ucExpandedFreezeFrameLength), string.Format("{0}", Globals.cFaults.DM25List[i].Spn),
                     Globals.cFaults.DM25List[i].szSAESPNDescription ?? "",
-                    string.Format("{0}", Globals.cFaults.DM25List[i].ucFMI), Globals.cFaults.DM25List[i].szSAEFMIDescription ?? "",
+                    string.Format("{0}", Globals.cFaults.DM25List[i].Fmi), Globals.cFaults.DM25List[i].szSAEFMIDescription ?? "",
                     string.Format("{0}", Globals.cFaults.DM25List[i].ucOccurrenceCount),
                     szData ?? ""
                 }));

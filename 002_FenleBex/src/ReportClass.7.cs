@@ -245,11 +245,11 @@ public static partial class ReportClass
 			{
 				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(159326620 >> 4 ^ 12175491), Globals.cFaults.DM31List[dm31Index].ucSRC);
 				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(-1336192257 >> 4 ^ -81031623), Globals.cFaults.DM31List[dm31Index].szSRCDescription);
-				// ulSPN and ucFMI are numeric and pass through the current format with
+				// Spn and Fmi are numeric and pass through the current format with
 				// CurrentCulture, so a large SPN may show grouping separators in some cultures.
-				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(-1260693549 ^ -1258984383), Globals.cFaults.DM31List[dm31Index].ulSPN);
+				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(-1260693549 ^ -1258984383), Globals.cFaults.DM31List[dm31Index].Spn);
 				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(1595943347 >> 5 ^ 47660355), Globals.cFaults.DM31List[dm31Index].szSAESPNDescription);
-				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(unchecked(-1120376250 + 756164963) ^ -362500317), Globals.cFaults.DM31List[dm31Index].ucFMI);
+				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(unchecked(-1120376250 + 756164963) ^ -362500317), Globals.cFaults.DM31List[dm31Index].Fmi);
 				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(1104016209 ^ 1105448535), Globals.cFaults.DM31List[dm31Index].szSAEFMIDescription);
 				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(491068406 ^ 493561460), Globals.cFaults.DM31List[dm31Index].ucOccurrenceCount);
 				sbOut.AppendFormat(CultureInfo.CurrentCulture, format, StringTable.StringTable.tD2C4JniHI(unchecked(-221577907 + 615649510) ^ 391328717), Globals.cFaults.DM31List[dm31Index].ucConversionMethod);

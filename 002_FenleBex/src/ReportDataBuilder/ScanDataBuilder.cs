@@ -229,11 +229,11 @@ namespace ReportDataBuilder
         {
             List<Message_JSON> c = new List<Message_JSON>();
             // Numbering starts at 1 and advances only for exported messages, so order stays
-            // gap-free after RX_BUFF entries are skipped.
+            // gap-free after unused (empty) slots are skipped.
             int d = 1;
             foreach (RawData i in b.cRawData.RawDataList)
             {
-                if ((i.eChannelType != RP1210Class.eChannelType.RX_BUFF))
+                if ((i.eChannelType != RP1210Class.eChannelType.eUnused))
                 {
                     c.Add(new Message_JSON {
 						order = d++,
@@ -284,7 +284,7 @@ namespace ReportDataBuilder
 				version = string.Format("{0} {1} {2}", AppInfo.Version, AppInfo.VersionString, AppInfo.BuildString)
 			});
             r.SetHeader("vehicle", new VehicleData_JSON {
-				vin = NullIfEmpty(b.cVINReader.szVIN),
+				vin = NullIfEmpty(b.cVINReader.CurrentVIN),
 				vin_userinput = NullIfEmpty(b.szUserEnteredVIN)
 			});
             JSON_ScanDataItem dl = r;
