@@ -144,7 +144,8 @@ namespace ReportDataBuilder
         
         private static string GetWwhStatusText(DTCStatus b)
         {
-            if ((b == DTCStatus.Inactive))
+            // The WWH parser sets these from status bits 0, 2 and 3; bit 0 is DTCStatus.Active.
+            if ((b == DTCStatus.Active))
             {
                 return "inactive";
             }
