@@ -36,7 +36,7 @@ public static partial class ReportClass
         {
             if (Globals.cFaults.DM20List[i].bInUse)
             {
-                FormatObjectListTable(new System.Collections.Generic.List<object>
+                sbOut.AppendLine(FormatObjectListTable(new System.Collections.Generic.List<object>
                 {
 
                     Globals.cFaults.DM20List[i].ucSRC,
@@ -47,7 +47,7 @@ public static partial class ReportClass
                     Globals.cFaults.DM20List[i].usApplicableSystemMonitorNumerator,
                     Globals.cFaults.DM20List[i].usApplicableSystemMonitorDenominator,
                     Globals.cFaults.DM20List[i].dRatio
-                });
+                }));
             }
         }
 
