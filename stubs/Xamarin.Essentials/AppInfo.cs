@@ -21,5 +21,8 @@ namespace Xamarin.Essentials
 
         // versionCode on the device: the assembly's revision number.
         public static string BuildString => Math.Max(Version.Revision, 0).ToString();
+
+        // The system's settings screen of the app: printed, as the other openers here do.
+        public static void ShowSettingsUI() => Console.WriteLine("OPEN settings:" + PackageName);
     }
 }
