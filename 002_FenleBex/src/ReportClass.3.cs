@@ -61,9 +61,9 @@ public static partial class ReportClass
                 //Source
                 sbOut.AppendLine(FormatByteCell(Globals.cFaults.J1587FaultList[i].ucMID, null));
                 sbOut.AppendLine(FormatTextCell(Globals.cFaults.J1587FaultList[i].szMIDDescription, null));
-                sbOut.AppendLine(FormatTextCell(Globals.cFaults.J1587FaultList[i].szPIDorSID, null));
+                sbOut.AppendLine(FormatTextCell(Globals.cFaults.J1587FaultList[i].PidOrSidDescription, null));
                 sbOut.AppendLine(FormatDoubleCell(Globals.cFaults.J1587FaultList[i].iSPID, null));
-                sbOut.AppendLine(FormatByteCell(Globals.cFaults.J1587FaultList[i].ucFMI, null));
+                sbOut.AppendLine(FormatByteCell(Globals.cFaults.J1587FaultList[i].Fmi, null));
                 sbOut.AppendLine(FormatUintCell(Globals.cFaults.J1587FaultList[i].ulOccurenceCount, null));
                 // Both SAE descriptions share one cell joined by ", ", so the cell shows a lone
                 // comma when both are empty.
@@ -150,9 +150,9 @@ public static partial class ReportClass
                 // "Src.0A".
                 sbOut.AppendLine(FormatTextCell("Src." + Globals.cUDSClass.UDSDTCList[i].ucSRC.ToString("X2"), null));
                 sbOut.AppendLine(FormatTextCell(tmpSRCDescription, null));
-                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szDTC, null));
+                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].DtcCode, null));
                 sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szDTCDescription, null));
-                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szFTB, null));
+                sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].FailureTypeByte, null));
                 sbOut.AppendLine(FormatTextCell(Globals.cUDSClass.UDSDTCList[i].szFTBDescription, null));
                 sbOut.AppendLine(FormatTextCell(strFaultStatus, null));
                 sbOut.AppendLine(StringTable.StringTable.tD2C4JniHI(1956610));
