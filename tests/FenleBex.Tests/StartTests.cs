@@ -25,10 +25,12 @@ namespace FenleBex.Tests
             var eula = WaitFor<EULAPage>();
             var accept = Elements(eula).OfType<Button>().Single(b => b.Text == "Accept");
             accept.Command.Execute(accept.CommandParameter);
+            var firstApplication = Application.Current;
             WaitFor<LicensePage>();
 
             MvxFormsAndroidSetup.Reset();
             AndroidHost.Program.Start(AppContext.BaseDirectory);
+            Assert.NotSame(firstApplication, Application.Current);
             WaitFor<LicensePage>();
         }
 
