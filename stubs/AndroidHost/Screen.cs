@@ -86,12 +86,8 @@ namespace AndroidHost
                         if (span.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer link)
                             Add(depth + 1, "Tap", span.Text, () => link.SendTapped(label));
                     return;
-                case Button button:
-                    Add(depth, "Button", button.Text, button.SendClicked, enabled: button.IsEnabled);
-                    return;
-                case ImageButton button:
-                    Add(depth, "Button", Source(button.Source), button.SendClicked, enabled: button.IsEnabled);
-                    return;
+                case Button button: Add(depth, "Button", button.Text, button.SendClicked, enabled: button.IsEnabled); return;
+                case ImageButton button: Add(depth, "Button", Source(button.Source), button.SendClicked, enabled: button.IsEnabled); return;
                 case Entry _: case Editor _: case SearchBar _:
                     var input = (InputView)e;
                     var property = input is Entry ? Entry.TextProperty : input is Editor ? Editor.TextProperty : SearchBar.TextProperty;
@@ -99,32 +95,18 @@ namespace AndroidHost
                     Add(depth, $"{input.GetType().Name} {placeholder}".Trim(), placeholder, null, t => input.SetValue(property, t),
                         (input as Entry)?.IsPassword == true ? "= " + new string('*', input.Text?.Length ?? 0) : "= " + input.Text, input.IsEnabled);
                     return;
-                case Switch toggle:
-                    Add(depth, "Switch", Beside(toggle), () => toggle.IsToggled = !toggle.IsToggled, null, (toggle.IsToggled ? "on  " : "off  ") + Beside(toggle), toggle.IsEnabled);
-                    return;
-                case CheckBox check:
-                    Add(depth, "CheckBox", Beside(check), () => check.IsChecked = !check.IsChecked, null, (check.IsChecked ? "on  " : "off  ") + Beside(check), check.IsEnabled);
-                    return;
+                case Switch toggle: Add(depth, "Switch", Beside(toggle), () => toggle.IsToggled = !toggle.IsToggled, null, (toggle.IsToggled ? "on  " : "off  ") + Beside(toggle), toggle.IsEnabled); return;
+                case CheckBox check: Add(depth, "CheckBox", Beside(check), () => check.IsChecked = !check.IsChecked, null, (check.IsChecked ? "on  " : "off  ") + Beside(check), check.IsEnabled); return;
                 case Picker picker: // Forms fills Items from ItemsSource through ItemDisplayBinding
                     var items = picker.Items.ToList();
                     Add(depth, $"Picker {picker.Title}".Trim(), picker.Title, null, t => picker.SelectedIndex = int.TryParse(t, out var n) ? n - 1 : Match(items, t, s => s).Select(s => items.IndexOf(s)).DefaultIfEmpty(-1).First(),
                         $"= {(picker.SelectedIndex >= 0 ? items[picker.SelectedIndex] : "")}  {{{string.Join(", ", items)}}}", picker.IsEnabled);
                     return;
-                case ProgressBar progress:
-                    Line(depth, $"(Progress) {Math.Round(progress.Progress * 100)}%");
-                    return;
-                case ActivityIndicator activity:
-                    Line(depth, activity.IsRunning ? "(Busy)" : null);
-                    return;
-                case Image image:
-                    Line(depth, "(Image) " + Source(image.Source));
-                    return;
-                case WebView web:
-                    Line(depth, "(WebView) " + ((web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html?.Split('\n').FirstOrDefault(s => s.Trim().Length > 0)));
-                    return;
-                case ListView list:
-                    Items(list, list.ItemsSource, list.IsGroupingEnabled, list.ItemTemplate, list.GroupHeaderTemplate, depth, (g, i, item) => list.NotifyRowTapped(g, i, null));
-                    return;
+                case ProgressBar progress: Line(depth, $"(Progress) {Math.Round(progress.Progress * 100)}%"); return;
+                case ActivityIndicator activity: Line(depth, activity.IsRunning ? "(Busy)" : null); return;
+                case Image image: Line(depth, "(Image) " + Source(image.Source)); return;
+                case WebView web: Line(depth, "(WebView) " + ((web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html?.Split('\n').FirstOrDefault(s => s.Trim().Length > 0))); return;
+                case ListView list: Items(list, list.ItemsSource, list.IsGroupingEnabled, list.ItemTemplate, list.GroupHeaderTemplate, depth, (g, i, item) => list.NotifyRowTapped(g, i, null)); return;
                 case ItemsView list:
                     if (list.ItemsSource?.Cast<object>().Any() != true)
                     {
