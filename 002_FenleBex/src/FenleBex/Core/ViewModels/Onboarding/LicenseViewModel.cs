@@ -158,19 +158,19 @@ namespace FenleBex.Core.ViewModels.Onboarding
 
             if (string.IsNullOrWhiteSpace(szFirstName))
             {
-                await UserDialogs.AlertAsync("Error", "Please enter your first name", null);
+                await UserDialogs.AlertAsync("Please enter your first name", "Error", null);
                 return;
             }
             // The value is already trimmed, so an all-space last name is empty here and is
             // rejected the same way as the first name.
             if (string.IsNullOrEmpty(szLastName))
             {
-                await UserDialogs.AlertAsync("Error", "Please enter your last name", null);
+                await UserDialogs.AlertAsync("Please enter your last name", "Error", null);
                 return;
             }
             if (!IsValidEmail(szEmailAddress))
             {
-                await UserDialogs.AlertAsync("Error", "Please enter a valid email", null);
+                await UserDialogs.AlertAsync("Please enter a valid email", "Error", null);
                 return;
             }
             // The address is all or nothing: if any one of line 1, city, state or zip is blank,
