@@ -12,12 +12,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using System.Threading;
-using System.Threading.Tasks;
 
 namespace FenleBex.StandIns
 {
@@ -31,11 +28,8 @@ namespace FenleBex.StandIns
         public string Timestamp { get; set; }
     }
 
-    public class AdStandIn
+    public class AdStandIn : LoopbackServer
     {
-        private HttpListener listener;
-        private string baseUrl;
-
         /// <summary>The ad file served.</summary>
         public string AdFile { get; }
 
@@ -56,75 +50,25 @@ namespace FenleBex.StandIns
             AdFile = Path.GetFullPath(adFile);
         }
 
-        /// <summary>Starts listening on 127.0.0.1 (port 0 picks a free one); returns the base URL.</summary>
-        public string Start(int port)
+        protected override void Handle(HttpListenerContext context)
         {
-            if (port == 0)
+            string[] parts = context.Request.Url.AbsolutePath.Trim('/').Split('/');
+            string method = context.Request.HttpMethod;
+            if (method == "GET" && parts.Length == 2 && parts[0] == "api" && parts[1] == "serve")
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                ServeAd(context);
             }
-            baseUrl = "http://127.0.0.1:" + port;
-            listener = new HttpListener();
-            listener.Prefixes.Add(baseUrl + "/");
-            listener.Start();
-            HttpListener running = listener;
-            Task.Run(() => Serve(running));
-            return baseUrl;
-        }
-
-        public void Stop()
-        {
-            listener?.Close();
-            listener = null;
-        }
-
-        private void Serve(HttpListener running)
-        {
-            while (running.IsListening)
+            else if (method == "POST" && parts.Length == 3 && parts[0] == "api" && parts[2] == "pop")
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = running.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Task.Run(() => Handle(context));
+                RecordPost(context, Uri.UnescapeDataString(parts[1]));
             }
-        }
-
-        private void Handle(HttpListenerContext context)
-        {
-            try
+            else if (method == "GET" && parts.Length == 2 && parts[0] == "images")
             {
-                string[] parts = context.Request.Url.AbsolutePath.Trim('/').Split('/');
-                string method = context.Request.HttpMethod;
-                if (method == "GET" && parts.Length == 2 && parts[0] == "api" && parts[1] == "serve")
-                {
-                    ServeAd(context);
-                }
-                else if (method == "POST" && parts.Length == 3 && parts[0] == "api" && parts[2] == "pop")
-                {
-                    RecordPost(context, Uri.UnescapeDataString(parts[1]));
-                }
-                else if (method == "GET" && parts.Length == 2 && parts[0] == "images")
-                {
-                    SendImage(context, Uri.UnescapeDataString(parts[1]));
-                }
-                else
-                {
-                    ReplyStatus(context, 404, "error", "not found");
-                }
+                SendImage(context, Uri.UnescapeDataString(parts[1]));
             }
-            catch (Exception e)
+            else
             {
-                Console.Error.WriteLine("[AdServer] " + e.Message);
-                try { ReplyStatus(context, 500, "error", e.Message); } catch (Exception) { }
+                ReplyStatus(context, 404, "error", "not found");
             }
         }
 
@@ -136,7 +80,7 @@ namespace FenleBex.StandIns
             {
                 if (ad[key] is JsonValue value && value.TryGetValue(out string text))
                 {
-                    ad[key] = text.Replace("{BASE}", baseUrl);
+                    ad[key] = text.Replace("{BASE}", BaseUrl);
                 }
             }
             return ad;
@@ -212,19 +156,9 @@ namespace FenleBex.StandIns
             Reply(context, 200, type, File.ReadAllBytes(file));
         }
 
-        private static void ReplyStatus(HttpListenerContext context, int status, string state, string message)
+        protected override void ReplyFailure(HttpListenerContext context, string message)
         {
-            JsonObject body = new JsonObject { ["status"] = state, ["message"] = message };
-            Reply(context, status, "application/json", Encoding.UTF8.GetBytes(body.ToJsonString()));
-        }
-
-        private static void Reply(HttpListenerContext context, int status, string contentType, byte[] body)
-        {
-            context.Response.StatusCode = status;
-            context.Response.ContentType = contentType;
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            ReplyStatus(context, 500, "error", message);
         }
     }
 
@@ -236,23 +170,7 @@ namespace FenleBex.StandIns
         /// </summary>
         private static int Main(string[] args)
         {
-            string portText = args.FirstOrDefault(a => a.All(char.IsDigit)) ?? Environment.GetEnvironmentVariable("AD_SERVER_PORT");
-            string adFile = args.FirstOrDefault(a => !a.All(char.IsDigit));
-            int port = string.IsNullOrEmpty(portText) ? 8702 : int.Parse(portText);
-
-            AdStandIn server = new AdStandIn(adFile);
-            Console.WriteLine($"AdServer on {server.Start(port)} serving {server.AdFile}");
-            RunUntilStdinClosesOrCtrlC();
-            server.Stop();
-            return 0;
-        }
-
-        private static void RunUntilStdinClosesOrCtrlC()
-        {
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
-            new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
-            done.Wait();
+            return LoopbackServer.Run(args, "AD_SERVER_PORT", 8702, a => new AdStandIn(a), s => "serving " + s.AdFile);
         }
     }
 }

@@ -12,18 +12,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
-using System.Threading;
-using System.Threading.Tasks;
 
 namespace FenleBex.StandIns
 {
-    public class FirmwareStandIn
+    public class FirmwareStandIn : LoopbackServer
     {
-        private HttpListener listener;
-
         /// <summary>The folder the images are served from.</summary>
         public string Folder { get; }
 
@@ -41,71 +36,21 @@ namespace FenleBex.StandIns
             Folder = Path.GetFullPath(folder);
         }
 
-        /// <summary>Starts listening on 127.0.0.1 (port 0 picks a free one); returns the base URL.</summary>
-        public string Start(int port)
+        protected override void Handle(HttpListenerContext context)
         {
-            if (port == 0)
+            string path = context.Request.Url.AbsolutePath;
+            const string filesPath = "/fenlebex/firmware/files/";
+            if (path == "/fenlebex/checkforupgrade")
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                CheckForUpgrade(context);
             }
-            string baseUrl = "http://127.0.0.1:" + port;
-            listener = new HttpListener();
-            listener.Prefixes.Add(baseUrl + "/");
-            listener.Start();
-            HttpListener running = listener;
-            Task.Run(() => Serve(running));
-            return baseUrl;
-        }
-
-        public void Stop()
-        {
-            listener?.Close();
-            listener = null;
-        }
-
-        private void Serve(HttpListener running)
-        {
-            while (running.IsListening)
+            else if (path.StartsWith(filesPath))
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = running.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Task.Run(() => Handle(context));
+                SendFile(context, Uri.UnescapeDataString(path.Substring(filesPath.Length)));
             }
-        }
-
-        private void Handle(HttpListenerContext context)
-        {
-            try
+            else
             {
-                string path = context.Request.Url.AbsolutePath;
-                const string filesPath = "/fenlebex/firmware/files/";
-                if (path == "/fenlebex/checkforupgrade")
-                {
-                    CheckForUpgrade(context);
-                }
-                else if (path.StartsWith(filesPath))
-                {
-                    SendFile(context, Uri.UnescapeDataString(path.Substring(filesPath.Length)));
-                }
-                else
-                {
-                    Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
-                }
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine("[FirmwareServer] " + e.Message);
-                try { Reply(context, 500, "text/plain", Encoding.UTF8.GetBytes(e.Message)); } catch (Exception) { }
+                Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
             }
         }
 
@@ -200,15 +145,6 @@ namespace FenleBex.StandIns
             };
             Reply(context, status, "application/json", JsonSerializer.SerializeToUtf8Bytes(body));
         }
-
-        private static void Reply(HttpListenerContext context, int status, string contentType, byte[] body)
-        {
-            context.Response.StatusCode = status;
-            context.Response.ContentType = contentType;
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
-        }
     }
 
     internal static class Program
@@ -219,23 +155,7 @@ namespace FenleBex.StandIns
         /// </summary>
         private static int Main(string[] args)
         {
-            string portText = args.FirstOrDefault(a => a.All(char.IsDigit)) ?? Environment.GetEnvironmentVariable("FIRMWARE_SERVER_PORT");
-            string folder = args.FirstOrDefault(a => !a.All(char.IsDigit));
-            int port = string.IsNullOrEmpty(portText) ? 8701 : int.Parse(portText);
-
-            FirmwareStandIn server = new FirmwareStandIn(folder);
-            Console.WriteLine($"FirmwareServer on {server.Start(port)} serving {server.Folder}");
-            RunUntilStdinClosesOrCtrlC();
-            server.Stop();
-            return 0;
-        }
-
-        private static void RunUntilStdinClosesOrCtrlC()
-        {
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
-            new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
-            done.Wait();
+            return LoopbackServer.Run(args, "FIRMWARE_SERVER_PORT", 8701, a => new FirmwareStandIn(a), s => "serving " + s.Folder);
         }
     }
 }

@@ -12,19 +12,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using System.Threading;
-using System.Threading.Tasks;
 
 namespace FenleBex.StandIns
 {
-    public class ScanUploadStandIn
+    public class ScanUploadStandIn : LoopbackServer
     {
-        private HttpListener listener;
         private readonly RSA privateKey;
 
         /// <summary>The folder the decrypted scans are stored in.</summary>
@@ -61,103 +57,53 @@ namespace FenleBex.StandIns
             privateKey.ImportFromPem(File.ReadAllText(privateKeyFile));
         }
 
-        /// <summary>Starts listening on 127.0.0.1 (port 0 picks a free one); returns the base URL.</summary>
-        public string Start(int port)
+        protected override void Handle(HttpListenerContext context)
         {
-            if (port == 0)
+            if (context.Request.HttpMethod != "POST")
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                ReplyStatus(context, 405, "error", "POST the encrypted scan data");
+                return;
             }
-            string baseUrl = "http://127.0.0.1:" + port;
-            listener = new HttpListener();
-            listener.Prefixes.Add(baseUrl + "/");
-            listener.Start();
-            HttpListener running = listener;
-            Task.Run(() => Serve(running));
-            return baseUrl;
-        }
-
-        public void Stop()
-        {
-            listener?.Close();
-            listener = null;
-        }
-
-        private void Serve(HttpListener running)
-        {
-            while (running.IsListening)
+            string text;
+            using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = running.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Task.Run(() => Handle(context));
+                text = reader.ReadToEnd();
             }
-        }
 
-        private void Handle(HttpListenerContext context)
-        {
+            string name;
+            string json;
             try
             {
-                if (context.Request.HttpMethod != "POST")
-                {
-                    Reply(context, 405, "error", "POST the encrypted scan data");
-                    return;
-                }
-                string text;
-                using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                {
-                    text = reader.ReadToEnd();
-                }
-
-                string name;
-                string json;
-                try
-                {
-                    JsonObject container = JsonNode.Parse(text).AsObject();
-                    string aesKey = Encoding.UTF8.GetString(privateKey.Decrypt(Convert.FromBase64String(container["key"].ToString()), RSAEncryptionPadding.Pkcs1));
-                    json = Decrypt(aesKey, container["json"].ToString());
-                    JsonDocument.Parse(json).Dispose(); // stored only when it is JSON
-                    name = container["filename"]?.ToString();
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("[ScanUploadServer] rejected a post: " + e.Message);
-                    Reply(context, 400, "error", "could not open the scan data: " + e.Message);
-                    return;
-                }
-
-                if (string.IsNullOrWhiteSpace(name))
-                {
-                    name = "scan_" + DateTime.UtcNow.ToString("yyyy-MM-ddTHH-mm-ss-fffZ");
-                }
-                foreach (char c in Path.GetInvalidFileNameChars())
-                {
-                    name = name.Replace(c, '_');
-                }
-                Directory.CreateDirectory(StoreFolder);
-                string file = Path.Combine(StoreFolder, name + ".json");
-                File.WriteAllText(file, json);
-                lock (Stored)
-                {
-                    Stored.Add(file);
-                }
-                Console.Error.WriteLine("[ScanUploadServer] stored " + file);
-                Reply(context, 200, "success", "stored " + name + ".json");
+                JsonObject container = JsonNode.Parse(text).AsObject();
+                string aesKey = Encoding.UTF8.GetString(privateKey.Decrypt(Convert.FromBase64String(container["key"].ToString()), RSAEncryptionPadding.Pkcs1));
+                json = Decrypt(aesKey, container["json"].ToString());
+                JsonDocument.Parse(json).Dispose(); // stored only when it is JSON
+                name = container["filename"]?.ToString();
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine("[ScanUploadServer] " + e.Message);
-                try { Reply(context, 500, "error", e.Message); } catch (Exception) { }
+                Console.Error.WriteLine("[ScanUploadServer] rejected a post: " + e.Message);
+                ReplyStatus(context, 400, "error", "could not open the scan data: " + e.Message);
+                return;
             }
+
+            if (string.IsNullOrWhiteSpace(name))
+            {
+                name = "scan_" + DateTime.UtcNow.ToString("yyyy-MM-ddTHH-mm-ss-fffZ");
+            }
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                name = name.Replace(c, '_');
+            }
+            Directory.CreateDirectory(StoreFolder);
+            string file = Path.Combine(StoreFolder, name + ".json");
+            File.WriteAllText(file, json);
+            lock (Stored)
+            {
+                Stored.Add(file);
+            }
+            Console.Error.WriteLine("[ScanUploadServer] stored " + file);
+            ReplyStatus(context, 200, "success", "stored " + name + ".json");
         }
 
         /// <summary>As AESOperation.Decrypt: key = UTF-8 bytes of the key text, IV = sixteen '0' (48) bytes, CBC, PKCS7.</summary>
@@ -171,14 +117,9 @@ namespace FenleBex.StandIns
             }
         }
 
-        private static void Reply(HttpListenerContext context, int status, string state, string message)
+        protected override void ReplyFailure(HttpListenerContext context, string message)
         {
-            byte[] body = Encoding.UTF8.GetBytes(new JsonObject { ["status"] = state, ["message"] = message }.ToJsonString());
-            context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json";
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            ReplyStatus(context, 500, "error", message);
         }
     }
 
@@ -190,23 +131,7 @@ namespace FenleBex.StandIns
         /// </summary>
         private static int Main(string[] args)
         {
-            string portText = args.FirstOrDefault(a => a.All(char.IsDigit)) ?? Environment.GetEnvironmentVariable("SCAN_UPLOAD_PORT");
-            string store = args.FirstOrDefault(a => !a.All(char.IsDigit));
-            int port = string.IsNullOrEmpty(portText) ? 8703 : int.Parse(portText);
-
-            ScanUploadStandIn server = new ScanUploadStandIn(store);
-            Console.WriteLine($"ScanUploadServer on {server.Start(port)} storing into {server.StoreFolder}");
-            RunUntilStdinClosesOrCtrlC();
-            server.Stop();
-            return 0;
-        }
-
-        private static void RunUntilStdinClosesOrCtrlC()
-        {
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
-            new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
-            done.Wait();
+            return LoopbackServer.Run(args, "SCAN_UPLOAD_PORT", 8703, a => new ScanUploadStandIn(a), s => "storing into " + s.StoreFolder);
         }
     }
 }

@@ -14,20 +14,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using System.Threading;
-using System.Threading.Tasks;
 using System.Xml.Linq;
 
 namespace FenleBex.StandIns
 {
-    public class VinDecodeStandIn
+    public class VinDecodeStandIn : LoopbackServer
     {
-        private HttpListener listener;
-
         /// <summary>The file of VINs answered from.</summary>
         public string VinFile { get; }
 
@@ -45,71 +40,21 @@ namespace FenleBex.StandIns
             VinFile = Path.GetFullPath(vinFile);
         }
 
-        /// <summary>Starts listening on 127.0.0.1 (port 0 picks a free one); returns the base URL.</summary>
-        public string Start(int port)
+        protected override void Handle(HttpListenerContext context)
         {
-            if (port == 0)
+            string[] parts = context.Request.Url.AbsolutePath.TrimEnd('/').Split('/');
+            int n = parts.Length;
+            if (n >= 3 && parts[n - 3] == "free_info" && parts[n - 1] == "json")
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                AnswerJson(context, Uri.UnescapeDataString(parts[n - 2]));
             }
-            string baseUrl = "http://127.0.0.1:" + port;
-            listener = new HttpListener();
-            listener.Prefixes.Add(baseUrl + "/");
-            listener.Start();
-            HttpListener running = listener;
-            Task.Run(() => Serve(running));
-            return baseUrl;
-        }
-
-        public void Stop()
-        {
-            listener?.Close();
-            listener = null;
-        }
-
-        private void Serve(HttpListener running)
-        {
-            while (running.IsListening)
+            else if (n >= 2 && parts[n - 2] == "decodevinvalues")
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = running.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Task.Run(() => Handle(context));
+                AnswerXml(context, Uri.UnescapeDataString(parts[n - 1]));
             }
-        }
-
-        private void Handle(HttpListenerContext context)
-        {
-            try
+            else
             {
-                string[] parts = context.Request.Url.AbsolutePath.TrimEnd('/').Split('/');
-                int n = parts.Length;
-                if (n >= 3 && parts[n - 3] == "free_info" && parts[n - 1] == "json")
-                {
-                    AnswerJson(context, Uri.UnescapeDataString(parts[n - 2]));
-                }
-                else if (n >= 2 && parts[n - 2] == "decodevinvalues")
-                {
-                    AnswerXml(context, Uri.UnescapeDataString(parts[n - 1]));
-                }
-                else
-                {
-                    Reply(context, 404, "text/plain", "not found");
-                }
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine("[VinDecodeServer] " + e.Message);
-                try { Reply(context, 500, "text/plain", e.Message); } catch (Exception) { }
+                Reply(context, 404, "text/plain", "not found");
             }
         }
 
@@ -216,16 +161,6 @@ namespace FenleBex.StandIns
             Console.Error.WriteLine("[VinDecodeServer] xml: " + vin);
             Reply(context, 200, "text/xml; charset=utf-8", document.Declaration + document.ToString(SaveOptions.DisableFormatting));
         }
-
-        private static void Reply(HttpListenerContext context, int status, string contentType, string text)
-        {
-            byte[] body = Encoding.UTF8.GetBytes(text);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = contentType;
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
-        }
     }
 
     internal static class Program
@@ -236,23 +171,7 @@ namespace FenleBex.StandIns
         /// </summary>
         private static int Main(string[] args)
         {
-            string portText = args.FirstOrDefault(a => a.All(char.IsDigit)) ?? Environment.GetEnvironmentVariable("VIN_DECODE_PORT");
-            string vinFile = args.FirstOrDefault(a => !a.All(char.IsDigit));
-            int port = string.IsNullOrEmpty(portText) ? 8704 : int.Parse(portText);
-
-            VinDecodeStandIn server = new VinDecodeStandIn(vinFile);
-            Console.WriteLine($"VinDecodeServer on {server.Start(port)} answering from {server.VinFile}");
-            RunUntilStdinClosesOrCtrlC();
-            server.Stop();
-            return 0;
-        }
-
-        private static void RunUntilStdinClosesOrCtrlC()
-        {
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
-            new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
-            done.Wait();
+            return LoopbackServer.Run(args, "VIN_DECODE_PORT", 8704, a => new VinDecodeStandIn(a), s => "answering from " + s.VinFile);
         }
     }
 }
