@@ -470,13 +470,13 @@ namespace VehicleDataLink
             }
         }
 
-        private void ProcessJ1939Message(byte[] data)
+        private void ProcessJ1939Message(byte ucCANChannel, byte[] data)
         {
             //----------------------
             // Build our structure to pass along to each of our internal UDS classes
             // so they can pull out what they need
             //----------------------
-            RP1210Class.ConvertRawRxJ1939MessageToJ1939Structure(0, 0, data, (short)data.Length, out RP1210Class.sJ1939Message TempJ1939Message);
+            RP1210Class.ConvertRawRxJ1939MessageToJ1939Structure(0, ucCANChannel, data, (short)data.Length, out RP1210Class.sJ1939Message TempJ1939Message);
 
             DateTime dtPrev = System.DateTime.Now;
 
@@ -1081,15 +1081,15 @@ namespace VehicleDataLink
                 Array.Copy(cData, 3, m_cTempBuffer, 0, cData.Length - 3);
                 if (cData[1] == 1)
                 {
-                    ProcessJ1939Message(m_cTempBuffer);
+                    ProcessJ1939Message(0, m_cTempBuffer);
                 }
                 else if (cData[1] == 2)
                 {
-                    ProcessJ1939Message(m_cTempBuffer);
+                    ProcessJ1939Message(1, m_cTempBuffer);
                 }
                 else if (cData[1] == 3)
                 {
-                    ProcessJ1939Message(m_cTempBuffer);
+                    ProcessJ1939Message(2, m_cTempBuffer);
                 }
             }
 
