@@ -8,6 +8,7 @@ namespace ReportDataBuilder
     using FenleBex.Core.Brideren.GlobalsNameSpace;
     using FenleBex.Core.Brideren.ParametersNameSpace;
     using FenleBex.Core.Brideren.RawDataNameSpace;
+    using FenleBex.Core.Brideren.RP1210NameSpace;
     using FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace;
     using FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace;
     using FenleBex.Core.Brideren.UDSNameSpace;
@@ -143,7 +144,8 @@ namespace ReportDataBuilder
         
         private static string GetWwhStatusText(DTCStatus b)
         {
-            if ((b == DTCStatus.Inactive))
+            // The WWH parser sets these from status bits 0, 2 and 3; bit 0 is DTCStatus.Active.
+            if ((b == DTCStatus.Active))
             {
                 return "inactive";
             }
@@ -228,11 +230,11 @@ namespace ReportDataBuilder
         {
             List<Message_JSON> c = new List<Message_JSON>();
             // Numbering starts at 1 and advances only for exported messages, so order stays
-            // gap-free after RX_BUFF entries are skipped.
+            // gap-free after unused (empty) slots are skipped.
             int d = 1;
             foreach (RawData i in b.cRawData.RawDataList)
             {
-                if ((i.eChannelType != ChannelType.RX_BUFF))
+                if ((i.eChannelType != RP1210Class.eChannelType.eUnused))
                 {
                     c.Add(new Message_JSON {
 						order = d++,
@@ -283,7 +285,7 @@ namespace ReportDataBuilder
 				version = string.Format("{0} {1} {2}", AppInfo.Version, AppInfo.VersionString, AppInfo.BuildString)
 			});
             r.SetHeader("vehicle", new VehicleData_JSON {
-				vin = NullIfEmpty(b.cVINReader.szVIN),
+				vin = NullIfEmpty(b.cVINReader.CurrentVIN),
 				vin_userinput = NullIfEmpty(b.szUserEnteredVIN)
 			});
             JSON_ScanDataItem dl = r;
