@@ -54,6 +54,7 @@ namespace FenleBex.Core.Services.Implementations
         private readonly Dictionary<string, IBleDevice> devices = new Dictionary<string, IBleDevice>();
         private IDisposable scanSubscription;
         private bool autoConnect;
+        private bool setupOnlySession;
         private bool databaseOpen;
         private KeyPair clientKey;
         private string factoryResetUuid = "";
@@ -66,7 +67,7 @@ namespace FenleBex.Core.Services.Implementations
             deviceSession = new DeviceSession(globals, encryptionService);
             globals.cBackOffice.cDeviceInfoClient = deviceSession.GetDeviceInfoClient();
 
-            deviceSession.AddConnectionStatusChanged((sender, state) => RaisePropertyChanged(nameof(ConnectionStatus)));
+            deviceSession.AddConnectionStatusChanged(OnConnectionStatusChanged);
             deviceSession.AddSessionEnded(OnSessionEnded);
             deviceSession.GetDeviceSetupClient().DeviceSecurityModeEvent += OnDeviceSecurityMode;
             deviceSession.GetFirmwareUpdateClient().FirmwareUpdateAvailabilityEvent += OnFirmwareUpdateAvailability;
@@ -237,6 +238,16 @@ namespace FenleBex.Core.Services.Implementations
             DeviceStatus = status;
         }
 
+        private void OnConnectionStatusChanged(object sender, ConnectionState state)
+        {
+            // Each session begins NotConnected; whether it runs setup-only is fixed from there on.
+            if (state == ConnectionState.NotConnected)
+            {
+                setupOnlySession = deviceSession.IsSetupOnly();
+            }
+            RaisePropertyChanged(nameof(ConnectionStatus));
+        }
+
         private void OnCharacteristicDiscovered(object sender, IGattCharacteristic characteristic)
         {
             lock (characteristics)
@@ -253,8 +264,9 @@ namespace FenleBex.Core.Services.Implementations
         /// </summary>
         private void OnSessionEnded(object sender, EventArgs e)
         {
-            if (deviceSession.IsSetupOnly())
+            if (setupOnlySession)
             {
+                setupOnlySession = false;
                 Disconnect();
                 return;
             }

@@ -80,6 +80,11 @@ namespace FenleBex.Core.ViewModels.Connections
             // Subscribed only while visible and removed on disappearing, so hidden screens miss
             // updates and do not keep handling events.
             BleService.PropertyChanged += BleService_PropertyChanged;
+            // The buses and the step reported before the screen appeared are shown at once.
+            foreach (string name in new[] { nameof(BleService.ChannelStatusCAN1), nameof(BleService.ChannelStatusCAN2), nameof(BleService.ChannelStatusCAN3), nameof(BleService.ChannelStatusJ1708), nameof(BleService.ConnectionStatus) })
+            {
+                BleService_PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+            }
         }
 
         public override void ViewDisappearing()

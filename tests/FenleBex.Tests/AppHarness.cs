@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Acr.UserDialogs;
+using MvvmCross;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace FenleBex.Tests
+{
+    /// <summary>
+    /// The app started once, as 001's MainActivity starts it, on a fresh data folder; the dialogs
+    /// print to and read from a DialogScript.
+    /// </summary>
+    public sealed class AppHarness
+    {
+        public DialogScript Dialogs { get; } = new DialogScript();
+
+        public AppHarness()
+        {
+            string szData = Path.Combine(Path.GetTempPath(), "fenlebex-link-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(szData);
+            Environment.SetEnvironmentVariable("FENLEBEX_DATA", szData);
+            DialogConsole.In = Dialogs;
+            DialogConsole.Out = Dialogs.Output;
+            new FenleBex.Droid.MainActivity().PerformCreate(null);
+        }
+
+        public T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
+
+        /// <summary>The view model of a page on the navigation stack, newest first.</summary>
+        public T ViewModel<T>() where T : class
+        {
+            Page main = Application.Current.MainPage;
+            IEnumerable<Page> pages = main.Navigation.ModalStack.Prepend(main)
+                .SelectMany(page => page is NavigationPage navigation ? navigation.Navigation.NavigationStack : new[] { page }).Reverse();
+            return pages.Select(page => page.BindingContext).OfType<T>().FirstOrDefault();
+        }
+
+        /// <summary>The view model of the open popup of that type, once it shows.</summary>
+        public T Popup<T>() where T : class
+        {
+            T viewModel = null;
+            WaitUntil(() => (viewModel = PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<T>().LastOrDefault()) != null, "popup " + typeof(T).Name);
+            return viewModel;
+        }
+
+        public static void WaitUntil(Func<bool> condition, string what, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Waited in vain for " + what);
+                }
+                Thread.Sleep(100);
+            }
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<AppHarness>
+    {
+    }
+
+    /// <summary>
+    /// Stands for the user at the dialogs: Answer waits for a question containing the text and
+    /// gives the answer line; a question nobody answers within a minute is cancelled.
+    /// </summary>
+    public sealed class DialogScript : TextReader
+    {
+        private readonly BlockingCollection<string> answers = new BlockingCollection<string>();
+        private readonly List<string> lines = new List<string>();
+        private int answered;
+
+        public StringWriter Output { get; }
+
+        public DialogScript()
+        {
+            Output = new LineWriter(this);
+        }
+
+        public override string ReadLine()
+        {
+            return answers.TryTake(out string answer, TimeSpan.FromMinutes(1)) ? answer : null;
+        }
+
+        /// <summary>Waits for the next question that contains the text, answers it and returns it.</summary>
+        public string Answer(string question, string answer)
+        {
+            string line = null;
+            AppHarness.WaitUntil(() =>
+            {
+                lock (lines)
+                {
+                    for (int i = answered; i < lines.Count; i++)
+                    {
+                        if (lines[i].Contains(question) && IsQuestion(lines[i]))
+                        {
+                            line = lines[i];
+                            answered = i + 1;
+                            return true;
+                        }
+                    }
+                    return false;
+                }
+            }, "the question " + question + " (dialogs so far: " + string.Join(" | ", Lines()) + ")");
+            answers.Add(answer);
+            return line;
+        }
+
+        public string[] Lines()
+        {
+            lock (lines)
+            {
+                return lines.ToArray();
+            }
+        }
+
+        private static bool IsQuestion(string line)
+        {
+            return line.StartsWith("[ALERT]") || line.StartsWith("[CONFIRM]") || line.StartsWith("[ACTIONS]") || line.StartsWith("[PROMPT]");
+        }
+
+        private sealed class LineWriter : StringWriter
+        {
+            private readonly DialogScript script;
+
+            public LineWriter(DialogScript script)
+            {
+                this.script = script;
+            }
+
+            public override void WriteLine(string value)
+            {
+                lock (script.lines)
+                {
+                    script.lines.Add(value);
+                }
+            }
+        }
+    }
+
+    /// <summary>Runs a class's tests in the order of their names (Step1_, Step2_, ...).</summary>
+    public class StepOrderer : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(testCase => testCase.TestMethod.Method.Name);
+        }
+    }
+}
