@@ -13,6 +13,10 @@ using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
+// The app's state is process-wide (the container, the Forms application, FENLEBEX_DATA), so test
+// classes that start it must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FenleBex.Tests
 {
     /// <summary>
@@ -30,6 +34,8 @@ namespace FenleBex.Tests
             Environment.SetEnvironmentVariable("FENLEBEX_DATA", szData);
             DialogConsole.In = Dialogs;
             DialogConsole.Out = Dialogs.Output;
+            // Another test may have run the setup already; this start gets its own.
+            MvvmCross.Forms.Platforms.Android.Core.MvxFormsAndroidSetup.Reset();
             new FenleBex.Droid.MainActivity().PerformCreate(null);
         }
 
