@@ -23,7 +23,7 @@ namespace FenleBex.Tests
     /// The app started once, as 001's MainActivity starts it, on a fresh data folder; the dialogs
     /// print to and read from a DialogScript.
     /// </summary>
-    public sealed class AppHarness
+    public sealed class AppHarness : IDisposable
     {
         public DialogScript Dialogs { get; } = new DialogScript();
 
@@ -37,6 +37,12 @@ namespace FenleBex.Tests
             // Another test may have run the setup already; this start gets its own.
             MvvmCross.Forms.Platforms.Android.Core.MvxFormsAndroidSetup.Reset();
             new FenleBex.Droid.MainActivity().PerformCreate(null);
+        }
+
+        /// <summary>The next test that starts the app gets a setup of its own.</summary>
+        public void Dispose()
+        {
+            MvvmCross.Forms.Platforms.Android.Core.MvxFormsAndroidSetup.Reset();
         }
 
         public T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();

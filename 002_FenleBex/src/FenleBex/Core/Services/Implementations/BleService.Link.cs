@@ -456,7 +456,11 @@ namespace FenleBex.Core.Services.Implementations
             set
             {
                 Preferences.Set(nameof(HardBrakingThreshold), value);
-                VehicleData.SetConfigParameter(ConfigParameter.HardBrakingThreshold, value);
+                // Without a link it goes out when the next session is ready.
+                if (DeviceStatus == DeviceStatus.Connected)
+                {
+                    VehicleData.SetConfigParameter(ConfigParameter.HardBrakingThreshold, value);
+                }
                 RaisePropertyChanged();
             }
         }
@@ -480,10 +484,12 @@ namespace FenleBex.Core.Services.Implementations
 
         public string BluetoothIdle => VehicleData.BleIdleMessages.ToString();
 
-        public string FaultMessages => (globals.cFaults.DMList?.Count(fault => fault.bInUse) ?? 0).ToString();
+        // Messages that changed a stored value / all messages taken, as the Brideren objects count them.
+        public string FaultMessages => $"{globals.cFaults.UniqueMessages} / {globals.cFaults.TotalMessages}";
 
-        public string ComponentMessages => (GetAllJ1939Components().Count() + GetAllJ1587Components().Count()).ToString();
+        public string ComponentMessages => $"{globals.cComponent.UniqueMessages} / {globals.cComponent.TotalMessages}";
 
+        // ParametersClass keeps no counts, so this is the number of values it holds.
         public string ParameterMessages => (globals.cParams.EngineParameters.Count + globals.cParams.PidParameters.Count).ToString();
 
         #endregion
