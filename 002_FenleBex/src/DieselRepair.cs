@@ -140,7 +140,7 @@ public static class DieselRepair
                         break;
                     case ePunchOutDatabusDTCType.eOBDII:
                         {
-                            szUrl = String.Format("{0}/?l=1&nitro?1&cmd=p&module={1}&databus=1&databustype={2}&s={3}&sid={4}&m={5}&d={6}",
+                            szUrl = String.Format("{0}/?l=1&nitro=1&cmd=p&module={1}&databus=1&databustype={2}&s={3}&sid={4}&m={5}&d={6}",
                                             szURLString,
                                             szDatabusType,
                                             szAppID,
@@ -161,7 +161,7 @@ public static class DieselRepair
 
             // if there is a specific URL based upon DTC and Bus Type then try to access it, otherwise, punchout to default page
             if (String.IsNullOrEmpty(szUrl))
-                szUrl = String.Format("{0}/?l=1&nitro=1&cmd=p&module={1}&s={2}", szURLString, szDatabusType, szAppID, szVIN);
+                szUrl = String.Format("{0}/?l=1&nitro=1&cmd=p&module={1}&databustype={2}&s={3}", szURLString, szDatabusType, szAppID, szVIN);
         }
         else
             if (eModule == ePunchOutType.eDieselDocs)

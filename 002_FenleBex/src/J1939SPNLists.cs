@@ -13,6 +13,7 @@ public static partial class J1939SPNLists
         new J1939SPNLists.J1939SPN { ulSPN = 158, szSPNName = "Keyswitch Battery Potential" },
         new J1939SPNLists.J1939SPN { ulSPN = 168, szSPNName = "Battery Potential / Power Input 1" },
         new J1939SPNLists.J1939SPN { ulSPN = 190, szSPNName = "Engine Speed" },
+        new J1939SPNLists.J1939SPN { ulSPN = 1761, szSPNName = "Aftertreatment 1 Diesel Exhaust Fluid Tank Volume" },
         new J1939SPNLists.J1939SPN { ulSPN = 3226, szSPNName = "Aftertreatment 1 Outlet NOx 1" },
         new J1939SPNLists.J1939SPN { ulSPN = 3251, szSPNName = "Aftertreatment 1 Diesel Particulate Filter Differential Pressure" },
     };

@@ -9,6 +9,7 @@ public static class J2012DTCLists
         { "P0115", "Engine Coolant Temperature Circuit" },
         { "P0171", "System Too Lean Bank 1" },
         { "P0300", "Random/Multiple Cylinder Misfire Detected" },
+        { "P0715", "Input/Turbine Speed Sensor A Circuit" },
         { "P0420", "Catalyst System Efficiency Below Threshold Bank 1" },
         { "P2002", "Diesel Particulate Filter Efficiency Below Threshold Bank 1" },
     };

@@ -504,7 +504,7 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
                 case 0:
                     return "Off";
                 case 1:
-                    return "On";
+                    return "ON";
                 case 2:
                     return "Slow Flash";
                 case 3:

@@ -349,15 +349,15 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace
                     switch (ucDTCQual)
                     {
                         case 0:
-                        {   szCode = String.Format("P{0}", usFirstDigits.ToString("D4"));  break;  }
+                        {   szCode = String.Format("P{0}", usFirstDigits.ToString("X4"));  break;  }
                         case 1:
-                        {   szCode = String.Format("C{0}", usFirstDigits.ToString("D4"));  break;  }
+                        {   szCode = String.Format("C{0}", usFirstDigits.ToString("X4"));  break;  }
                         case 2:
-                        {   szCode = String.Format("B{0}", usFirstDigits.ToString("D4"));  break;  }
+                        {   szCode = String.Format("B{0}", usFirstDigits.ToString("X4"));  break;  }
                         case 3:
-                        {   szCode = String.Format("U{0}", usFirstDigits.ToString("D4"));  break;  }
+                        {   szCode = String.Format("U{0}", usFirstDigits.ToString("X4"));  break;  }
                         default:
-                        {   szCode = String.Format("X{0}", usFirstDigits.ToString("D4"));  break;  }    //Shouldn't hit this ever
+                        {   szCode = String.Format("X{0}", usFirstDigits.ToString("X4"));  break;  }    //Shouldn't hit this ever
                     }
 
                     stOBDIIDTCEntry.szCode  = szCode;

@@ -182,7 +182,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cDegCelsiusUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cFahrenheitUnits);
-                    record.dValueEnglish[0] = Utilities.kpatopsi(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = Utilities.celsiustofahrenheit(record.dValueMetric[0]);
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cKPAUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {

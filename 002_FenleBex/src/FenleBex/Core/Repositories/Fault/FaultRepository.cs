@@ -407,10 +407,10 @@ namespace FenleBex.Core.Repositories.Fault
                 Description = DM.szSAESPNDescription,
                 FMI = DM.ucFMI,
                 FMIDescription = DM.szSAEFMIDescription,
-                LampStatusMIL = DM.szMIL == "Not Set",
-                LampStatusRSL = DM.szRSL == "Not Set",
-                LampStatusAWL = DM.szAWL == "Not Set",
-                LampStatusPL = DM.szPL == "Not Set",
+                LampStatusMIL = DM.szMIL == "ON",
+                LampStatusRSL = DM.szRSL == "ON",
+                LampStatusAWL = DM.szAWL == "ON",
+                LampStatusPL = DM.szPL == "ON",
             };
             return fault;
         }
@@ -429,7 +429,7 @@ namespace FenleBex.Core.Repositories.Fault
                 Type = Fault.PidOrSidDescription,
                 Status = Fault.szFaultStatus,
                 Count = Fault.ulOccurenceCount,
-                Code = Fault.PidOrSid,
+                Code = Fault.iSPID,
                 Description = Fault.szSAESPIDDescription,
                 FMI = Fault.Fmi,
                 FMIDescription = Fault.szSAEFMIDescription
