@@ -1,34 +1,55 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using FenleBex.Core.Adapters;
+using FenleBex.Core.Models.Fault;
+using FenleBex.Core.Services.Implementations;
 using FenleBex.Core.Services.Interfaces;
+using FenleBex.Core.ViewModels;
+using FenleBex.Core.ViewModels.Components;
 using FenleBex.Core.ViewModels.Connections;
+using FenleBex.Core.ViewModels.DriverProductivity;
 using FenleBex.Core.ViewModels.Faults;
 using FenleBex.Core.ViewModels.Home;
-using FenleBex.Core.ViewModels.Components;
 using FenleBex.Core.ViewModels.Parameters;
+using FenleBex.Core.ViewModels.Repair;
 using FenleBex.Core.ViewModels.VinInfo;
-using FenleBex.Core.ViewModels.DriverProductivity;
+using FenleBex.Core.Repositories.VinInfo;
+using MvvmCross.Commands;
 using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
 using Plugin.BluetoothLE.MiniVda;
 using Rg.Plugins.Popup.Services;
 using Xunit;
 using Xunit.Abstractions;
+using Xunit.Sdk;
 
 namespace FenleBex.Tests
 {
+    /// <summary>
+    /// The screens behind Home that show what the Brideren objects decoded from the simulated
+    /// adapter's vehicle frames: the sample vehicle file, then vehicle-second.txt (other sources,
+    /// lamps, standards and branches), then vehicle-novin.txt (a vehicle without a VIN). Each file
+    /// is one session (connect, scan from Home); the steps run in order within it and the clear
+    /// comes last, since it drops the fault frames until the next connection.
+    /// </summary>
     [Collection("App")]
-    public class VehicleTests
+    [TestCaseOrderer("FenleBex.Tests.VehicleFileOrderer", "FenleBex.Tests")]
+    public class VehicleTests : IDisposable
     {
+        private const string Password = "Patrol7Truck2024";
+        private static string servedFile;
+
         private readonly AppHarness app;
         private readonly IBleService bleService;
         private readonly HomeViewModel home;
-        private readonly ITestOutputHelper output;
+        private readonly StringWriter opened = new StringWriter();
+        private readonly TextWriter console = Console.Out;
 
-        public VehicleTests(AppHarness app, ITestOutputHelper output)
+        public VehicleTests(AppHarness app)
         {
             this.app = app;
-            this.output = output;
             bleService = app.Resolve<IBleService>();
             home = app.ViewModel<HomeViewModel>();
             if (home == null)
@@ -36,59 +57,399 @@ namespace FenleBex.Tests
                 app.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>().Wait();
                 home = app.ViewModel<HomeViewModel>();
             }
+            // The Essentials stand-in prints what it opens ("OPEN <url>") to standard output.
+            Console.SetOut(TextWriter.Synchronized(opened));
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(console);
         }
 
         private static void Run(Action command) => System.Threading.Tasks.Task.Run(command);
 
-        private void Connect()
+        /// <summary>Connected from Home to the adapter serving that vehicle file, after a scan.</summary>
+        private void Serve(string file)
         {
+            if (servedFile == file && bleService.DeviceStatus == DeviceStatus.Connected)
+            {
+                return;
+            }
+            if (bleService.DeviceStatus == DeviceStatus.Connected)
+            {
+                Run(() => home.ToggleConnectCommand.Execute(null));
+                app.Dialogs.Answer("[ACTIONS]", "Disconnect");
+                AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
+            }
+            Environment.SetEnvironmentVariable("MINIVDA_VEHICLE", file == "sample" ? null : Path.Combine(AppContext.BaseDirectory, "vehicle-" + file + ".txt"));
             Run(() => home.ToggleConnectCommand.Execute(null));
             app.Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
             AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
-            AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted
-                || PopupNavigation.Instance.PopupStack.Any(), "a password");
+            // A new adapter asks for a password; one set before takes the saved one.
+            AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted || PopupNavigation.Instance.PopupStack.Any(), "the password step");
             if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted)
             {
                 SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
-                dialog.Password = "Patrol7Truck2024";
-                dialog.ConfirmPassword = "Patrol7Truck2024";
+                dialog.Password = Password;
+                dialog.ConfirmPassword = Password;
                 Run(() => dialog.OKCommand.Execute(null));
                 app.Dialogs.Answer("[ALERT]", "");
                 AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
             }
+            AppHarness.WaitUntil(() => bleService.ConnectionStatus == 3, "the session running");
+            // The scan enables the protocols the vehicle answers (OBD-II and WWH-OBD among them).
+            Run(() => home.ToggleConnectCommand.Execute(null));
+            app.Dialogs.Answer("[ACTIONS]", "Scan");
+            AppHarness.WaitUntil(() => bleService.IsScanComplete, "the scan");
+            servedFile = file;
         }
 
-        private byte[] LampCounts()
+        /// <summary>Opens a screen with Home's command and returns its view model.</summary>
+        private T Open<T>(IMvxAsyncCommand command) where T : class
         {
-            app.Resolve<FenleBex.Core.Repositories.Fault.IFaultRepository>().GetIndividualDTCCounts(out byte a, out byte b, out byte c, out byte d, out bool t);
-            return new[] { a, b, c, d };
+            T before = app.ViewModel<T>();
+            Run(() => command.Execute(null));
+            T viewModel = null;
+            AppHarness.WaitUntil(() => (viewModel = app.ViewModel<T>()) != null && viewModel != before, typeof(T).Name);
+            return viewModel;
+        }
+
+        private void Close(IMvxViewModel viewModel)
+        {
+            app.Resolve<IMvxNavigationService>().Close(viewModel).Wait();
+        }
+
+        private static string[] Rows<TAdapter>(MvxObservableCollection<SimpleGroupAdapter<TAdapter>> groups) where TAdapter : BaseAdapter
+        {
+            return groups.ToArray().SelectMany(group => group.ToArray().Select(item => group.Header + " | " + item.Title + " | " + item.Subtitle)).ToArray();
+        }
+
+        private string WaitForOpen(string what)
+        {
+            string line = null;
+            AppHarness.WaitUntil(() => (line = opened.ToString().Split('\n').LastOrDefault(l => l.StartsWith("OPEN "))) != null, what);
+            opened.GetStringBuilder().Clear();
+            return line.Trim();
+        }
+
+        public static IEnumerable<object[]> Files => new[] { new object[] { "sample" }, new object[] { "second" } };
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step01_Faults_GroupedByStandardWithLampCountsAndHomeLamp(string file)
+        {
+            Serve(file);
+            app.Resolve<ISettingsService>().IsProMode = false;
+            FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
+            string[] expected = file == "sample"
+                ? new[]
+                {
+                    "fas fa-car | Engine Coolant Temperature | SPN:  110   FMI:  16",
+                    "fas fa-car | Aftertreatment 1 Diesel Exhaust Fluid Tank Volume | SPN:  1761   FMI:  18",
+                    "fas fa-truck | Engine Oil Pressure | PID:  100  FMI:  1",
+                    "fas fa-tractor | (Input/Turbine Speed Sensor A Circuit) | DTC:  P071500  FTB:  ",
+                    "fas fa-sim-card | Diesel Particulate Filter Efficiency Below Threshold Bank 1 | DTC:  P2002",
+                }
+                : new[]
+                {
+                    "fas fa-car | Wheel-Based Vehicle Speed | SPN:  84   FMI:  2",
+                    "fas fa-truck | Power Supply | SID:  251  FMI:  4",
+                    "fas fa-tractor | Wheel-Based Vehicle Speed | DTC:  84  FTB:  2",
+                    "fas fa-sim-card | Catalyst System Efficiency Below Threshold Bank 1 | DTC:  P0420",
+                    "fas fa-cogs | Aftertreatment 1 Outlet NOx 1 | DTC:  SPN:3226  FTB:  0",
+                };
+            AppHarness.WaitUntil(() => Rows(faults.DataSource).SequenceEqual(expected), "the faults (" + string.Join(" || ", Rows(faults.DataSource)) + ")");
+
+            // Lamps: the sample's DM1 has the amber lamp on; the second file's ABS DM1 has MIL and
+            // red stop, its engine DM12 the MIL.
+            byte[] lamps = file == "sample" ? new byte[] { 0, 0, 2, 0 } : new byte[] { 2, 1, 0, 0 };
+            AppHarness.WaitUntil(() => new[] { faults.LightCountMIL, faults.LightCountRSL, faults.LightCountAWL, faults.LightCountPL }.SequenceEqual(lamps), "the lamp counts");
+
+            // Pro mode adds the DM types kept back otherwise (the second file's DM12).
+            faults.IsProMode = true;
+            string dm12 = "fas fa-car | Aftertreatment 1 Outlet NOx 1 | SPN:  3226   FMI:  0";
+            AppHarness.WaitUntil(() => Rows(faults.DataSource).Length == expected.Length + (file == "sample" ? 0 : 1), "the pro-mode list");
+            Assert.Equal(file == "second", Rows(faults.DataSource).Contains(dm12));
+            faults.IsProMode = false;
+            AppHarness.WaitUntil(() => Rows(faults.DataSource).SequenceEqual(expected), "the list without pro mode");
+
+            DTCTypesViewModel types = Open<DTCTypesViewModel>(faults.ShowDTCTypesViewModelCommand);
+            Assert.Equal(24, types.DataSource.Count);
+            Assert.Equal(new[] { "Generic", "Manufacturer" }, types.DataSource.Take(2).Select(t => t.Title));
+            Close(types);
+            Close(faults);
+            // Back on Home, its lamp follows the counts: Home reads MIL, RSL and AWL as its stop,
+            // warning and info counts.
+            string icon = file == "sample" ? FontMonoService.FenleBexIconsString.info_blue : FontMonoService.FenleBexIconsString.engine_yellow;
+            AppHarness.WaitUntil(() => home.WarningLampIcon == icon, "Home's lamp " + icon + " (" + home.WarningLampIcon + ")");
         }
 
         [Theory]
-        [InlineData("sample")]
-        [InlineData("second")]
-        public void Dump(string file)
+        [MemberData(nameof(Files))]
+        public void Step02_FaultDetails_OfTheFirstFault(string file)
         {
-            Environment.SetEnvironmentVariable("MINIVDA_VEHICLE", file == "second" ? Path.Combine(AppContext.BaseDirectory, "vehicle-second.txt") : null);
-            Connect();
-            Run(() => home.ToggleConnectCommand.Execute(null));
-            app.Dialogs.Answer("[ACTIONS]", "Scan");
-            AppHarness.WaitUntil(() => bleService.IsScanComplete, "scan");
-            System.Threading.Thread.Sleep(5000);
-            string o = "";
-            foreach (var f in app.Resolve<FenleBex.Core.Repositories.Fault.IFaultRepository>().GetAll())
-                o += "FAULT " + f.GetType().Name + " " + Newtonsoft.Json.JsonConvert.SerializeObject(f) + "\n";
-            foreach (var c in app.Resolve<FenleBex.Core.Repositories.Component.IComponentRepository>().GetAll())
-                o += "COMP " + c.GetType().Name + " " + Newtonsoft.Json.JsonConvert.SerializeObject(c) + "\n";
-            foreach (var p in app.Resolve<FenleBex.Core.Repositories.Parameter.IParameterRepository>().GetAll())
-                o += "PARAM " + p.GetType().Name + " " + Newtonsoft.Json.JsonConvert.SerializeObject(p) + "\n";
-            o += "VIN " + bleService.VINReaderClass.CurrentVIN + " / " + app.Resolve<FenleBex.Core.Repositories.VinInfo.IVinInfoRepository>().VinNumber + "\n";
-            o += "HB " + bleService.HardBrakingEvents + "\n";
-            o += "LAMPS " + string.Join(",", LampCounts()) + " icon " + home.WarningLampIcon + "\n";
-            File.WriteAllText("/tmp/veh/dump-" + file + ".txt", o);
+            Serve(file);
+            FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
+            AppHarness.WaitUntil(() => faults.DataSource.Count > 0, "the faults");
+            FaultAdapter first = faults.DataSource[0][0];
+            Run(() => faults.FaultSelectedCommand.Execute(first));
+            FaultDetailsViewModel details = null;
+            AppHarness.WaitUntil(() => (details = app.ViewModel<FaultDetailsViewModel>()) != null, "the details");
+
+            Assert.Equal("SAE1", details.FaultTitle);
+            Assert.True(details.ShouldShowLamps);
+            if (file == "sample")
+            {
+                Assert.EndsWith(" SPN-110 FMI-16 Occurences-3", details.FaultDetailText);
+                Assert.StartsWith("Engine Coolant Temperature\n", details.FaultBodyText);
+                Assert.Equal(new[] { false, false, true, false }, new[] { details.LampStatusMIL, details.LampStatusRSL, details.LampStatusAWL, details.LampStatusPL });
+            }
+            else
+            {
+                Assert.EndsWith(" SPN-84 FMI-2 Occurences-1", details.FaultDetailText);
+                Assert.Contains("Anti-Lock Braking System", details.FaultDetailText);
+                Assert.Equal(new[] { true, true, false, false }, new[] { details.LampStatusMIL, details.LampStatusRSL, details.LampStatusAWL, details.LampStatusPL });
+            }
+            Close(details);
+            Close(faults);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step03_RepairInfo_LongTapAndToolChoiceOpenThePunchOut(string file)
+        {
+            Serve(file);
+            string vin = file == "sample" ? "1XKYDP9X5KJ278345" : "3AKJHHDR8NSMZ4521";
+            FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
+            AppHarness.WaitUntil(() => faults.DataSource.Count > 1 && app.Resolve<Core.Repositories.VinInfo.IVinInfoRepository>().VinNumber == vin, "the faults and the VIN");
+
+            Run(() => faults.FaultLongTapCommand.Execute(faults.DataSource[0][0]));
+            string url = WaitForOpen("the J1939 fault's punch-out");
+            if (file == "sample")
+            {
+                // The engine (source 0) has its own fault page.
+                Assert.StartsWith("OPEN https://punchout.example/?l=1&nitro=1&cmd=p&module=3&databus=1&databustype=", url);
+                Assert.Contains("&s=" + vin + "&sa=0&m=", url);
+                Assert.EndsWith("&dt=110&fmi=16", url);
+            }
+            else
+            {
+                // The ABS (0B) has none: the fault-code start page for the VIN.
+                Assert.Equal("OPEN https://punchout.example/?l=1&nitro=1&cmd=p&module=3&databustype=YOUR_PUNCHOUT_APP_ID&s=" + vin, url);
+            }
+
+            Run(() => faults.FaultLongTapCommand.Execute(faults.DataSource[1][0]));
+            url = WaitForOpen("the J1587 fault's punch-out");
+            Assert.Contains("&s=" + vin + (file == "sample" ? "&pid=128&" : "&sid=128&"), url);
+            Assert.EndsWith(file == "sample" ? "&d=100&fmi=1" : "&d=251&fmi=4", url);
+            Close(faults);
+
+            DieselRepairViewModel repair = Open<DieselRepairViewModel>(home.ShowDieselRepairViewModelCommand);
+            AppHarness.WaitUntil(() => repair.VinNumber == vin, "the VIN on the repair screen");
+            Run(() => repair.SelectPunchoutToolCommand.Execute("DieselDocs"));
+            Assert.Equal("OPEN https://punchout.example/?l=1&nitro=1&cmd=p&module=4&databus=1&databustype=YOUR_PUNCHOUT_APP_ID&s=" + vin, WaitForOpen("the documents punch-out"));
+            Close(repair);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step04_VinInfo_FromTheBusWithSourcesAndManualEntry(string file)
+        {
+            Serve(file);
+            // The sample sends the VIN in PGN 65260, the second file only in J1587 PID 237.
+            string vin = file == "sample" ? "1XKYDP9X5KJ278345" : "3AKJHHDR8NSMZ4521";
+            AppHarness.WaitUntil(() => bleService.VINReaderClass.CurrentVIN == vin, "the VIN read (" + bleService.VINReaderClass.CurrentVIN + ")");
+            VinInfoViewModel info = Open<VinInfoViewModel>(home.ShowVinInfoViewModelCommand);
+            Assert.Equal(new[] { "RallaTro", "NHTSA", "Static" }, info.VINInformationOptions);
+
+            // The web lookups are not reached here, so the decode from the VIN itself is the one shown.
+            info.VINInformationOption = VINInformationType.Static;
+            AppHarness.WaitUntil(() => info.DataSource.Any(row => row.Subtitle == vin), "the VIN in the list");
+            string rows = string.Join(" || ", info.DataSource.Select(row => row.Title + " | " + row.Subtitle));
+            Assert.True(info.DataSource.Any(row => row.Subtitle == vin.Substring(0, 3)), rows);
+            Assert.True(info.DataSource.Any(row => row.Subtitle == vin.Substring(8, 1)), rows);
+            Assert.True(info.DataSource.Any(row => row.Subtitle == vin.Substring(3, 5)), rows);
+            info.VINInformationOption = VINInformationType.NHTSA;
+            AppHarness.WaitUntil(() => info.DataSource.Count == 0, "no NHTSA answer");
+
+            if (file == "sample")
+            {
+                // A wrong check digit is refused and the prompt asks again.
+                Run(() => info.EnterVINManuallyCommand.Execute(null));
+                app.Dialogs.Answer("[PROMPT]", "1XKYDP9X6KJ278345");
+                app.Dialogs.Answer("[ALERT]", "");
+                app.Dialogs.Answer("[PROMPT]", "1FUJGLDR3CLBP8834");
+                AppHarness.WaitUntil(() => bleService.GlobalSettings.szUserEnteredVIN == "1FUJGLDR3CLBP8834", "the entered VIN kept");
+            }
+            Close(info);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step05_Components_J1939J1587AndObdEcms(string file)
+        {
+            Serve(file);
+            ComponentsViewModel components = Open<ComponentsViewModel>(home.ShowComponentsViewModelCommand);
+            string[] expected = file == "sample"
+                ? new[] { "make | DDC", "model | DD15", "serial_number | 472901234567", "unit_number | T101", "vin | 1XKYDP9X5KJ278345" }
+                : new[] { "ecu_part_number | PN-4471", "ecu_serial_number | SN-0088", "ecu_location | Chassis", "ecu_type | ABS", "software_id | ABS-SW-2.1*",
+                          "make | CMMNS", "model | ISX15", "serial_number | 79012345", "vin | 3AKJHHDR8NSMZ4521", "ecm_name | ECM-EngineControl" };
+            AppHarness.WaitUntil(() => expected.All(Rows(components.DataSource).Select(row => row.Substring(row.IndexOf(" | ") + 3)).Contains), "the components (" + string.Join(" || ", Rows(components.DataSource)) + ")");
+            // One group per module: J1939, J1587 and the OBD-II ECM that answered the scan.
+            AppHarness.WaitUntil(() => components.DataSource.Select(group => group.Header.Substring(0, group.Header.IndexOf(':'))).Distinct().SequenceEqual(new[] { "J1939", "J1587", "OBDII" }), "the three standards");
+            Close(components);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step06_ParametersAndDetails(string file)
+        {
+            Serve(file);
+            app.Resolve<ISettingsService>().UnitsShouldUseMetric = true;
+            ParametersViewModel parameters = Open<ParametersViewModel>(home.ShowParametersViewModelCommand);
+            string coolant = file == "sample" ? "88" : "70";
+            AppHarness.WaitUntil(() => parameters.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Engine Coolant Temperature" && p.Value.Trim() == coolant + " °C"), "coolant " + coolant);
+            parameters.FilterText = "fuel economy";
+            AppHarness.WaitUntil(() => parameters.DataSource.SelectMany(g => g.ToArray()).All(p => p.Title.Contains("Fuel Economy")), "the filtered list");
+            ParameterAdapter economy = parameters.DataSource.SelectMany(g => g.ToArray()).First(p => p.Title == "Engine Instantaneous Fuel Economy");
+            Run(() => parameters.ParameterSelectedCommand.Execute(economy));
+            ParameterDetailsViewModel details = null;
+            AppHarness.WaitUntil(() => (details = app.ViewModel<ParameterDetailsViewModel>()) != null, "the parameter details");
+            Assert.Equal("Engine Instantaneous Fuel Economy", details.ParameterBodyText);
+            Assert.Contains("65266 - Fuel rate and economy\n184 - ", details.ParameterDetailText);
+            Assert.Contains("Value: " + (file == "sample" ? "2.9" : "4") + " km/L", details.ParameterDetailText);
+            Close(details);
+            parameters.FilterText = "";
+            if (file == "sample")
+            {
+                // J1587 values come once the session has asked for every PID (a minute in).
+                AppHarness.WaitUntil(() => parameters.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Source is Core.Models.Parameter.J1587Parameter && p.Title == "Engine Speed" && p.Value?.Trim() == "1200 rpm"), "J1587 engine speed (" + string.Join(" || ", Rows(parameters.DataSource).Where(row => row.StartsWith("J1587"))) + ")", 90);
+            }
+            Close(parameters);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step07_TotalsTripTotalsWithResetAndDefScr(string file)
+        {
+            Serve(file);
+            app.Resolve<ISettingsService>().UnitsShouldUseMetric = true;
+            TotalViewModel totals = Open<TotalViewModel>(home.ShowTotalViewModelCommand);
+            string total = file == "sample" ? "412345 km" : "262144 km";
+            AppHarness.WaitUntil(() => totals.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Total Vehicle Distance" && p.Value.Trim() == total), "the total distance");
+            if (file == "sample")
+            {
+                Assert.Contains(totals.DataSource.SelectMany(g => g.ToArray()), p => p.Title == "Engine Total Hours of Operation" && p.Value.Trim() == "12345.5 h");
+            }
+            Close(totals);
+
+            TotalTripViewModel trip = Open<TotalTripViewModel>(home.ShowTotalTripViewModelCommand);
+            string distance = file == "sample" ? "523.5 km" : "512 km";
+            AppHarness.WaitUntil(() => trip.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Trip Distance" && p.Value.Trim() == distance), "the trip distance");
+            Assert.Equal(file == "second", trip.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Trip Drive Fuel Economy (Liquid)" && p.Value.Trim() == "5 km/L"));
+            int before = MiniVdaLog.Entries.ToArray().Count(e => e == "J1939 command sent: PGN 56832");
+            Run(() => trip.ClearTripDataCommand.Execute(null));
+            app.Dialogs.Answer("[CONFIRM] Clear Trip Data", "y");
+            app.Dialogs.Answer("[ALERT] Trip Reset", "");
+            AppHarness.WaitUntil(() => MiniVdaLog.Entries.ToArray().Count(e => e == "J1939 command sent: PGN 56832") == before + 1, "the trip reset sent");
+            Close(trip);
+
+            DefScrViewModel def = Open<DefScrViewModel>(home.ShowDefScrViewModelCommand);
+            string[] expected = file == "sample" ? new[] { "62 %", "25 °C" } : new[] { "80 %", "15 °C" };
+            AppHarness.WaitUntil(() => def.DataSource.SelectMany(g => g.ToArray()).Select(p => p.Value.Trim()).OrderBy(v => v).SequenceEqual(expected.OrderBy(v => v)), "the DEF values");
+            Close(def);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step08_DriverProductivity_FuelEconomyAndHardBraking(string file)
+        {
+            Serve(file);
+            app.Resolve<ISettingsService>().UnitsShouldUseMetric = true;
+            DriverProductivityViewModel productivity = Open<DriverProductivityViewModel>(home.ShowDriverProductivityViewModelCommand);
+            string[] economy = file == "sample" ? new[] { "2.9 km/L", "not supported", "2.699 km/L" } : new[] { "4 km/L", "5 km/L", "3.5 km/L" };
+            AppHarness.WaitUntil(() => new[] { productivity.InstantFuelEconomy, productivity.TripFuelEconomy, productivity.AverageFuelEconomy }.SequenceEqual(economy),
+                "the fuel economy (" + productivity.InstantFuelEconomy + ", " + productivity.TripFuelEconomy + ", " + productivity.AverageFuelEconomy + ")");
+
+            // The count runs over sessions until reset.
+            Run(() => productivity.ConfigureHardBrakingCommand.Execute(null));
+            app.Dialogs.Answer("[CONFIRM]", "y");
+            AppHarness.WaitUntil(() => productivity.HardBrakingEvents == "0", "the count reset");
+            if (file == "sample")
+            {
+                // 15 km/h/s is over the default threshold of 12: reported once per connection.
+                Assert.Equal("Threshold = 12 km/h/s", productivity.HardBrakingThreshold);
+                servedFile = null;
+                Serve(file);
+            }
+            else
+            {
+                // 8 km/h/s counts once the threshold the adapter gets is 6.
+                AppHarness.WaitUntil(() => productivity.HardBrakingEvents == "0", "no event under 12");
+                bleService.HardBrakingThreshold = 6;
+                AppHarness.WaitUntil(() => productivity.HardBrakingThreshold == "Threshold = 6 km/h/s", "the new threshold");
+            }
+            AppHarness.WaitUntil(() => productivity.HardBrakingEvents == "1", "one hard-braking event (" + productivity.HardBrakingEvents + ")");
+            bleService.HardBrakingThreshold = 12;
+            Close(productivity);
+        }
+
+        [Theory]
+        [MemberData(nameof(Files))]
+        public void Step09_ClearFaults_SendsEachClearAndEmptiesTheLists(string file)
+        {
+            Serve(file);
+            FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
+            AppHarness.WaitUntil(() => faults.DataSource.Count > 0, "the faults");
+            int before = MiniVdaLog.Entries.ToArray().Length;
+            Run(() => faults.ClearFaultsCommand.Execute(null));
+            app.Dialogs.Answer("[ALERT]", "");
+            app.Dialogs.Answer("[ALERT]", "");
+            string[] cleared = { "J1587", "J1939", "J1979 (OBD-II)", "ISO 14229 (UDS)", "ISO 27145 (WWH-OBD)" };
+            AppHarness.WaitUntil(() => cleared.All(name => MiniVdaLog.Entries.ToArray().Skip(before).Any(e => e.StartsWith(name + " DTCs cleared"))), "the five clears");
+            // The local DM12 entry (the second file's MIL) stays until the next session.
+            AppHarness.WaitUntil(() => faults.DataSource.Count == 0 && faults.LightCountRSL + faults.LightCountAWL == 0,
+                "empty lists (" + string.Join(" || ", Rows(faults.DataSource)) + "; lamps " + faults.LightCountMIL + faults.LightCountRSL + faults.LightCountAWL + ")");
+            Close(faults);
+        }
+
+        [Fact]
+        public void Step10_NoVin_RepairInfoPromptsForOneAndRefusesAnInvalidOne()
+        {
+            Serve("novin");
+            FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
+            // Without a valid VIN the session asks for the full data 20 s after it started.
+            AppHarness.WaitUntil(() => faults.DataSource.Count > 0, "the fault", 40);
+            Assert.Equal("", app.Resolve<IVinInfoRepository>().VinNumber);
+            Run(() => faults.FaultLongTapCommand.Execute(faults.DataSource[0][0]));
+            app.Dialogs.Answer("[PROMPT]", "1XKYDP9X6KJ278345");
+            app.Dialogs.Answer("[ALERT]", "");
+            app.Dialogs.Answer("[PROMPT]", "1XKYDP9X5KJ278345");
+            string url = WaitForOpen("the punch-out for the entered VIN");
+            Assert.Contains("&s=1XKYDP9X5KJ278345&sa=0&m=", url);
+            Assert.EndsWith("&dt=110&fmi=16", url);
+            Close(faults);
+
+            DieselRepairViewModel repair = Open<DieselRepairViewModel>(home.ShowDieselRepairViewModelCommand);
+            Run(() => repair.SelectPunchoutToolCommand.Execute("DieselWiring"));
+            Assert.Contains("Please select a valid vehicle", app.Dialogs.Answer("[ALERT]", ""));
+            Close(repair);
+
             Run(() => home.ToggleConnectCommand.Execute(null));
             app.Dialogs.Answer("[ACTIONS]", "Disconnect");
             AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
+            Environment.SetEnvironmentVariable("MINIVDA_VEHICLE", null);
+            servedFile = null;
+        }
+    }
+
+    /// <summary>Runs VehicleTests by vehicle file (sample, second, then the rest), each file's steps in order.</summary>
+    public class VehicleFileOrderer : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(testCase => testCase.DisplayName.Contains("\"sample\"") ? 0 : testCase.DisplayName.Contains("\"second\"") ? 1 : 2)
+                .ThenBy(testCase => testCase.TestMethod.Method.Name);
         }
     }
 }

@@ -117,8 +117,8 @@ namespace FenleBex.Core.Repositories.VinInfo
         }
 
         /// <summary>
-        /// Numeric codes are turned into text with ToString so every source produces the same
-        /// string pairs for display.
+        /// The year is a number; the code fields hold the VIN's characters, shown as characters, so
+        /// every source produces the same string pairs for display.
         /// </summary>
         private static IVinInfo GetVinInfo(VINClass.StaticVIN b)
         {
@@ -132,15 +132,15 @@ namespace FenleBex.Core.Repositories.VinInfo
                     new KeyValuePair<string, string>(Strings.WMIDescription, b.szWMIDesc),
                     new KeyValuePair<string, string>(Strings.Country, b.szCountry),
                     new KeyValuePair<string, string>(Strings.Region, b.szRegion),
-                    new KeyValuePair<string, string>(Strings.PlantCode, b.ucPlantCode.ToString()),
+                    new KeyValuePair<string, string>(Strings.PlantCode, ((char)b.ucPlantCode).ToString()),
                     new KeyValuePair<string, string>(Strings.WMI, b.Wmi),
                     new KeyValuePair<string, string>(Strings.VDS, b.VehicleDescriptor),
                     new KeyValuePair<string, string>(Strings.VIS, b.VehicleIndicator),
-                    new KeyValuePair<string, string>(Strings.CheckDigit, b.ucCheckDigit.ToString()),
-                    new KeyValuePair<string, string>(Strings.CountryCode, b.ucCountry.ToString()),
-                    new KeyValuePair<string, string>(Strings.RegionMakerCode, b.ucRegionMaker.ToString()),
-                    new KeyValuePair<string, string>(Strings.VehicleCode, b.ucVehicle.ToString()),
-                    new KeyValuePair<string, string>(Strings.YearCode, b.ucYear.ToString()),
+                    new KeyValuePair<string, string>(Strings.CheckDigit, ((char)b.ucCheckDigit).ToString()),
+                    new KeyValuePair<string, string>(Strings.CountryCode, ((char)b.ucCountry).ToString()),
+                    new KeyValuePair<string, string>(Strings.RegionMakerCode, ((char)b.ucRegionMaker).ToString()),
+                    new KeyValuePair<string, string>(Strings.VehicleCode, ((char)b.ucVehicle).ToString()),
+                    new KeyValuePair<string, string>(Strings.YearCode, ((char)b.ucYear).ToString()),
                     new KeyValuePair<string, string>(Strings.SequenceNumber, b.szSeqNumber),
                 },
             };
