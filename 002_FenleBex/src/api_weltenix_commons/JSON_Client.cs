@@ -11,7 +11,7 @@ namespace api_weltenix_commons
 {
     public static class JSON_Client
     {
-        static string url = FenleBex.Core.EnvironmentVariables.SCAN_UPLOAD_URL;
+        static string url => FenleBex.Core.EnvironmentVariables.SCAN_UPLOAD_URL;
         static string url2 = "https://crm-instance.example/services/oauth2/token?grant_type=password" + 
             "&client_id=<CLIENT_ID>" +
             "&client_secret=<CLIENT_SECRET>" +
@@ -120,8 +120,8 @@ namespace api_weltenix_commons
                 {
                     if (!string.IsNullOrEmpty(Path.GetFileName(f)))
                     {
-                        // Check name and upload.
-                        if (Path.GetFileName(f).Trim().StartsWith("202") && !UploadFile(f))
+                        // Check name (SaveEncryptedReport names them <shop id>_<date>.scandata.tmp) and upload.
+                        if (Path.GetFileName(f).Trim().EndsWith(".scandata.tmp") && !UploadFile(f))
                         {
                             return false;
                         }

@@ -245,7 +245,7 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
 
             // This overwrites the empty value assigned earlier in this constructor. The later
             // assignment is the one that takes effect.
-            szReportHeaderImageFilename = Utilities.GetModuleDirectory() + @"ScanTool\ipad.png";
+            szReportHeaderImageFilename = System.IO.Path.Combine(Utilities.GetModuleDirectory(), "ScanTool", "ipad.png");
 
             // The Brideren objects each keep a reference to this object.
             GlobalsClass G = this;
@@ -495,7 +495,7 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
         public void LoadDataOptSetting()
         {
             // If the key is absent, data optimisation defaults to on.
-            bool getRegValue_Opt = Preferences.Get("FIRSTDTC_DATAOPT_SWITCH", true, szRegKey);
+            bool getRegValue_Opt = Preferences.Get("DataOpt", true, "DDxSettings"); // the Settings page's switch (SettingsService.DataOpt)
             bDataOpt = getRegValue_Opt;
         }
 
