@@ -96,6 +96,41 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && home.ConnectButtonText == "Connect", "Disconnected");
         }
 
+        /// <summary>A normal scan from Home, without the progress screen.</summary>
+        private void Scan()
+        {
+            app.Resolve<ISettingsService>().ShowScanProgress = false;
+            Run(() => home.ToggleConnectCommand.Execute(null));
+            app.Dialogs.Answer("[ACTIONS]", "Scan");
+            AppHarness.WaitUntil(() => bleService.IsScanComplete && !bleService.IsScanRunning, "the scan complete");
+        }
+
+        private static string[] Stored()
+        {
+            lock (ScanServer.Stored)
+            {
+                return ScanServer.Stored.ToArray();
+            }
+        }
+
+        /// <summary>Standard output (where the Essentials stand-in prints its OPEN and EMAIL lines) kept while it is not disposed.</summary>
+        private sealed class Printed : IDisposable
+        {
+            private readonly TextWriter original = Console.Out;
+            private readonly StringWriter printed = new StringWriter();
+
+            public Printed()
+            {
+                Console.SetOut(TextWriter.Synchronized(printed));
+            }
+
+            public string Text => printed.ToString();
+
+            public void WaitFor(string text) => AppHarness.WaitUntil(() => Text.Contains(text), "the line " + text);
+
+            public void Dispose() => Console.SetOut(original);
+        }
+
         [Fact]
         public void Step1_Firmware_NoNewerImage_NoUpdateOffered()
         {
@@ -162,6 +197,159 @@ namespace FenleBex.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("MINIVDA_MIN_API", null);
+            }
+        }
+            [Fact]
+        public void Step4_BackOffice_WithTheServerDown_TheFileStaysAndIsSentOnTheNextPass()
+        {
+            app.Resolve<ISettingsService>().DataOpt = true;
+            ScanServer.Stop();
+            try
+            {
+                Connect();
+                Scan();
+                AppHarness.WaitUntil(() => bleService.GlobalSettings.ePrePostScanReportStatus == Core.Brideren.GlobalsNameSpace.GlobalsClass.ePrePostStatus.eErrorSending, "the upload failing");
+            }
+            finally
+            {
+                ScanServer.Start(new Uri(ScanUrl).Port);
+            }
+            string[] waiting = OutboxFiles();
+            Assert.NotEmpty(waiting);
+            Disconnect();
+
+            // The next connection's back office pass sends what the outbox holds.
+            Connect();
+            AppHarness.WaitUntil(() => OutboxFiles().Length == 0, "the outbox sent");
+            Assert.All(waiting, file => Assert.Contains(Stored(), stored => Path.GetFileName(stored) == Path.GetFileNameWithoutExtension(file) + ".json"));
+            Disconnect();
+        }
+
+        [Fact]
+        public void Step5_BackOffice_ScanDataIsUploadedEncryptedWithTheVinAndFaults()
+        {
+            app.Resolve<ISettingsService>().DataOpt = true;
+            int before = Stored().Length;
+            Connect();
+            Scan();
+            AppHarness.WaitUntil(() => bleService.GlobalSettings.ePrePostScanReportStatus == Core.Brideren.GlobalsNameSpace.GlobalsClass.ePrePostStatus.eSent, "the scan data sent");
+            string[] stored = Stored();
+            Assert.Equal(before + 1, stored.Length);
+            Assert.StartsWith(SampleVin + "_", Path.GetFileName(stored.Last()));
+            string json = File.ReadAllText(stored.Last());
+            Assert.Contains(SampleVin, json);
+            Assert.Contains("1761", json); // DM1: SPN 1761 FMI 18
+            Assert.Empty(OutboxFiles());
+        }
+
+        [Fact]
+        public void Step6_VinInfo_ShowsMakeModelAndYearFromEachSource()
+        {
+            AppHarness.WaitUntil(() => bleService.VINReaderClass.bNHTSASuccess && bleService.VINReaderClass.bDLInternetSuccess, "both VIN lookups");
+            app.Resolve<IMvxNavigationService>().Navigate<Core.ViewModels.VinInfo.VinInfoViewModel>().Wait();
+            Core.ViewModels.VinInfo.VinInfoViewModel vinInfo = app.ViewModel<Core.ViewModels.VinInfo.VinInfoViewModel>();
+
+            // The list reloads off the UI thread after each choice of source.
+            string Rows() => string.Join("|", vinInfo.DataSource.ToArray().Select(row => row.Title + "=" + row.Subtitle)) + "|";
+            vinInfo.VINInformationOption = Core.Repositories.VinInfo.VINInformationType.NHTSA;
+            AppHarness.WaitUntil(() => Rows().Contains("Value Make=KENWORTH|"), "the NHTSA rows");
+            Assert.Contains("Value Model=T680|", Rows());
+            Assert.Contains("Value ModelYear=2019|", Rows());
+
+            vinInfo.VINInformationOption = Core.Repositories.VinInfo.VINInformationType.RallaTro;
+            AppHarness.WaitUntil(() => Rows().Contains("=KENWORTH T680|"), "the online service's rows");
+            Assert.Contains("=" + SampleVin + "|", Rows());
+            Assert.Contains("=KENWORTH TRUCK COMPANY|", Rows());
+            Assert.Contains("=2019|", Rows());
+            app.Resolve<IMvxNavigationService>().Close(vinInfo).Wait();
+        }
+
+        [Fact]
+        public void Step7_VinLookups_UnknownVin_TakeTheNotFoundPath()
+        {
+            const string unknown = "1XKYDP9X8KJ999999"; // check digit right, not in the stand-in's file
+            Assert.False(VINClass.GetDLInternetAPIInformationForVIN(unknown, out _, out string onlineError));
+            Assert.Equal("No Records Exist for " + unknown + " from Internet", onlineError);
+            Assert.False(VINClass.GetNHTSAInformationForVIN(unknown, 2019, out _, out string nhtsaError, out _));
+            Assert.StartsWith("Attempt to Retrieve NHTSA Blocked", nhtsaError);
+        }
+            [Fact]
+        public void Step8_TruckDataReport_IsGeneratedListedOpenedEmailedAndDeleted()
+        {
+            ISettingsService settings = app.Resolve<ISettingsService>();
+            settings.ReportShouldPromptTitle = settings.ReportShouldPromptSubtitle = true;
+            settings.ReportShouldPromptTechnicianName = settings.ReportShouldPromptWorkOrderNumber = true;
+            settings.ReportShouldIncludeFaultsJ1939DTCs = settings.ReportShouldIncludeFaultsJ1587DTCs = true;
+            settings.ReportShouldIncludeParametersJ1939 = settings.ReportShouldIncludeComponentsVINInformation = true;
+            settings.ReportShouldAutoEmail = true;
+            settings.ReportAutoEmailAddress = "fleet@example.com";
+            string[] before = bleService.GetReportFileList();
+            IMvxNavigationService navigation = app.Resolve<IMvxNavigationService>();
+
+            string report;
+            using (Printed printed = new Printed())
+            {
+                navigation.Navigate<Core.ViewModels.Report.ReportingViewModel>().Wait();
+                Core.ViewModels.Report.ReportingViewModel reporting = app.ViewModel<Core.ViewModels.Report.ReportingViewModel>();
+                Run(() => reporting.ShowGenerateReportDialogCommand.Execute(null));
+                app.Dialogs.Answer("[PROMPT] Report Title:", "Brake inspection");
+                app.Dialogs.Answer("[PROMPT] Report Subtitle:", "Unit 42");
+                app.Dialogs.Answer("[PROMPT] Technician Name:", "J. Ortiz");
+                app.Dialogs.Answer("[PROMPT] Work Order Number:", "WO-7781");
+                app.Dialogs.Answer("[ALERT] Report Generated:", "");
+                report = bleService.GetReportFileList().Except(before).Single();
+                printed.WaitFor("EMAIL to=fleet@example.com subject=Truck Data Report attachments=" + report);
+                navigation.Close(reporting).Wait();
+            }
+
+            string html = File.ReadAllText(report);
+            foreach (string text in new[] { "Brake inspection", "Unit 42", "J. Ortiz", "WO-7781", SampleVin, "1761", "1200" })
+            {
+                Assert.Contains(text, html);
+            }
+            // The hidden strings show as the string table stand-in's placeholders.
+            Assert.Matches(@"\[-?\d+\]", html);
+
+            navigation.Navigate<Core.ViewModels.Report.ManageReportsViewModel>().Wait();
+            Core.ViewModels.Report.ManageReportsViewModel manage = app.ViewModel<Core.ViewModels.Report.ManageReportsViewModel>();
+            Core.Adapters.SimpleTextAdapter listed = null;
+            AppHarness.WaitUntil(() => (listed = manage.DataSource.ToArray().FirstOrDefault(row => row.Title == report)) != null, "the report in the list");
+            using (Printed printed = new Printed())
+            {
+                Run(() => manage.OpenOrEmailCommand.Execute(listed));
+                app.Dialogs.Answer("[ACTIONS] Open or email report:", "Open");
+                printed.WaitFor("OPEN " + report);
+
+                Run(() => manage.OpenOrEmailCommand.Execute(listed));
+                app.Dialogs.Answer("[ACTIONS] Open or email report:", "Email");
+                app.Dialogs.Answer("[PROMPT] Send email:", "shop@example.com");
+                printed.WaitFor("EMAIL to=shop@example.com subject=FenleBex Report attachments=" + report);
+            }
+            Run(() => manage.OpenOrEmailCommand.Execute(listed));
+            app.Dialogs.Answer("[ACTIONS] Open or email report:", "Delete");
+            app.Dialogs.Answer("[CONFIRM] Delete report:", "Delete");
+            AppHarness.WaitUntil(() => !File.Exists(report) && manage.DataSource.ToArray().All(row => row.Title != report), "the report deleted");
+            navigation.Close(manage).Wait();
+        }
+
+        /// <summary>
+        /// Disconnects; an adapter that had no password when these steps began gets its factory
+        /// reset back (as the factory reset popup starts it), so other tests find it as it was.
+        /// </summary>
+        [Fact]
+        public void Step9_Disconnect_LeavingTheAdapterAsFound()
+        {
+            if (foundUnprotected == true)
+            {
+                int entries = MiniVdaLog.Entries.ToArray().Length;
+                bleService.SetFactoryReset();
+                AppHarness.WaitUntil(() => MiniVdaLog.Entries.ToArray().Skip(entries).Contains("factory reset: client key unbound"), "the adapter reset");
+                bleService.Disconnect();
+                AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
+            }
+            else
+            {
+                Disconnect();
             }
         }
     }

@@ -219,13 +219,15 @@ namespace FenleBex.Core.Services.Implementations
         {
             if (status == DeviceStatus.Connected)
             {
-                // A new link starts with no security state and no key; the session starts once
-                // its characteristics are discovered.
+                // A new link starts with no security state, no key and no finished scan (the back
+                // office reports a scan of this link); the session starts once its characteristics
+                // are discovered.
                 lock (characteristics)
                 {
                     characteristics.Clear();
                 }
                 clientKey = null;
+                globals.wLQItPaLsK = false;
                 DeviceProtectionStatus = DeviceProtectionStatus.Unknown;
                 AuthenticationStatus = AuthenticationStatus.Unknown;
                 deviceSession.Start();
