@@ -303,10 +303,12 @@ namespace FenleBex.Tests
             }
 
             string html = File.ReadAllText(report);
-            foreach (string text in new[] { "Brake inspection", "Unit 42", "J. Ortiz", "WO-7781", SampleVin, "1761", "1200" })
+            foreach (string text in new[] { "Brake inspection", "Unit 42", "J. Ortiz", "WO-7781", SampleVin, ">1761<", ">110<" })
             {
                 Assert.Contains(text, html);
             }
+            // A J1939 parameter row: engine speed from EEC1.
+            Assert.Matches(@">Engine Speed</font>\s*<[^>]+>Engine related parameters</font>\s*<[^>]+>1200</font>\s*<[^>]+>rpm<", html);
             // The hidden strings show as the string table stand-in's placeholders.
             Assert.Matches(@"\[-?\d+\]", html);
 
