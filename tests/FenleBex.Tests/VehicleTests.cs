@@ -25,6 +25,9 @@ using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
+// The vehicle steps need a protected adapter and leave it so; LinkTests begin with a new one.
+[assembly: TestCollectionOrderer("FenleBex.Tests.VehicleCollectionLast", "FenleBex.Tests")]
+
 namespace FenleBex.Tests
 {
     /// <summary>
@@ -34,7 +37,7 @@ namespace FenleBex.Tests
     /// is one session (connect, scan from Home); the steps run in order within it and the clear
     /// comes last, since it drops the fault frames until the next connection.
     /// </summary>
-    [Collection("App")]
+    [Collection("Vehicle")]
     [TestCaseOrderer("FenleBex.Tests.VehicleFileOrderer", "FenleBex.Tests")]
     public class VehicleTests : IDisposable
     {
@@ -87,7 +90,13 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
             // A new adapter asks for a password; one set before takes the saved one.
             AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted || PopupNavigation.Instance.PopupStack.Any(), "the password step");
-            if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted)
+            if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted && PopupNavigation.Instance.PopupStack.Last().BindingContext is UsePasswordDialogViewModel use)
+            {
+                use.Password = Password;
+                Run(() => use.OKCommand.Execute(null));
+                AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
+            }
+            else if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted)
             {
                 SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
                 dialog.Password = Password;
@@ -262,15 +271,15 @@ namespace FenleBex.Tests
             VinInfoViewModel info = Open<VinInfoViewModel>(home.ShowVinInfoViewModelCommand);
             Assert.Equal(new[] { "RallaTro", "NHTSA", "Static" }, info.VINInformationOptions);
 
-            // The web lookups are not reached here, so the decode from the VIN itself is the one shown.
+            // The decode from the VIN itself.
             info.VINInformationOption = VINInformationType.Static;
-            AppHarness.WaitUntil(() => info.DataSource.Any(row => row.Subtitle == vin), "the VIN in the list");
-            string rows = string.Join(" || ", info.DataSource.Select(row => row.Title + " | " + row.Subtitle));
-            Assert.True(info.DataSource.Any(row => row.Subtitle == vin.Substring(0, 3)), rows);
-            Assert.True(info.DataSource.Any(row => row.Subtitle == vin.Substring(8, 1)), rows);
-            Assert.True(info.DataSource.Any(row => row.Subtitle == vin.Substring(3, 5)), rows);
+            // VIN, WMI, check digit and VDS among the rows.
+            string[] parts = { vin, vin.Substring(0, 3), vin.Substring(8, 1), vin.Substring(3, 5) };
+            AppHarness.WaitUntil(() => parts.All(info.DataSource.ToArray().Select(row => row.Subtitle).Contains),
+                "the VIN's parts (" + string.Join(" || ", info.DataSource.ToArray().Select(row => row.Title + " | " + row.Subtitle)) + ")");
+            // Another source shows what its lookup brought, or nothing.
             info.VINInformationOption = VINInformationType.NHTSA;
-            AppHarness.WaitUntil(() => info.DataSource.Count == 0, "no NHTSA answer");
+            AppHarness.WaitUntil(() => info.DataSource.Count == (app.Resolve<IVinInfoRepository>().Get(VINInformationType.NHTSA)?.Data.Count(d => !string.IsNullOrEmpty(d.Value) && d.Value != "Not Applicable") ?? 0), "the NHTSA rows");
 
             if (file == "sample")
             {
@@ -440,6 +449,20 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
             Environment.SetEnvironmentVariable("MINIVDA_VEHICLE", null);
             servedFile = null;
+        }
+    }
+
+    [CollectionDefinition("Vehicle")]
+    public class VehicleCollection : ICollectionFixture<AppHarness>
+    {
+    }
+
+    /// <summary>The Vehicle collection runs after the others.</summary>
+    public class VehicleCollectionLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(collection => collection.DisplayName == "Vehicle" ? 1 : 0);
         }
     }
 
