@@ -476,3 +476,71 @@ namespace FenleBex.Tests
         }
     }
 }
+
+namespace FenleBex.Tests
+{
+    using FenleBex.Core.Brideren.GlobalsNameSpace;
+    using FenleBex.Core.Brideren.RP1210NameSpace;
+    using FenleBex.Core.Repositories.Fault;
+
+    /// <summary>The decoding rules the vehicle screens rest on, fed one frame at a time.</summary>
+    public class VehicleRuleTests
+    {
+        private readonly GlobalsClass globals = new GlobalsClass();
+
+        // The receive layout of an ISO 15765 frame after the adapter's header: timestamp, rx status,
+        // CAN id type (1 = 29-bit), CAN id, extended address, then the reply.
+        private static byte[] Iso15765(uint ulCanId, params byte[] reply)
+        {
+            return new byte[] { 0, 0, 0, 1, 0, (byte)(ulCanId > 0x7FF ? 1 : 0), (byte)(ulCanId >> 24), (byte)(ulCanId >> 16), (byte)(ulCanId >> 8), (byte)ulCanId, 0 }.Concat(reply).ToArray();
+        }
+
+        [Fact]
+        public void DM1LampsAreCountedAndShownOnTheFault()
+        {
+            // MIL and red stop lamp on; SPN 84 FMI 2.
+            byte[] raw = { 0, 0, 0, 1, 0xCA, 0xFE, 0x00, 6, 0x0B, 0xFF, 0x50, 0xFF, 0x54, 0x00, 0x02, 0x01 };
+            RP1210Class.ConvertRawRxJ1939MessageToJ1939Structure(0, 1, raw, (short)raw.Length, out RP1210Class.sJ1939Message sMsg);
+            globals.cFaults.ProcessJ1939Message(sMsg);
+
+            globals.cFaults.GetFaultLightCounts(out byte ucMIL, out byte ucRSL, out byte ucAWL, out byte ucPL, out _, out _, out _, out _, out _);
+            Assert.Equal(new byte[] { 1, 1, 0, 0 }, new[] { ucMIL, ucRSL, ucAWL, ucPL });
+            J1939Fault fault = (J1939Fault)FaultRepository.CreateFromFaultStruct(globals.cFaults.DMList.First(dm => dm.bInUse), "");
+            Assert.Equal(new[] { true, true, false, false }, new[] { fault.LampStatusMIL, fault.LampStatusRSL, fault.LampStatusAWL, fault.LampStatusPL });
+        }
+
+        [Fact]
+        public void J1587FaultCodeIsItsPidOrSid()
+        {
+            // MID 128, PID 194: SID 251 FMI 4, active.
+            byte[] raw = { 0, 0, 0, 1, 128, 194, 2, 0xFB, 0x34 };
+            RP1210Class.ConvertRawRxJ1587MessageToJ1587Structures(0, raw, (short)raw.Length, out RP1210Class.sJ1587Message[] messages);
+            foreach (RP1210Class.sJ1587Message message in messages)
+            {
+                globals.cFaults.ProcessJ1587Message(message);
+            }
+
+            J1587Fault fault = (J1587Fault)FaultRepository.CreateFromFaultStruct(globals.cFaults.J1587FaultList.First(f => f.bInUse), "");
+            Assert.Equal(("SID", 251, 4, "Power Supply"), (fault.Type, fault.Code, (int)fault.FMI, fault.Description));
+        }
+
+        [Fact]
+        public void ObdIIStoredCodeDigitsAreHex()
+        {
+            Assert.True(globals.cDTCs.Process_RequestMode3Mode7ModeADTCs(Iso15765(0x7E8, 0x43, 0x01, 0x20, 0x02), 3));
+
+            Assert.Equal("P2002", globals.cDTCs.Mode3DTCArray.First(d => d.bInUse).szCode);
+        }
+
+        [Fact]
+        public void ObdIICoolantTemperatureGoesToFahrenheit()
+        {
+            // Mode 1 PID 05: 0x7B - 40 = 83 C = 181.4 F.
+            globals.cMode1Mode2.Process_RequestAllMode1SupportedParameters(Iso15765(0x18DAF100, 0x41, 0x05, 0x7B), 1);
+
+            var record = globals.cMode1Mode2.Mode1ParameterMatrix.Cast<Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace.RP1210_OBDII_Mode1Mode2.RP1210_OBDII_Mode1Mode2PIDRecord>()
+                .First(r => r.ucPID == 0x05 && r.dValueMetric != null && r.dValueMetric[0] == 83.0);
+            Assert.Equal(181.4, record.dValueEnglish[0], 3);
+        }
+    }
+}
