@@ -45,8 +45,9 @@ namespace FenleBex.Droid
 				{
 					try
 					{
-						// Logs live in a "logs" folder under the app's private personal directory.
-						string szLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "logs");
+						// Logs live in a "logs" folder under the app's private data directory, where
+						// ManageApplicationLogsViewModel lists them.
+						string szLogPath = Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "logs");
 						// The trailing dash lets daily rolling insert the date, giving one file
 						// per day.
 						string szLogPathTemplate = Path.Combine(szLogPath, "evrano-.txt");

@@ -494,8 +494,9 @@ namespace FenleBex.Core.Brideren.GlobalsNameSpace
 
         public void LoadDataOptSetting()
         {
-            // If the key is absent, data optimisation defaults to on.
-            bool getRegValue_Opt = Preferences.Get("FIRSTDTC_DATAOPT_SWITCH", true, szRegKey);
+            // The opt-in switch of the settings screen, read where SettingsService writes it (on
+            // when never set).
+            bool getRegValue_Opt = new FenleBex.Core.Services.Implementations.SettingsService().DataOpt;
             bDataOpt = getRegValue_Opt;
         }
 

@@ -606,31 +606,31 @@ namespace FenleBex.Core.ViewModels.Home
         {
             new MenuGroup("Full Regen", new MenuNode[]
             {
-                new MenuAction("Start Full Regen", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "FullRegen" })),
+                new MenuAction("Start Full Regen", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Full_Start" })),
             }),
             new MenuGroup("HFRD Regen", new MenuNode[]
             {
-                new MenuAction("Start HFRD Regen", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "HfrdRegen" })),
+                new MenuAction("Start HFRD Regen", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Start_HFRD" })),
             }),
             new MenuGroup("NRD Regen", new MenuNode[]
             {
-                new MenuAction("Start NRD Regen", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "NrdRegen" })),
+                new MenuAction("Start NRD Regen", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Force_Start_NRD" })),
             }),
             new MenuGroup("Enable Parked Regen", new MenuNode[]
             {
-                new MenuAction("Enable", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "EnableParkedRegen" })),
+                new MenuAction("Enable", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Enable_Parked_Regen" })),
             }),
             new MenuGroup("Disable Parked Regen", new MenuNode[]
             {
-                new MenuAction("Disable", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "DisableParkedRegen" })),
+                new MenuAction("Disable", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Disable_Parked_Regen" })),
             }),
             new MenuGroup("Enable Regen Inhibit", new MenuNode[]
             {
-                new MenuAction("Enable Inhibit", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "EnableInhibitRegen" })),
+                new MenuAction("Enable Inhibit", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Enable_Inhibit_Regen" })),
             }),
             new MenuGroup("Clear Regen Inhibit", new MenuNode[]
             {
-                new MenuAction("Clear Inhibit", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "ClearInhibitRegen" })),
+                new MenuAction("Clear Inhibit", (viewModel, item) => viewModel._interactionRegen.Raise(new RegenRequest { Request = "Clear_Inhibit_Regen" })),
             }),
         });
 

@@ -190,7 +190,7 @@ namespace FenleBex.Core.ViewModels.Settings
         {
             // GetFiles throws if the Logs folder does not exist; it never returns null, so the ?.
             // below has no effect.
-            string[] files = Directory.GetFiles(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "Logs"));
+            string[] files = Directory.GetFiles(Path.Combine(FileSystem.AppDataDirectory, "logs"));
 
             return files?.Select
             (
