@@ -144,8 +144,7 @@ namespace ReportDataBuilder
         
         private static string GetWwhStatusText(DTCStatus b)
         {
-            // The WWH parser sets these from status bits 0, 2 and 3; bit 0 is DTCStatus.Active.
-            if ((b == DTCStatus.Active))
+            if ((b == DTCStatus.Inactive))
             {
                 return "inactive";
             }

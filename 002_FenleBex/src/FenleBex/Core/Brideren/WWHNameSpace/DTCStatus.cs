@@ -8,6 +8,7 @@ namespace FenleBex.Core.Brideren.WWHNameSpace
         Active = 0,
         Pending,
         PreviouslyActive,
-        Unknown
+        Unknown,
+        Inactive
     }
 }
