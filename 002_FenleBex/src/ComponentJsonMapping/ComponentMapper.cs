@@ -51,9 +51,6 @@ namespace ComponentJsonMapping
 			return componentDataContainer_JSON;
 		}
 
-		// ScanDataBuilder calls the J1587 mapper under this name.
-		public static ComponentDataContainer_JSON jLBkiff5B0(ComponentsClass.J1587Component component) => BuildJ1587Json(component);
-
 		/// <summary>
 		/// J1587 always runs on the J1708 link, so the channel is fixed rather than taken from the
 		/// component.

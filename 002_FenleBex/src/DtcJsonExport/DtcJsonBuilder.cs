@@ -25,9 +25,6 @@ namespace DtcJsonExport {
             // the result is "0".
             return "0";
         }
-        // ScanDataBuilder calls the J1939 and OBD-II builders under these names.
-        internal static DTCContainer_JSON wy8mfttiFs(byte moduleNumber, uint sourceAddress, IEnumerable<FenleBex.Core.Brideren.FaultsNameSpace.FaultsClass.ActiveFault> faults) => BuildJ1939Container(moduleNumber, sourceAddress, faults);
-        internal static DTCContainer_JSON BAtmuYCHN5(uint moduleNumber, uint mid, IEnumerable<FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace.RP1210_OBDII_DTCs.OBDIIDTC> codes) => BuildObdIIContainer(moduleNumber, mid, codes);
         internal static DTCContainer_JSON BuildJ1939Container(byte moduleNumber, uint sourceAddress, IEnumerable<FenleBex.Core.Brideren.FaultsNameSpace.FaultsClass.ActiveFault> faults) {
             DTCContainer_JSON container = new DTCContainer_JSON() { protocol_name = "J1939-73", module_num = moduleNumber.ToString() };
             container.GetUniqueId().Add("SA", sourceAddress.ToString());

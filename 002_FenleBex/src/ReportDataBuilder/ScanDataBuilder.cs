@@ -55,7 +55,7 @@ namespace ReportDataBuilder
             }
             foreach (J1587Component i in Enumerable.Where<J1587Component>(b.cComponent.J1587ComponentList, (component) => component.bInUse))
             {
-                c.Add(ComponentJsonMapping.ComponentMapper.jLBkiff5B0(i));
+                c.Add(ComponentJsonMapping.ComponentMapper.BuildJ1587Json(i));
             }
             foreach (UdsEcmInfo r in Enumerable.Where<UdsEcmInfo>(b.cUDSClass.sECMListArray, (e) => e.bInUse))
             {
@@ -172,7 +172,7 @@ namespace ReportDataBuilder
             // faults of one source for one DM message type.
             foreach (IGrouping<Tuple<byte, uint>, ActiveFault> i in Enumerable.GroupBy(Enumerable.Where(b.cFaults.DMList, (dm) => dm.bInUse), (dm) => Tuple.Create<byte, uint>(dm.ucSRC, b.cFaults.GetDTCTypePGN(dm.eType))))
             {
-                d.Add(DtcJsonExport.DtcJsonBuilder.wy8mfttiFs(i.Key.Item1, i.Key.Item2, i));
+                d.Add(DtcJsonExport.DtcJsonBuilder.BuildJ1939Container(i.Key.Item1, i.Key.Item2, i));
             }
             // This list is grouped without a bInUse filter, unlike the other fault lists, so every
             // entry is exported.
@@ -192,15 +192,15 @@ namespace ReportDataBuilder
             // stored, 7 for pending and 0xA for permanent codes.
             foreach (IGrouping<uint, OBDIIDTC> dh in Enumerable.GroupBy(Enumerable.Where(b.cDTCs.Mode3DTCArray, (dtc) => dtc.bInUse), (dtc) => dtc.ulECM))
             {
-                d.Add(DtcJsonExport.DtcJsonBuilder.BAtmuYCHN5(dh.Key, 3u, dh));
+                d.Add(DtcJsonExport.DtcJsonBuilder.BuildObdIIContainer(dh.Key, 3u, dh));
             }
             foreach (IGrouping<uint, OBDIIDTC> di in Enumerable.GroupBy(Enumerable.Where(b.cDTCs.Mode7DTCArray, (dtc) => dtc.bInUse), (dtc) => dtc.ulECM))
             {
-                d.Add(DtcJsonExport.DtcJsonBuilder.BAtmuYCHN5(di.Key, 7u, di));
+                d.Add(DtcJsonExport.DtcJsonBuilder.BuildObdIIContainer(di.Key, 7u, di));
             }
             foreach (IGrouping<uint, OBDIIDTC> dj in Enumerable.GroupBy(Enumerable.Where(b.cDTCs.ModeADTCArray, (dtc) => dtc.bInUse), (dtc) => dtc.ulECM))
             {
-                d.Add(DtcJsonExport.DtcJsonBuilder.BAtmuYCHN5(dj.Key, 0xau, dj));
+                d.Add(DtcJsonExport.DtcJsonBuilder.BuildObdIIContainer(dj.Key, 0xau, dj));
             }
             foreach (IGrouping<Tuple<byte, string>, WWH_J1939_DTC> dl in Enumerable.GroupBy(Enumerable.Where(b.cWWHClass.J1939_DTCs, (dtc) => dtc.bInUse), (dtc) => Tuple.Create<byte, string>(dtc.ucSRC, GetWwhStatusText(dtc.eStatus))))
             {
