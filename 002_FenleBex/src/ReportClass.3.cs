@@ -118,7 +118,7 @@ public static partial class ReportClass
                 {
                     strDTCType = "J1939 SPN";                    
                 }
-                else if (Globals.cUDSClass.UDSDTCList[i].eDTCType == eUDSDTCType.eJ14229)
+                else if (Globals.cUDSClass.UDSDTCList[i].eDTCType == eUDSDTCType.Iso14229)
                 {
                     strDTCType = "DTC";                    
                 }

@@ -125,7 +125,7 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
 			}
 			else
 			{
-				bool bIsJ2012 = sUDSDTC.eDTCType == UDSClass.eUDSDTCType.eJ2012;
+				bool bIsJ2012 = sUDSDTC.eDTCType == UDSClass.eUDSDTCType.J2012;
 				if (bIsJ2012)
 				{
 					// The upper 16 of the low 24 bits hold the code number and the low byte holds
@@ -490,7 +490,7 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
 						szType = "J1939 DTC";
 						break;
 					}
-					bool bJ2012 = this.sECMListArray[i].eDTCFormat == UDSClass.eUDSDTCType.eJ2012;
+					bool bJ2012 = this.sECMListArray[i].eDTCFormat == UDSClass.eUDSDTCType.J2012;
 					if (bJ2012)
 					{
 						szType = "J2012 DTC";

@@ -454,11 +454,7 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
             J1939           = 0x02,
             Iso11992        = 0x03,
             J2012WwhObd     = 0x04,
-            eUnused         = 0xFF,
-            // Other names callers use for the same formats.
-            eJ2012          = J2012,
-            eISO14229       = Iso14229,
-            eJ14229         = Iso14229
+            eUnused         = 0xFF
         }
     }
 }

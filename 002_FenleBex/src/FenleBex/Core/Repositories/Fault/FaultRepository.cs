@@ -457,7 +457,7 @@ namespace FenleBex.Core.Repositories.Fault
                 SRC = DTC.ucSRC,
                 SRCName = String.IsNullOrEmpty(sourceName) ? SRCMID.LookupSRCDescription(DTC.ucSRC) : sourceName,
                 Category = DTC.szCategory,
-                Type = DTC.eDTCType == UDSClass.eUDSDTCType.eISO14229 ? "ISO 14229" : DTC.eDTCType == UDSClass.eUDSDTCType.J1939 ? "J1939" : "ISO 27145",
+                Type = DTC.eDTCType == UDSClass.eUDSDTCType.Iso14229 ? "ISO 14229" : DTC.eDTCType == UDSClass.eUDSDTCType.J1939 ? "J1939" : "ISO 27145",
                 Statuses = new List<string>(DTC.szDTCStatusArray),
                 Count = DTC.ucDTCFaultDectectionCounter,
                 DTC = DTC.DtcCode,
