@@ -4,8 +4,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Acr.UserDialogs;
+using FenleBex.Core.Models.BleDevice;
+using FenleBex.Core.Services.Interfaces;
+using FenleBex.Core.ViewModels.Connections;
+using FenleBex.Core.ViewModels.Home;
 using MvvmCross;
+using Plugin.BluetoothLE.MiniVda;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -32,6 +38,8 @@ namespace FenleBex.Tests
             string szData = Path.Combine(Path.GetTempPath(), "fenlebex-link-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(szData);
             Environment.SetEnvironmentVariable("FENLEBEX_DATA", szData);
+            // MyDocuments (the back office outbox) follows HOME: keep it in the data folder.
+            Environment.SetEnvironmentVariable("HOME", szData);
             DialogConsole.In = Dialogs;
             DialogConsole.Out = Dialogs.Output;
             // Another test may have run the setup already; this start gets its own.
@@ -46,6 +54,67 @@ namespace FenleBex.Tests
         }
 
         public T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
+
+        public const string Password = "Patrol7Truck2024";
+
+        /// <summary>
+        /// Auto Connect from Home, then the password as Home asks for it (set or use), or the saved
+        /// one; true when the adapter had none, so this connection set it.
+        /// </summary>
+        public bool Connect(HomeViewModel home, bool waitForSession = true)
+        {
+            IBleService bleService = Resolve<IBleService>();
+            Task.Run(() => home.ToggleConnectCommand.Execute(null));
+            Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
+            WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
+            WaitUntil(() => bleService.DeviceProtectionStatus != DeviceProtectionStatus.NotApplicable, "the protection state");
+            bool unprotected = bleService.DeviceProtectionStatus == DeviceProtectionStatus.NotProtected;
+            if (unprotected)
+            {
+                SetPasswordDialogViewModel dialog = Popup<SetPasswordDialogViewModel>();
+                dialog.Password = Password;
+                dialog.ConfirmPassword = Password;
+                Task.Run(() => dialog.OKCommand.Execute(null));
+                Dialogs.Answer("[ALERT]", "");
+            }
+            WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted
+                || PopupNavigation.Instance.PopupStack.Any(p => p.BindingContext is UsePasswordDialogViewModel), "the password asked for or accepted");
+            if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted)
+            {
+                UsePasswordDialogViewModel dialog = Popup<UsePasswordDialogViewModel>();
+                dialog.Password = Password;
+                Task.Run(() => dialog.OKCommand.Execute(null));
+            }
+            WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
+            if (waitForSession)
+            {
+                WaitUntil(() => bleService.ConnectionStatus == 3, "the session running");
+            }
+            return unprotected;
+        }
+
+        /// <summary>
+        /// Disconnects from Home; with resetAdapter, a factory reset (as the factory reset popup
+        /// starts it) first unbinds the password a Connect set, leaving the adapter as it was found.
+        /// </summary>
+        public void Disconnect(HomeViewModel home, bool resetAdapter = false)
+        {
+            IBleService bleService = Resolve<IBleService>();
+            if (resetAdapter)
+            {
+                int entries = MiniVdaLog.Entries.ToArray().Length;
+                bleService.SetFactoryReset();
+                WaitUntil(() => MiniVdaLog.Entries.ToArray().Skip(entries).Contains("factory reset: client key unbound"), "the adapter reset");
+                bleService.Disconnect();
+                WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
+            }
+            else
+            {
+                Task.Run(() => home.ToggleConnectCommand.Execute(null));
+                Dialogs.Answer("[ACTIONS]", "Disconnect");
+                WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && home.ConnectButtonText == "Connect", "Disconnected");
+            }
+        }
 
         /// <summary>The view model of a page on the navigation stack, newest first.</summary>
         public T ViewModel<T>() where T : class

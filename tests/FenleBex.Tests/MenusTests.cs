@@ -34,8 +34,6 @@ namespace FenleBex.Tests
     [Collection("App")]
     public class MenusTests
     {
-        private const string Password = "Patrol7Truck2024";
-
         private static AdStandIn adServer;
         private static ConsoleLines console;
 
@@ -68,7 +66,7 @@ namespace FenleBex.Tests
 
         // ---- DPF regeneration ----
 
-        [Fact(Skip = "Connected steps share the one simulated adapter with LinkTests: the password they set and the firmware prompt on connect disturb the other class; run alone with --filter")]
+        [Fact]
         public void Regen_EachStartVariantSendsItsNumberAndStopStops()
         {
             IBleService bleService = ConnectFromHome();
@@ -97,7 +95,7 @@ namespace FenleBex.Tests
             Disconnect(bleService);
         }
 
-        [Fact(Skip = "Connected steps share the one simulated adapter with LinkTests: the password they set and the firmware prompt on connect disturb the other class; run alone with --filter")]
+        [Fact]
         public void Regen_BackFromASubmenuShowsTheMenuAgainAndCloseSendsNothing()
         {
             IBleService bleService = ConnectFromHome();
@@ -166,7 +164,7 @@ namespace FenleBex.Tests
             Close(settings);
         }
 
-        [Fact(Skip = "Connected steps share the one simulated adapter with LinkTests: the password they set and the firmware prompt on connect disturb the other class; run alone with --filter")]
+        [Fact]
         public void Settings_PrePostScanWithAnEmptyDealerCodeOffersOnlyScanAndRegen()
         {
             SettingsViewModel settings = Open<SettingsViewModel>(home.ShowSettingsViewModelCommand);
@@ -244,7 +242,7 @@ namespace FenleBex.Tests
             Close(settings);
         }
 
-        [Fact(Skip = "Connected steps share the one simulated adapter with LinkTests: the password they set and the firmware prompt on connect disturb the other class; run alone with --filter")]
+        [Fact]
         public void MvdaInfo_ShowsTheAdaptersDeviceInfoAndChannelStatus()
         {
             IBleService bleService = ConnectFromHome();
@@ -350,44 +348,13 @@ namespace FenleBex.Tests
 
         private IBleService ConnectFromHome()
         {
-            IBleService bleService = app.Resolve<IBleService>();
-            Toggle();
-            app.Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected && bleService.DeviceProtectionStatus != DeviceProtectionStatus.NotApplicable, "Connected");
-            if (bleService.DeviceProtectionStatus == DeviceProtectionStatus.NotProtected)
-            {
-                protectedHere = true;
-                SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
-                dialog.Password = Password;
-                dialog.ConfirmPassword = Password;
-                dialog.OKCommand.Execute(null);
-                app.Dialogs.Answer("[ALERT]", "");
-            }
-            AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted && bleService.ConnectionStatus == 3, "the session running");
-            return bleService;
+            protectedHere = app.Connect(home);
+            return app.Resolve<IBleService>();
         }
 
         private void Disconnect(IBleService bleService)
         {
-            Toggle();
-            app.Dialogs.Answer("0) Cancel", "Disconnect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && home.ConnectButtonText == "Connect", "Disconnected");
-            if (protectedHere)
-            {
-                // The adapter was found without a password: a factory reset (the user's way after a
-                // refused password) leaves it so for the tests that follow.
-                bleService.SavePassword("WrongPassword99").Wait();
-                Toggle();
-                app.Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
-                UsePasswordDialogViewModel dialog = app.Popup<UsePasswordDialogViewModel>();
-                dialog.Password = "AnotherWrong123";
-                Task.Run(() => dialog.OKCommand.Execute(null));
-                app.Dialogs.Answer("[ACTIONS] invalid_password:", "factory_reset");
-                app.Dialogs.Answer("[ALERT] Successfully Disconnected", "");
-                AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && !bleService.GetFactoryResetRequest(), "the reset done");
-                AdapterDid("factory reset: client key unbound");
-                protectedHere = false;
-            }
+            app.Disconnect(home, resetAdapter: protectedHere);
         }
 
         /// <summary>Home's connect button; its sheets wait for the answer, so it is pressed off the test's thread.</summary>

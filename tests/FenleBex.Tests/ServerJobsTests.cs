@@ -22,7 +22,6 @@ namespace FenleBex.Tests
     [TestCaseOrderer("FenleBex.Tests.StepOrderer", "FenleBex.Tests")]
     public class ServerJobsTests
     {
-        private const string Password = "Patrol7Truck2024";
         private const string SampleVin = "1XKYDP9X5KJ278345";
 
         private static readonly ScanUploadStandIn ScanServer = new ScanUploadStandIn(Path.Combine(Path.GetTempPath(), "fenlebex-scans-" + Guid.NewGuid().ToString("N")));
@@ -58,43 +57,14 @@ namespace FenleBex.Tests
 
         private static string[] OutboxFiles() => Directory.Exists(Outbox) ? Directory.GetFiles(Outbox, "*.scandata.tmp") : new string[0];
 
-        /// <summary>Auto Connect from Home, then the password as Home asks for it (set or use), or the saved one.</summary>
+        /// <summary>The harness's connect; notes whether the first one found the adapter without a password.</summary>
         private void Connect(bool waitForSession = true)
         {
-            Run(() => home.ToggleConnectCommand.Execute(null));
-            app.Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
-            AppHarness.WaitUntil(() => bleService.DeviceProtectionStatus != DeviceProtectionStatus.NotApplicable, "the protection state");
-            foundUnprotected ??= bleService.DeviceProtectionStatus == DeviceProtectionStatus.NotProtected;
-            if (bleService.DeviceProtectionStatus == DeviceProtectionStatus.NotProtected)
-            {
-                SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
-                dialog.Password = Password;
-                dialog.ConfirmPassword = Password;
-                Run(() => dialog.OKCommand.Execute(null));
-                app.Dialogs.Answer("[ALERT]", "");
-            }
-            AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted
-                || Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any(p => p.BindingContext is UsePasswordDialogViewModel), "the password asked for or accepted");
-            if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted)
-            {
-                UsePasswordDialogViewModel dialog = app.Popup<UsePasswordDialogViewModel>();
-                dialog.Password = Password;
-                Run(() => dialog.OKCommand.Execute(null));
-            }
-            AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
-            if (waitForSession)
-            {
-                AppHarness.WaitUntil(() => bleService.ConnectionStatus == 3, "the session running");
-            }
+            bool unprotected = app.Connect(home, waitForSession);
+            foundUnprotected ??= unprotected;
         }
 
-        private void Disconnect()
-        {
-            Run(() => home.ToggleConnectCommand.Execute(null));
-            app.Dialogs.Answer("[ACTIONS]", "Disconnect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && home.ConnectButtonText == "Connect", "Disconnected");
-        }
+        private void Disconnect() => app.Disconnect(home);
 
         /// <summary>A normal scan from Home, without the progress screen.</summary>
         private void Scan()
@@ -334,25 +304,11 @@ namespace FenleBex.Tests
             navigation.Close(manage).Wait();
         }
 
-        /// <summary>
-        /// Disconnects; an adapter that had no password when these steps began gets its factory
-        /// reset back (as the factory reset popup starts it), so other tests find it as it was.
-        /// </summary>
+        /// <summary>Disconnects; an adapter that had no password when these steps began is reset, so other tests find it as it was.</summary>
         [Fact]
         public void Step9_Disconnect_LeavingTheAdapterAsFound()
         {
-            if (foundUnprotected == true)
-            {
-                int entries = MiniVdaLog.Entries.ToArray().Length;
-                bleService.SetFactoryReset();
-                AppHarness.WaitUntil(() => MiniVdaLog.Entries.ToArray().Skip(entries).Contains("factory reset: client key unbound"), "the adapter reset");
-                bleService.Disconnect();
-                AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
-            }
-            else
-            {
-                Disconnect();
-            }
+            app.Disconnect(home, resetAdapter: foundUnprotected == true);
         }
     }
 }
