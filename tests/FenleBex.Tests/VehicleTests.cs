@@ -332,7 +332,7 @@ namespace FenleBex.Tests
             if (file == "sample")
             {
                 // J1587 values come once the session has asked for every PID (a minute in).
-                AppHarness.WaitUntil(() => parameters.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Source is Core.Models.Parameter.J1587Parameter && p.Title == "Engine Speed" && p.Value?.Trim() == "1200 rpm"), "J1587 engine speed (" + string.Join(" || ", Rows(parameters.DataSource).Where(row => row.StartsWith("J1587"))) + ")", 90);
+                AppHarness.WaitUntil(() => parameters.DataSource.ToArray().SelectMany(g => g.ToArray()).Any(p => p.Source is Core.Models.Parameter.J1587Parameter && p.Title == "Engine Speed" && p.Value?.Trim() == "1200 rpm"), "J1587 engine speed (" + string.Join(" || ", Rows(parameters.DataSource).Where(row => row.StartsWith("J1587"))) + ")", 90);
             }
             Close(parameters);
         }
