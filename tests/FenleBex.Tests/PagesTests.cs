@@ -14,7 +14,7 @@ namespace FenleBex.Tests
     /// Every page of the UI assembly loads its XAML with its view model, and each command it binds
     /// is one its view model has.
     /// </summary>
-    [Collection("App")]
+    [Collection("Pages")]
     public class PagesTests
     {
         // Its view model starts the adapter's factory reset as soon as it is created.
@@ -86,5 +86,10 @@ namespace FenleBex.Tests
                     yield return binding.Path;
             }
         }
+    }
+
+    [CollectionDefinition("Pages")]
+    public class PagesCollection : ICollectionFixture<AppHarness>
+    {
     }
 }

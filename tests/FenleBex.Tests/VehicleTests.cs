@@ -457,12 +457,12 @@ namespace FenleBex.Tests
     {
     }
 
-    /// <summary>The Vehicle collection runs after the others.</summary>
+    /// <summary>The Vehicle collection runs after the others, and Pages, whose view models outlive it, last.</summary>
     public class VehicleCollectionLast : ITestCollectionOrderer
     {
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
         {
-            return testCollections.OrderBy(collection => collection.DisplayName == "Vehicle" ? 1 : 0);
+            return testCollections.OrderBy(collection => collection.DisplayName == "Vehicle" ? 1 : collection.DisplayName == "Pages" ? 2 : 0);
         }
     }
 
