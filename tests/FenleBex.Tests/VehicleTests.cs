@@ -8,7 +8,6 @@ using FenleBex.Core.Services.Implementations;
 using FenleBex.Core.Services.Interfaces;
 using FenleBex.Core.ViewModels;
 using FenleBex.Core.ViewModels.Components;
-using FenleBex.Core.ViewModels.Connections;
 using FenleBex.Core.ViewModels.DriverProductivity;
 using FenleBex.Core.ViewModels.Faults;
 using FenleBex.Core.ViewModels.Home;
@@ -20,7 +19,6 @@ using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Plugin.BluetoothLE.MiniVda;
-using Rg.Plugins.Popup.Services;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -41,7 +39,6 @@ namespace FenleBex.Tests
     [TestCaseOrderer("FenleBex.Tests.VehicleFileOrderer", "FenleBex.Tests")]
     public class VehicleTests : IDisposable
     {
-        private const string Password = "Patrol7Truck2024";
         private static string servedFile;
 
         private readonly AppHarness app;
@@ -80,32 +77,11 @@ namespace FenleBex.Tests
             }
             if (bleService.DeviceStatus == DeviceStatus.Connected)
             {
-                Run(() => home.ToggleConnectCommand.Execute(null));
-                app.Dialogs.Answer("[ACTIONS]", "Disconnect");
-                AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected, "Disconnected");
+                app.Disconnect(home);
             }
             Environment.SetEnvironmentVariable("MINIVDA_VEHICLE", file == "sample" ? null : Path.Combine(AppContext.BaseDirectory, "vehicle-" + file + ".txt"));
-            Run(() => home.ToggleConnectCommand.Execute(null));
-            app.Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
             // A new adapter asks for a password; one set before takes the saved one.
-            AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted || PopupNavigation.Instance.PopupStack.Any(), "the password step");
-            if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted && PopupNavigation.Instance.PopupStack.Last().BindingContext is UsePasswordDialogViewModel use)
-            {
-                use.Password = Password;
-                Run(() => use.OKCommand.Execute(null));
-                AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
-            }
-            else if (bleService.AuthenticationStatus != AuthenticationStatus.PasswordAccepted)
-            {
-                SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
-                dialog.Password = Password;
-                dialog.ConfirmPassword = Password;
-                Run(() => dialog.OKCommand.Execute(null));
-                app.Dialogs.Answer("[ALERT]", "");
-                AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
-            }
-            AppHarness.WaitUntil(() => bleService.ConnectionStatus == 3, "the session running");
+            app.Connect(home);
             // The scan enables the protocols the vehicle answers (OBD-II and WWH-OBD among them).
             Run(() => home.ToggleConnectCommand.Execute(null));
             app.Dialogs.Answer("[ACTIONS]", "Scan");
