@@ -135,15 +135,46 @@ namespace FenleBex.Tests
 
         public static void WaitUntil(Func<bool> condition, string what, int seconds = 30)
         {
+            WaitUntil(condition, () => what, seconds);
+        }
+
+        /// <summary>
+        /// Waits for the condition. The lists replace their items on a timer thread (the host has
+        /// no UI thread), so a read that meets a list half replaced is tried again.
+        /// </summary>
+        public static void WaitUntil(Func<bool> condition, Func<string> what, int seconds = 30)
+        {
             DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!condition())
+            Exception failed = null;
+            while (!Holds(condition, ref failed))
             {
                 if (DateTime.Now > end)
                 {
-                    throw new TimeoutException("Waited in vain for " + what);
+                    throw new TimeoutException("Waited in vain for " + what(), failed);
                 }
                 Thread.Sleep(100);
             }
+        }
+
+        private static bool Holds(Func<bool> condition, ref Exception failed)
+        {
+            try
+            {
+                return condition();
+            }
+            catch (Exception e)
+            {
+                failed = e;
+                return false;
+            }
+        }
+
+        /// <summary>Reads from a list the app keeps replacing, once the read gives something.</summary>
+        public static T Read<T>(Func<T> read, string what) where T : class
+        {
+            T value = null;
+            WaitUntil(() => (value = read()) != null, what);
+            return value;
         }
     }
 
@@ -193,7 +224,7 @@ namespace FenleBex.Tests
                     }
                     return false;
                 }
-            }, "the question " + question + " (dialogs so far: " + string.Join(" | ", Lines()) + ")");
+            }, () => "the question " + question + " (dialogs so far: " + string.Join(" | ", Lines()) + ")");
             answers.Add(answer);
             return line;
         }

@@ -89,13 +89,14 @@ namespace FenleBex.Tests
             app.Dialogs.Answer("[ACTIONS] Connect:", "Select Device");
             SelectDeviceViewModel select = null;
             AppHarness.WaitUntil(() => (select = app.ViewModel<SelectDeviceViewModel>()) != null && select.DataSource.Count > 0, "the adapter in the list");
-            IBleDevice device = select.DataSource.Single();
+            IBleDevice device = AppHarness.Read(() => select.DataSource.ToArray().SingleOrDefault(), "the adapter");
             Assert.Equal("MiniVDA", device.Name);
 
             Run(() => select.FavoriteCommand.Execute(device));
             app.Dialogs.Answer("[PROMPT]", "Depot 3");
             AppHarness.WaitUntil(() => select.DataSource.Any(d => d.DisplayName == "Depot 3" && d.IsFavorite), "the alias in the list");
-            Run(() => select.DeviceSelectedCommand.Execute(select.DataSource.Single()));
+            IBleDevice aliased = AppHarness.Read(() => select.DataSource.ToArray().SingleOrDefault(), "the aliased adapter");
+            Run(() => select.DeviceSelectedCommand.Execute(aliased));
 
             AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected to the selected adapter");
             Run(() => app.Popup<SetPasswordDialogViewModel>().CancelCommand.Execute(null));

@@ -248,12 +248,9 @@ namespace FenleBex.Tests
             IBleService bleService = ConnectFromHome();
             SettingsViewModel settings = Open<SettingsViewModel>(home.ShowSettingsViewModelCommand);
             MvdaInfoViewModel info = Open<MvdaInfoViewModel>(settings.ShowMVDAInfoPageCommand);
-            AppHarness.WaitUntil(() => info.DataSource.Count > 0, "the adapter info rows");
-            Dictionary<string, string> rows = info.DataSource.ToDictionary(row => row.Title, row => row.Subtitle);
-
-            Assert.Equal("MVDA0001234", rows["Serial Number"]);
-            Assert.Equal("MVDA-HW2", rows["Hardware Version"]);
-            Assert.False(string.IsNullOrEmpty(rows["Firmware Version"]));
+            string Row(string title) => info.DataSource.ToArray().FirstOrDefault(row => row.Title == title)?.Subtitle;
+            AppHarness.WaitUntil(() => Row("Serial Number") == "MVDA0001234" && Row("Hardware Version") == "MVDA-HW2" && !string.IsNullOrEmpty(Row("Firmware Version")),
+                "the adapter's serial number, hardware and firmware versions");
             AppHarness.WaitUntil(() => info.DataSource.Any(row => row.Title == "CAN 1 Status" && row.Subtitle.StartsWith("Demo (")), "CAN 1 connected with its rate");
             Close(info);
             Close(settings);

@@ -222,15 +222,10 @@ namespace FenleBex.Tests
             // The list reloads off the UI thread after each choice of source.
             string Rows() => string.Join("|", vinInfo.DataSource.ToArray().Select(row => row.Title + "=" + row.Subtitle)) + "|";
             vinInfo.VINInformationOption = Core.Repositories.VinInfo.VINInformationType.NHTSA;
-            AppHarness.WaitUntil(() => Rows().Contains("Value Make=KENWORTH|"), "the NHTSA rows");
-            Assert.Contains("Value Model=T680|", Rows());
-            Assert.Contains("Value ModelYear=2019|", Rows());
+            AppHarness.WaitUntil(() => new[] { "Value Make=KENWORTH|", "Value Model=T680|", "Value ModelYear=2019|" }.All(Rows().Contains), "the NHTSA rows");
 
             vinInfo.VINInformationOption = Core.Repositories.VinInfo.VINInformationType.RallaTro;
-            AppHarness.WaitUntil(() => Rows().Contains("=KENWORTH T680|"), "the online service's rows");
-            Assert.Contains("=" + SampleVin + "|", Rows());
-            Assert.Contains("=KENWORTH TRUCK COMPANY|", Rows());
-            Assert.Contains("=2019|", Rows());
+            AppHarness.WaitUntil(() => new[] { "=KENWORTH T680|", "=" + SampleVin + "|", "=KENWORTH TRUCK COMPANY|", "=2019|" }.All(Rows().Contains), "the online service's rows");
             app.Resolve<IMvxNavigationService>().Close(vinInfo).Wait();
         }
 

@@ -143,7 +143,7 @@ namespace FenleBex.Tests
                     "fas fa-sim-card | Catalyst System Efficiency Below Threshold Bank 1 | DTC:  P0420",
                     "fas fa-cogs | Aftertreatment 1 Outlet NOx 1 | DTC:  SPN:3226  FTB:  0",
                 };
-            AppHarness.WaitUntil(() => Rows(faults.DataSource).SequenceEqual(expected), "the faults (" + string.Join(" || ", Rows(faults.DataSource)) + ")");
+            AppHarness.WaitUntil(() => Rows(faults.DataSource).SequenceEqual(expected), () => "the faults (" + string.Join(" || ", Rows(faults.DataSource)) + ")");
 
             // Lamps: the sample's DM1 has the amber lamp on; the second file's ABS DM1 has MIL and
             // red stop, its engine DM12 the MIL.
@@ -154,7 +154,7 @@ namespace FenleBex.Tests
             faults.IsProMode = true;
             string dm12 = "fas fa-car | Aftertreatment 1 Outlet NOx 1 | SPN:  3226   FMI:  0";
             AppHarness.WaitUntil(() => Rows(faults.DataSource).Length == expected.Length + (file == "sample" ? 0 : 1), "the pro-mode list");
-            Assert.Equal(file == "second", Rows(faults.DataSource).Contains(dm12));
+            AppHarness.WaitUntil(() => Rows(faults.DataSource).Contains(dm12) == (file == "second"), "the DM12 row in pro mode only for the second file");
             faults.IsProMode = false;
             AppHarness.WaitUntil(() => Rows(faults.DataSource).SequenceEqual(expected), "the list without pro mode");
 
@@ -176,7 +176,7 @@ namespace FenleBex.Tests
             Serve(file);
             FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
             AppHarness.WaitUntil(() => faults.DataSource.Count > 0, "the faults");
-            FaultAdapter first = faults.DataSource[0][0];
+            FaultAdapter first = AppHarness.Read(() => faults.DataSource[0][0], "the first fault");
             Run(() => faults.FaultSelectedCommand.Execute(first));
             FaultDetailsViewModel details = null;
             AppHarness.WaitUntil(() => (details = app.ViewModel<FaultDetailsViewModel>()) != null, "the details");
@@ -208,7 +208,8 @@ namespace FenleBex.Tests
             FaultsViewModel faults = Open<FaultsViewModel>(home.ShowFaultsViewModelCommand);
             AppHarness.WaitUntil(() => faults.DataSource.Count > 1 && app.Resolve<Core.Repositories.VinInfo.IVinInfoRepository>().VinNumber == vin, "the faults and the VIN");
 
-            Run(() => faults.FaultLongTapCommand.Execute(faults.DataSource[0][0]));
+            FaultAdapter j1939 = AppHarness.Read(() => faults.DataSource[0][0], "the J1939 fault");
+            Run(() => faults.FaultLongTapCommand.Execute(j1939));
             string url = WaitForOpen("the J1939 fault's punch-out");
             if (file == "sample")
             {
@@ -223,7 +224,8 @@ namespace FenleBex.Tests
                 Assert.Equal("OPEN https://punchout.example/?l=1&nitro=1&cmd=p&module=3&databustype=YOUR_PUNCHOUT_APP_ID&s=" + vin, url);
             }
 
-            Run(() => faults.FaultLongTapCommand.Execute(faults.DataSource[1][0]));
+            FaultAdapter j1587 = AppHarness.Read(() => faults.DataSource[1][0], "the J1587 fault");
+            Run(() => faults.FaultLongTapCommand.Execute(j1587));
             url = WaitForOpen("the J1587 fault's punch-out");
             Assert.Contains("&s=" + vin + (file == "sample" ? "&pid=128&" : "&sid=128&"), url);
             Assert.EndsWith(file == "sample" ? "&d=100&fmi=1" : "&d=251&fmi=4", url);
@@ -252,7 +254,7 @@ namespace FenleBex.Tests
             // VIN, WMI, check digit and VDS among the rows.
             string[] parts = { vin, vin.Substring(0, 3), vin.Substring(8, 1), vin.Substring(3, 5) };
             AppHarness.WaitUntil(() => parts.All(info.DataSource.ToArray().Select(row => row.Subtitle).Contains),
-                "the VIN's parts (" + string.Join(" || ", info.DataSource.ToArray().Select(row => row.Title + " | " + row.Subtitle)) + ")");
+                () => "the VIN's parts (" + string.Join(" || ", info.DataSource.ToArray().Select(row => row.Title + " | " + row.Subtitle)) + ")");
             // Another source shows what its lookup brought, or nothing.
             info.VINInformationOption = VINInformationType.NHTSA;
             AppHarness.WaitUntil(() => info.DataSource.Count == (app.Resolve<IVinInfoRepository>().Get(VINInformationType.NHTSA)?.Data.Count(d => !string.IsNullOrEmpty(d.Value) && d.Value != "Not Applicable") ?? 0), "the NHTSA rows");
@@ -279,7 +281,7 @@ namespace FenleBex.Tests
                 ? new[] { "make | DDC", "model | DD15", "serial_number | 472901234567", "unit_number | T101", "vin | 1XKYDP9X5KJ278345" }
                 : new[] { "ecu_part_number | PN-4471", "ecu_serial_number | SN-0088", "ecu_location | Chassis", "ecu_type | ABS", "software_id | ABS-SW-2.1*",
                           "make | CMMNS", "model | ISX15", "serial_number | 79012345", "vin | 3AKJHHDR8NSMZ4521", "ecm_name | ECM-EngineControl" };
-            AppHarness.WaitUntil(() => expected.All(Rows(components.DataSource).Select(row => row.Substring(row.IndexOf(" | ") + 3)).Contains), "the components (" + string.Join(" || ", Rows(components.DataSource)) + ")");
+            AppHarness.WaitUntil(() => expected.All(Rows(components.DataSource).Select(row => row.Substring(row.IndexOf(" | ") + 3)).Contains), () => "the components (" + string.Join(" || ", Rows(components.DataSource)) + ")");
             // One group per module: J1939, J1587 and the OBD-II ECM that answered the scan.
             AppHarness.WaitUntil(() => components.DataSource.Select(group => group.Header.Substring(0, group.Header.IndexOf(':'))).Distinct().SequenceEqual(new[] { "J1939", "J1587", "OBDII" }), "the three standards");
             Close(components);
@@ -296,7 +298,7 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => parameters.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Engine Coolant Temperature" && p.Value.Trim() == coolant + " °C"), "coolant " + coolant);
             parameters.FilterText = "fuel economy";
             AppHarness.WaitUntil(() => parameters.DataSource.SelectMany(g => g.ToArray()).All(p => p.Title.Contains("Fuel Economy")), "the filtered list");
-            ParameterAdapter economy = parameters.DataSource.SelectMany(g => g.ToArray()).First(p => p.Title == "Engine Instantaneous Fuel Economy");
+            ParameterAdapter economy = AppHarness.Read(() => parameters.DataSource.SelectMany(g => g.ToArray()).FirstOrDefault(p => p.Title == "Engine Instantaneous Fuel Economy"), "the fuel economy");
             Run(() => parameters.ParameterSelectedCommand.Execute(economy));
             ParameterDetailsViewModel details = null;
             AppHarness.WaitUntil(() => (details = app.ViewModel<ParameterDetailsViewModel>()) != null, "the parameter details");
@@ -308,7 +310,7 @@ namespace FenleBex.Tests
             if (file == "sample")
             {
                 // J1587 values come once the session has asked for every PID (a minute in).
-                AppHarness.WaitUntil(() => parameters.DataSource.ToArray().SelectMany(g => g.ToArray()).Any(p => p.Source is Core.Models.Parameter.J1587Parameter && p.Title == "Engine Speed" && p.Value?.Trim() == "1200 rpm"), "J1587 engine speed (" + string.Join(" || ", Rows(parameters.DataSource).Where(row => row.StartsWith("J1587"))) + ")", 90);
+                AppHarness.WaitUntil(() => parameters.DataSource.ToArray().SelectMany(g => g.ToArray()).Any(p => p.Source is Core.Models.Parameter.J1587Parameter && p.Title == "Engine Speed" && p.Value?.Trim() == "1200 rpm"), () => "J1587 engine speed (" + string.Join(" || ", Rows(parameters.DataSource).Where(row => row.StartsWith("J1587"))) + ")", 90);
             }
             Close(parameters);
         }
@@ -324,14 +326,14 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => totals.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Total Vehicle Distance" && p.Value.Trim() == total), "the total distance");
             if (file == "sample")
             {
-                Assert.Contains(totals.DataSource.SelectMany(g => g.ToArray()), p => p.Title == "Engine Total Hours of Operation" && p.Value.Trim() == "12345.5 h");
+                AppHarness.WaitUntil(() => totals.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Engine Total Hours of Operation" && p.Value.Trim() == "12345.5 h"), "the engine hours");
             }
             Close(totals);
 
             TotalTripViewModel trip = Open<TotalTripViewModel>(home.ShowTotalTripViewModelCommand);
             string distance = file == "sample" ? "523.5 km" : "512 km";
             AppHarness.WaitUntil(() => trip.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Trip Distance" && p.Value.Trim() == distance), "the trip distance");
-            Assert.Equal(file == "second", trip.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Trip Drive Fuel Economy (Liquid)" && p.Value.Trim() == "5 km/L"));
+            AppHarness.WaitUntil(() => trip.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Trip Drive Fuel Economy (Liquid)" && p.Value.Trim() == "5 km/L") == (file == "second"), "the trip fuel economy for the second file only");
             int before = MiniVdaLog.Entries.ToArray().Count(e => e == "J1939 command sent: PGN 56832");
             Run(() => trip.ClearTripDataCommand.Execute(null));
             app.Dialogs.Answer("[CONFIRM] Clear Trip Data", "y");
@@ -394,7 +396,7 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => cleared.All(name => MiniVdaLog.Entries.ToArray().Skip(before).Any(e => e.StartsWith(name + " DTCs cleared"))), "the five clears");
             // The local DM12 entry (the second file's MIL) stays until the next session.
             AppHarness.WaitUntil(() => faults.DataSource.Count == 0 && faults.LightCountRSL + faults.LightCountAWL == 0,
-                "empty lists (" + string.Join(" || ", Rows(faults.DataSource)) + "; lamps " + faults.LightCountMIL + faults.LightCountRSL + faults.LightCountAWL + ")");
+                () => "empty lists (" + string.Join(" || ", Rows(faults.DataSource)) + "; lamps " + faults.LightCountMIL + faults.LightCountRSL + faults.LightCountAWL + ")");
             Close(faults);
         }
 
@@ -406,7 +408,8 @@ namespace FenleBex.Tests
             // Without a valid VIN the session asks for the full data 20 s after it started.
             AppHarness.WaitUntil(() => faults.DataSource.Count > 0, "the fault", 40);
             Assert.Equal("", app.Resolve<IVinInfoRepository>().VinNumber);
-            Run(() => faults.FaultLongTapCommand.Execute(faults.DataSource[0][0]));
+            FaultAdapter fault = AppHarness.Read(() => faults.DataSource[0][0], "the fault");
+            Run(() => faults.FaultLongTapCommand.Execute(fault));
             app.Dialogs.Answer("[PROMPT]", "1XKYDP9X6KJ278345");
             app.Dialogs.Answer("[ALERT]", "");
             app.Dialogs.Answer("[PROMPT]", "1XKYDP9X5KJ278345");
