@@ -165,8 +165,8 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
             sMsg.ucCANChannel = ucCANChannel;
             if (nRawLength < 10)
                 return;
-            sMsg.ulTimeStamp = (uint)((ucRawData[0] << 24) | (ucRawData[1] << 16) | (ucRawData[2] << 8) | ucRawData[3]);
-            sMsg.ulPGN = (uint)(ucRawData[4] | (ucRawData[5] << 8) | (ucRawData[6] << 16));
+            sMsg.ulTimeStamp = Utilities.UnPackFourByteIntegerMSB(ucRawData, 0);
+            sMsg.ulPGN = Utilities.UnPackThreeByteIntegerLSB(ucRawData, 4);
             sMsg.ucHow = ucRawData[7];
             sMsg.ucPriority = (byte)(ucRawData[7] & 0x07);
             sMsg.ucSRC = ucRawData[8];
@@ -186,7 +186,7 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
             var list = new System.Collections.Generic.List<sJ1587Message>();
             if (nRawLength >= 5)
             {
-                uint ulTimeStamp = (uint)((ucRawData[0] << 24) | (ucRawData[1] << 16) | (ucRawData[2] << 8) | ucRawData[3]);
+                uint ulTimeStamp = Utilities.UnPackFourByteIntegerMSB(ucRawData, 0);
                 byte ucMID = ucRawData[4];
                 int i = 5;
                 while (i < nRawLength)
@@ -250,7 +250,7 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
             }
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("{0} Client {1} {2} ID {3:X8} Ext {4:X2}:", szRxTx, nClientID, CANType(ucBuffer[iStart], true),
-                (uint)((ucBuffer[iStart + 1] << 24) | (ucBuffer[iStart + 2] << 16) | (ucBuffer[iStart + 3] << 8) | ucBuffer[iStart + 4]), ucBuffer[iStart + 5]);
+                Utilities.UnPackFourByteIntegerMSB(ucBuffer, iStart + 1), ucBuffer[iStart + 5]);
             for (int i = iStart + 6; i < nLength; i++)
                 sb.Append(' ').Append(ucBuffer[i].ToString("X2"));
             sb.Append("\r\n");
@@ -301,8 +301,8 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
         {
             byte[] ucCommand = new byte[11];
             ucCommand[0] = 1;
-            PutUIntMSB(ucCommand, 1, ulMask);
-            PutUIntMSB(ucCommand, 5, ulHeader);
+            Utilities.CreateFourByteIntegerMSB(ulMask, ref ucCommand, 1);
+            Utilities.CreateFourByteIntegerMSB(ulHeader, ref ucCommand, 5);
             return SendCommand(RP1210_Commands.RP1210_Set_Message_Filtering_For_ISO15765, nClientID, ucCommand);
         }
 
@@ -314,8 +314,8 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
         {
             byte[] ucCommand = new byte[11];
             ucCommand[0] = 1;
-            PutUIntMSB(ucCommand, 1, ulIncomingID);
-            PutUIntMSB(ucCommand, 6, ulOutgoingID);
+            Utilities.CreateFourByteIntegerMSB(ulIncomingID, ref ucCommand, 1);
+            Utilities.CreateFourByteIntegerMSB(ulOutgoingID, ref ucCommand, 6);
             return SendCommand(RP1210_Commands.RP1210_Set_ISO15765_Flow_Control, nClientID, ucCommand);
         }
 
@@ -327,9 +327,7 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
         {
             byte[] ucCommand = new byte[7];
             ucCommand[0] = 0x01;
-            ucCommand[1] = (byte)(ulPGN & 0xFF);
-            ucCommand[2] = (byte)((ulPGN >> 8) & 0xFF);
-            ucCommand[3] = (byte)((ulPGN >> 16) & 0xFF);
+            Utilities.CreateThreeByteIntegerLSB(ulPGN, ref ucCommand, 1);
             return SendCommand(RP1210_Commands.RP1210_Set_Message_Filtering_For_J1939, nClientID, ucCommand);
         }
 
@@ -348,7 +346,7 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
             else
                 ulCANID = bSingleECM ? (uint)(0x7E0 + (ucDST & 0x07)) : 0x7DFu;
             ucTx[0] = ucCANType;
-            PutUIntMSB(ucTx, 1, ulCANID);
+            Utilities.CreateFourByteIntegerMSB(ulCANID, ref ucTx, 1);
             ucTx[5] = 0;
             ucTx[6] = ucMode;
             short nLength = 7;
@@ -361,14 +359,6 @@ namespace FenleBex.Core.Brideren.RP1210NameSpace
             if (pRP1210_SendMessage == null || !IsValidClientID(nClientID))
                 return (short)sErrorCodes.ERR_CLIENT_DISCONNECTED;
             return pRP1210_SendMessage(nClientID, ucTx, nLength, 0, 0);
-        }
-
-        private static void PutUIntMSB(byte[] ucBuffer, int iIndex, uint ulValue)
-        {
-            ucBuffer[iIndex] = (byte)(ulValue >> 24);
-            ucBuffer[iIndex + 1] = (byte)(ulValue >> 16);
-            ucBuffer[iIndex + 2] = (byte)(ulValue >> 8);
-            ucBuffer[iIndex + 3] = (byte)ulValue;
         }
     }
 }
