@@ -39,15 +39,7 @@ namespace FenleBex.StandIns
         /// <summary>Ad file given, else AD_FILE, else ad.json beside this assembly.</summary>
         public AdStandIn(string adFile = null)
         {
-            if (string.IsNullOrEmpty(adFile))
-            {
-                adFile = Environment.GetEnvironmentVariable("AD_FILE");
-            }
-            if (string.IsNullOrEmpty(adFile))
-            {
-                adFile = Path.Combine(Path.GetDirectoryName(typeof(AdStandIn).Assembly.Location), "ad.json");
-            }
-            AdFile = Path.GetFullPath(adFile);
+            AdFile = PathSetting(adFile, "AD_FILE", BesideAssembly("ad.json"));
         }
 
         protected override void Handle(HttpListenerContext context)

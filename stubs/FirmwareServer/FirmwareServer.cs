@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Text.Json;
 
 namespace FenleBex.StandIns
@@ -25,15 +24,7 @@ namespace FenleBex.StandIns
         /// <summary>Folder given, else FIRMWARE_FOLDER, else the "firmware" folder shipped beside this assembly.</summary>
         public FirmwareStandIn(string folder = null)
         {
-            if (string.IsNullOrEmpty(folder))
-            {
-                folder = Environment.GetEnvironmentVariable("FIRMWARE_FOLDER");
-            }
-            if (string.IsNullOrEmpty(folder))
-            {
-                folder = Path.Combine(Path.GetDirectoryName(typeof(FirmwareStandIn).Assembly.Location), "firmware");
-            }
-            Folder = Path.GetFullPath(folder);
+            Folder = PathSetting(folder, "FIRMWARE_FOLDER", BesideAssembly("firmware"));
         }
 
         protected override void Handle(HttpListenerContext context)
@@ -50,7 +41,7 @@ namespace FenleBex.StandIns
             }
             else
             {
-                Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+                Reply(context, 404, "text/plain", "not found");
             }
         }
 
@@ -87,7 +78,7 @@ namespace FenleBex.StandIns
             string file = Path.Combine(Folder, name);
             if (name.Length == 0 || Path.GetFileName(name) != name || !File.Exists(file))
             {
-                Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("no firmware file " + name));
+                Reply(context, 404, "text/plain", "no firmware file " + name);
                 return;
             }
             Console.Error.WriteLine("[FirmwareServer] sending " + name);

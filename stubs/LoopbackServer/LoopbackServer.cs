@@ -2,6 +2,7 @@
 // VinDecodeServer), which stand in for outside servers that can't be had here: an HttpListener on
 // 127.0.0.1 only that hands each request to the stand-in's Handle, and the Main they share.
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -72,6 +73,19 @@ namespace FenleBex.StandIns
                 Console.Error.WriteLine("[" + GetType().Assembly.GetName().Name + "] " + e.Message);
                 try { ReplyFailure(context, e.Message); } catch (Exception) { }
             }
+        }
+
+        /// <summary>The path given, else the environment variable's value, else fallback; made absolute.</summary>
+        protected static string PathSetting(string given, string variable, string fallback)
+        {
+            string path = string.IsNullOrEmpty(given) ? Environment.GetEnvironmentVariable(variable) : given;
+            return Path.GetFullPath(string.IsNullOrEmpty(path) ? fallback : path);
+        }
+
+        /// <summary>A file or folder shipped beside the stand-in's assembly.</summary>
+        protected string BesideAssembly(string name)
+        {
+            return Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), name);
         }
 
         /// <summary>Answers one request.</summary>

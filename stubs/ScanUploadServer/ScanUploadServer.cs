@@ -35,26 +35,9 @@ namespace FenleBex.StandIns
         /// </summary>
         public ScanUploadStandIn(string storeFolder = null, string privateKeyFile = null)
         {
-            if (string.IsNullOrEmpty(storeFolder))
-            {
-                storeFolder = Environment.GetEnvironmentVariable("SCAN_STORE");
-            }
-            if (string.IsNullOrEmpty(storeFolder))
-            {
-                storeFolder = "scans";
-            }
-            StoreFolder = Path.GetFullPath(storeFolder);
-
-            if (string.IsNullOrEmpty(privateKeyFile))
-            {
-                privateKeyFile = Environment.GetEnvironmentVariable("SCAN_PRIVATE_KEY");
-            }
-            if (string.IsNullOrEmpty(privateKeyFile))
-            {
-                privateKeyFile = Path.Combine(Path.GetDirectoryName(typeof(ScanUploadStandIn).Assembly.Location), "scan-upload-private.pem");
-            }
+            StoreFolder = PathSetting(storeFolder, "SCAN_STORE", "scans");
             privateKey = RSA.Create();
-            privateKey.ImportFromPem(File.ReadAllText(privateKeyFile));
+            privateKey.ImportFromPem(File.ReadAllText(PathSetting(privateKeyFile, "SCAN_PRIVATE_KEY", BesideAssembly("scan-upload-private.pem"))));
         }
 
         protected override void Handle(HttpListenerContext context)

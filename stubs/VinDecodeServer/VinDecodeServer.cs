@@ -29,15 +29,7 @@ namespace FenleBex.StandIns
         /// <summary>VIN file given, else VIN_FILE, else vins.json beside this assembly.</summary>
         public VinDecodeStandIn(string vinFile = null)
         {
-            if (string.IsNullOrEmpty(vinFile))
-            {
-                vinFile = Environment.GetEnvironmentVariable("VIN_FILE");
-            }
-            if (string.IsNullOrEmpty(vinFile))
-            {
-                vinFile = Path.Combine(Path.GetDirectoryName(typeof(VinDecodeStandIn).Assembly.Location), "vins.json");
-            }
-            VinFile = Path.GetFullPath(vinFile);
+            VinFile = PathSetting(vinFile, "VIN_FILE", BesideAssembly("vins.json"));
         }
 
         protected override void Handle(HttpListenerContext context)
