@@ -11,6 +11,8 @@ using FenleBex.Core.Services.Interfaces;
 using FenleBex.Core.ViewModels.Connections;
 using FenleBex.Core.ViewModels.Home;
 using MvvmCross;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
 using Plugin.BluetoothLE.MiniVda;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -57,6 +59,42 @@ namespace FenleBex.Tests
 
         public const string Password = "Patrol7Truck2024";
 
+        /// <summary>Home, opened by navigation as the tester's own step unless a test already has.</summary>
+        public HomeViewModel Home()
+        {
+            if (ViewModel<HomeViewModel>() == null)
+            {
+                Resolve<IMvxNavigationService>().Navigate<HomeViewModel>().Wait();
+            }
+            return ViewModel<HomeViewModel>();
+        }
+
+        /// <summary>
+        /// Dialogs wait for their answer on the thread that opens them, as on the device, so
+        /// commands run off the test's thread.
+        /// </summary>
+        public static void Run(Action command) => Task.Run(command);
+
+        public void Close(IMvxViewModel viewModel) => Resolve<IMvxNavigationService>().Close(viewModel).Wait();
+
+        /// <summary>Auto Connect from Home, until the link is up.</summary>
+        public void AutoConnect(HomeViewModel home)
+        {
+            Run(() => home.ToggleConnectCommand.Execute(null));
+            Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
+            WaitUntil(() => Resolve<IBleService>().DeviceStatus == DeviceStatus.Connected, "Connected");
+        }
+
+        /// <summary>Sets Password in the popup Home opens for an unprotected adapter, and takes the alert that follows.</summary>
+        public void SetPassword()
+        {
+            SetPasswordDialogViewModel dialog = Popup<SetPasswordDialogViewModel>();
+            dialog.Password = Password;
+            dialog.ConfirmPassword = Password;
+            Run(() => dialog.OKCommand.Execute(null));
+            Dialogs.Answer("[ALERT]", "");
+        }
+
         /// <summary>
         /// Auto Connect from Home, then the password as Home asks for it (set or use), or the saved
         /// one; true when the adapter had none, so this connection set it.
@@ -64,18 +102,12 @@ namespace FenleBex.Tests
         public bool Connect(HomeViewModel home, bool waitForSession = true)
         {
             IBleService bleService = Resolve<IBleService>();
-            Task.Run(() => home.ToggleConnectCommand.Execute(null));
-            Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
-            WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
+            AutoConnect(home);
             WaitUntil(() => bleService.DeviceProtectionStatus != DeviceProtectionStatus.NotApplicable, "the protection state");
             bool unprotected = bleService.DeviceProtectionStatus == DeviceProtectionStatus.NotProtected;
             if (unprotected)
             {
-                SetPasswordDialogViewModel dialog = Popup<SetPasswordDialogViewModel>();
-                dialog.Password = Password;
-                dialog.ConfirmPassword = Password;
-                Task.Run(() => dialog.OKCommand.Execute(null));
-                Dialogs.Answer("[ALERT]", "");
+                SetPassword();
             }
             WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted
                 || PopupNavigation.Instance.PopupStack.Any(p => p.BindingContext is UsePasswordDialogViewModel), "the password asked for or accepted");
@@ -83,7 +115,7 @@ namespace FenleBex.Tests
             {
                 UsePasswordDialogViewModel dialog = Popup<UsePasswordDialogViewModel>();
                 dialog.Password = Password;
-                Task.Run(() => dialog.OKCommand.Execute(null));
+                Run(() => dialog.OKCommand.Execute(null));
             }
             WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
             if (waitForSession)
@@ -110,7 +142,7 @@ namespace FenleBex.Tests
             }
             else
             {
-                Task.Run(() => home.ToggleConnectCommand.Execute(null));
+                Run(() => home.ToggleConnectCommand.Execute(null));
                 Dialogs.Answer("[ACTIONS]", "Disconnect");
                 WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && home.ConnectButtonText == "Connect", "Disconnected");
             }

@@ -3,9 +3,9 @@ using FenleBex.Core.Models.BleDevice;
 using FenleBex.Core.Services.Interfaces;
 using FenleBex.Core.ViewModels.Connections;
 using FenleBex.Core.ViewModels.Home;
-using MvvmCross.Navigation;
 using Plugin.BluetoothLE.MiniVda;
 using Xunit;
+using static FenleBex.Tests.AppHarness;
 
 namespace FenleBex.Tests
 {
@@ -18,8 +18,6 @@ namespace FenleBex.Tests
     [TestCaseOrderer("FenleBex.Tests.StepOrderer", "FenleBex.Tests")]
     public class LinkTests
     {
-        private const string Password = "Patrol7Truck2024";
-
         private readonly AppHarness app;
         private readonly IBleService bleService;
         private readonly HomeViewModel home;
@@ -28,45 +26,17 @@ namespace FenleBex.Tests
         {
             this.app = app;
             bleService = app.Resolve<IBleService>();
-            home = app.ViewModel<HomeViewModel>();
-            if (home == null)
-            {
-                app.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>().Wait();
-                home = app.ViewModel<HomeViewModel>();
-            }
+            home = app.Home();
         }
 
-        /// <summary>
-        /// Dialogs wait for their answer on the thread that opens them, as on the device, so
-        /// commands run off the test's thread.
-        /// </summary>
-        private static void Run(System.Action command)
-        {
-            System.Threading.Tasks.Task.Run(command);
-        }
+        private void AutoConnect() => app.AutoConnect(home);
 
-        private void AutoConnect()
-        {
-            Run(() => home.ToggleConnectCommand.Execute(null));
-            app.Dialogs.Answer("[ACTIONS] Connect:", "Auto Connect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Connected, "Connected");
-        }
-
-        private void DisconnectFromHome()
-        {
-            Run(() => home.ToggleConnectCommand.Execute(null));
-            app.Dialogs.Answer("[ACTIONS]", "Disconnect");
-            AppHarness.WaitUntil(() => bleService.DeviceStatus == DeviceStatus.Disconnected && home.ConnectButtonText == "Connect", "Disconnected");
-        }
+        private void DisconnectFromHome() => app.Disconnect(home);
 
         /// <summary>Sets the password in the popup Home opens for an unprotected adapter.</summary>
         private void SetPasswordInPopup()
         {
-            SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
-            dialog.Password = Password;
-            dialog.ConfirmPassword = Password;
-            Run(() => dialog.OKCommand.Execute(null));
-            app.Dialogs.Answer("[ALERT]", "");
+            app.SetPassword();
             AppHarness.WaitUntil(() => bleService.AuthenticationStatus == AuthenticationStatus.PasswordAccepted, "the password accepted");
         }
 
@@ -166,7 +136,7 @@ namespace FenleBex.Tests
                 AppHarness.WaitUntil(() => progress.ScanProgressPercent >= 1.0 && !bleService.IsScanRunning, scan + " complete");
                 Assert.Contains(progress.ChannelStatus, channel => channel.Connected);
                 Assert.Contains("ECMs found", progress.ScanProgressMessage);
-                app.Resolve<IMvxNavigationService>().Close(progress).Wait();
+                app.Close(progress);
             }
             Assert.Equal(Core.Brideren.GlobalsNameSpace.GlobalsClass.eConnectType.ePostScan, bleService.GlobalSettings.eConnectionType);
         }

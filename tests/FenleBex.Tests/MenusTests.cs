@@ -16,7 +16,6 @@ using FenleBex.Core.ViewModels.Settings;
 using FenleBex.StandIns;
 using FenleBex.UI.Components;
 using FenleBex.UI.Pages;
-using MvvmCross.Navigation;
 using Plugin.BluetoothLE.MiniVda;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -56,12 +55,7 @@ namespace FenleBex.Tests
         public MenusTests(AppHarness app)
         {
             this.app = app;
-            home = app.ViewModel<HomeViewModel>();
-            if (home == null)
-            {
-                app.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>().Wait();
-                home = app.ViewModel<HomeViewModel>();
-            }
+            home = app.Home();
         }
 
         // ---- DPF regeneration ----
@@ -145,7 +139,7 @@ namespace FenleBex.Tests
                 Environment.SetEnvironmentVariable("FENLEBEX_DATA", data);
             }
             Restore(settings, before);
-            Close(settings);
+            app.Close(settings);
         }
 
         [Fact]
@@ -161,7 +155,7 @@ namespace FenleBex.Tests
             settings.DataOpt = true;
             globals.LoadDataOptSetting();
             Assert.True(globals.bDataOpt);
-            Close(settings);
+            app.Close(settings);
         }
 
         [Fact]
@@ -171,7 +165,7 @@ namespace FenleBex.Tests
             string dealerCode = settings.DealerCode;
             settings.DealerIsPreScanPostScan = true;
             settings.DealerCode = "";
-            Close(settings);
+            app.Close(settings);
             IBleService bleService = ConnectFromHome();
 
             Toggle();
@@ -206,7 +200,7 @@ namespace FenleBex.Tests
             {
                 AppHarness.WaitUntil(() => console.Lines().Any(line => line.StartsWith("OPEN " + link)), "OPEN " + link);
             }
-            Close(support);
+            app.Close(support);
 
             WebViewViewModel manual = Open<WebViewViewModel>(settings.ShowUserManualPDFCommand);
             string manualPath = app.Resolve<IPlatformService>().UserManualFilePath();
@@ -218,8 +212,8 @@ namespace FenleBex.Tests
 
             global::Shell.ShellViewModel about = Open<global::Shell.ShellViewModel>(settings.ShowAboutPageCommand);
             Assert.IsType<AboutPage>(CurrentPage());
-            Close(about);
-            Close(settings);
+            app.Close(about);
+            app.Close(settings);
         }
 
         [Fact]
@@ -239,7 +233,7 @@ namespace FenleBex.Tests
             {
                 File.Move(kept, manualPath);
             }
-            Close(settings);
+            app.Close(settings);
         }
 
         [Fact]
@@ -252,8 +246,8 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => Row("Serial Number") == "MVDA0001234" && Row("Hardware Version") == "MVDA-HW2" && !string.IsNullOrEmpty(Row("Firmware Version")),
                 "the adapter's serial number, hardware and firmware versions");
             AppHarness.WaitUntil(() => info.DataSource.Any(row => row.Title == "CAN 1 Status" && row.Subtitle.StartsWith("Demo (")), "CAN 1 connected with its rate");
-            Close(info);
-            Close(settings);
+            app.Close(info);
+            app.Close(settings);
             Disconnect(bleService);
         }
 
@@ -281,9 +275,9 @@ namespace FenleBex.Tests
             Serilog.Log.Information("menus test marker after delete");
             AppHarness.WaitUntil(() => File.Exists(written) && ReadShared(written).Contains("marker after delete"), "logging set up again");
             Assert.DoesNotContain("marker before delete", ReadShared(written));
-            Close(logs);
-            Close(support);
-            Close(settings);
+            app.Close(logs);
+            app.Close(support);
+            app.Close(settings);
         }
 
         [Fact]
@@ -299,9 +293,9 @@ namespace FenleBex.Tests
             string written = Path.Combine(FileSystem.AppDataDirectory, "logs", "evrano-" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
             AppHarness.WaitUntil(() => File.Exists(written) && ReadShared(written).Contains("marker after a missing file"), "logging set up again");
             Assert.DoesNotContain(logs.DataSource, r => r.Title == gone);
-            Close(logs);
-            Close(support);
-            Close(settings);
+            app.Close(logs);
+            app.Close(support);
+            app.Close(settings);
         }
 
         // ---- Ads ----
@@ -393,11 +387,6 @@ namespace FenleBex.Tests
             T viewModel = null;
             AppHarness.WaitUntil(() => (viewModel = CurrentPage().BindingContext as T) != null, typeof(T).Name + " shown");
             return viewModel;
-        }
-
-        private void Close(MvvmCross.ViewModels.IMvxViewModel viewModel)
-        {
-            app.Resolve<IMvxNavigationService>().Close(viewModel).Wait();
         }
 
         private ManageApplicationLogsViewModel OpenLogs(out SettingsViewModel settings, out SupportViewModel support)

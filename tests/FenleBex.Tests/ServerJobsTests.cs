@@ -9,6 +9,7 @@ using FenleBex.StandIns;
 using MvvmCross.Navigation;
 using Plugin.BluetoothLE.MiniVda;
 using Xunit;
+using static FenleBex.Tests.AppHarness;
 
 namespace FenleBex.Tests
 {
@@ -40,17 +41,7 @@ namespace FenleBex.Tests
             Environment.SetEnvironmentVariable("VIN_SITE1_URL", VinUrl + "/take_info");
             Environment.SetEnvironmentVariable("VIN_NHTSA_URL", VinUrl);
             bleService = app.Resolve<IBleService>();
-            home = app.ViewModel<HomeViewModel>();
-            if (home == null)
-            {
-                app.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>().Wait();
-                home = app.ViewModel<HomeViewModel>();
-            }
-        }
-
-        private static void Run(Action command)
-        {
-            System.Threading.Tasks.Task.Run(command);
+            home = app.Home();
         }
 
         private static string Outbox => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "outbox");
@@ -226,7 +217,7 @@ namespace FenleBex.Tests
 
             vinInfo.VINInformationOption = Core.Repositories.VinInfo.VINInformationType.RallaTro;
             AppHarness.WaitUntil(() => new[] { "=KENWORTH T680|", "=" + SampleVin + "|", "=KENWORTH TRUCK COMPANY|", "=2019|" }.All(Rows().Contains), "the online service's rows");
-            app.Resolve<IMvxNavigationService>().Close(vinInfo).Wait();
+            app.Close(vinInfo);
         }
 
         [Fact]
@@ -264,7 +255,7 @@ namespace FenleBex.Tests
                 app.Dialogs.Answer("[ALERT] Report Generated:", "");
                 report = bleService.GetReportFileList().Except(before).Single();
                 printed.WaitFor("EMAIL to=fleet@example.com subject=Truck Data Report attachments=" + report);
-                navigation.Close(reporting).Wait();
+                app.Close(reporting);
             }
 
             string html = File.ReadAllText(report);
@@ -296,7 +287,7 @@ namespace FenleBex.Tests
             app.Dialogs.Answer("[ACTIONS] Open or email report:", "Delete");
             app.Dialogs.Answer("[CONFIRM] Delete report:", "Delete");
             AppHarness.WaitUntil(() => !File.Exists(report) && manage.DataSource.ToArray().All(row => row.Title != report), "the report deleted");
-            navigation.Close(manage).Wait();
+            app.Close(manage);
         }
 
         /// <summary>Disconnects; an adapter that had no password when these steps began is reset, so other tests find it as it was.</summary>

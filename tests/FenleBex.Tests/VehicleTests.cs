@@ -16,12 +16,12 @@ using FenleBex.Core.ViewModels.Repair;
 using FenleBex.Core.ViewModels.VinInfo;
 using FenleBex.Core.Repositories.VinInfo;
 using MvvmCross.Commands;
-using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Plugin.BluetoothLE.MiniVda;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
+using static FenleBex.Tests.AppHarness;
 
 // The vehicle steps need a protected adapter and leave it so; LinkTests begin with a new one.
 [assembly: TestCollectionOrderer("FenleBex.Tests.VehicleCollectionLast", "FenleBex.Tests")]
@@ -51,12 +51,7 @@ namespace FenleBex.Tests
         {
             this.app = app;
             bleService = app.Resolve<IBleService>();
-            home = app.ViewModel<HomeViewModel>();
-            if (home == null)
-            {
-                app.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>().Wait();
-                home = app.ViewModel<HomeViewModel>();
-            }
+            home = app.Home();
             // The Essentials stand-in prints what it opens ("OPEN <url>") to standard output.
             Console.SetOut(TextWriter.Synchronized(opened));
         }
@@ -65,8 +60,6 @@ namespace FenleBex.Tests
         {
             Console.SetOut(console);
         }
-
-        private static void Run(Action command) => System.Threading.Tasks.Task.Run(command);
 
         /// <summary>Connected from Home to the adapter serving that vehicle file, after a scan.</summary>
         private void Serve(string file)
@@ -97,11 +90,6 @@ namespace FenleBex.Tests
             T viewModel = null;
             AppHarness.WaitUntil(() => (viewModel = app.ViewModel<T>()) != null && viewModel != before, typeof(T).Name);
             return viewModel;
-        }
-
-        private void Close(IMvxViewModel viewModel)
-        {
-            app.Resolve<IMvxNavigationService>().Close(viewModel).Wait();
         }
 
         private static string[] Rows<TAdapter>(MvxObservableCollection<SimpleGroupAdapter<TAdapter>> groups) where TAdapter : BaseAdapter
@@ -161,8 +149,8 @@ namespace FenleBex.Tests
             DTCTypesViewModel types = Open<DTCTypesViewModel>(faults.ShowDTCTypesViewModelCommand);
             Assert.Equal(24, types.DataSource.Count);
             Assert.Equal(new[] { "Generic", "Manufacturer" }, types.DataSource.Take(2).Select(t => t.Title));
-            Close(types);
-            Close(faults);
+            app.Close(types);
+            app.Close(faults);
             // Back on Home, its lamp follows the counts: Home reads MIL, RSL and AWL as its stop,
             // warning and info counts.
             string icon = file == "sample" ? FontMonoService.FenleBexIconsString.info_blue : FontMonoService.FenleBexIconsString.engine_yellow;
@@ -195,8 +183,8 @@ namespace FenleBex.Tests
                 Assert.Contains("Anti-Lock Braking System", details.FaultDetailText);
                 Assert.Equal(new[] { true, true, false, false }, new[] { details.LampStatusMIL, details.LampStatusRSL, details.LampStatusAWL, details.LampStatusPL });
             }
-            Close(details);
-            Close(faults);
+            app.Close(details);
+            app.Close(faults);
         }
 
         [Theory]
@@ -229,13 +217,13 @@ namespace FenleBex.Tests
             url = WaitForOpen("the J1587 fault's punch-out");
             Assert.Contains("&s=" + vin + (file == "sample" ? "&pid=128&" : "&sid=128&"), url);
             Assert.EndsWith(file == "sample" ? "&d=100&fmi=1" : "&d=251&fmi=4", url);
-            Close(faults);
+            app.Close(faults);
 
             DieselRepairViewModel repair = Open<DieselRepairViewModel>(home.ShowDieselRepairViewModelCommand);
             AppHarness.WaitUntil(() => repair.VinNumber == vin, "the VIN on the repair screen");
             Run(() => repair.SelectPunchoutToolCommand.Execute("DieselDocs"));
             Assert.Equal("OPEN https://punchout.example/?l=1&nitro=1&cmd=p&module=4&databus=1&databustype=YOUR_PUNCHOUT_APP_ID&s=" + vin, WaitForOpen("the documents punch-out"));
-            Close(repair);
+            app.Close(repair);
         }
 
         [Theory]
@@ -268,7 +256,7 @@ namespace FenleBex.Tests
                 app.Dialogs.Answer("[PROMPT]", "1FUJGLDR3CLBP8834");
                 AppHarness.WaitUntil(() => bleService.GlobalSettings.szUserEnteredVIN == "1FUJGLDR3CLBP8834", "the entered VIN kept");
             }
-            Close(info);
+            app.Close(info);
         }
 
         [Theory]
@@ -284,7 +272,7 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => expected.All(Rows(components.DataSource).Select(row => row.Substring(row.IndexOf(" | ") + 3)).Contains), () => "the components (" + string.Join(" || ", Rows(components.DataSource)) + ")");
             // One group per module: J1939, J1587 and the OBD-II ECM that answered the scan.
             AppHarness.WaitUntil(() => components.DataSource.Select(group => group.Header.Substring(0, group.Header.IndexOf(':'))).Distinct().SequenceEqual(new[] { "J1939", "J1587", "OBDII" }), "the three standards");
-            Close(components);
+            app.Close(components);
         }
 
         [Theory]
@@ -305,14 +293,14 @@ namespace FenleBex.Tests
             Assert.Equal("Engine Instantaneous Fuel Economy", details.ParameterBodyText);
             Assert.Contains("65266 - Fuel rate and economy\n184 - ", details.ParameterDetailText);
             Assert.Contains("Value: " + (file == "sample" ? "2.9" : "4") + " km/L", details.ParameterDetailText);
-            Close(details);
+            app.Close(details);
             parameters.FilterText = "";
             if (file == "sample")
             {
                 // J1587 values come once the session has asked for every PID (a minute in).
                 AppHarness.WaitUntil(() => parameters.DataSource.ToArray().SelectMany(g => g.ToArray()).Any(p => p.Source is Core.Models.Parameter.J1587Parameter && p.Title == "Engine Speed" && p.Value?.Trim() == "1200 rpm"), () => "J1587 engine speed (" + string.Join(" || ", Rows(parameters.DataSource).Where(row => row.StartsWith("J1587"))) + ")", 90);
             }
-            Close(parameters);
+            app.Close(parameters);
         }
 
         [Theory]
@@ -328,7 +316,7 @@ namespace FenleBex.Tests
             {
                 AppHarness.WaitUntil(() => totals.DataSource.SelectMany(g => g.ToArray()).Any(p => p.Title == "Engine Total Hours of Operation" && p.Value.Trim() == "12345.5 h"), "the engine hours");
             }
-            Close(totals);
+            app.Close(totals);
 
             TotalTripViewModel trip = Open<TotalTripViewModel>(home.ShowTotalTripViewModelCommand);
             string distance = file == "sample" ? "523.5 km" : "512 km";
@@ -339,12 +327,12 @@ namespace FenleBex.Tests
             app.Dialogs.Answer("[CONFIRM] Clear Trip Data", "y");
             app.Dialogs.Answer("[ALERT] Trip Reset", "");
             AppHarness.WaitUntil(() => MiniVdaLog.Entries.ToArray().Count(e => e == "J1939 command sent: PGN 56832") == before + 1, "the trip reset sent");
-            Close(trip);
+            app.Close(trip);
 
             DefScrViewModel def = Open<DefScrViewModel>(home.ShowDefScrViewModelCommand);
             string[] expected = file == "sample" ? new[] { "62 %", "25 °C" } : new[] { "80 %", "15 °C" };
             AppHarness.WaitUntil(() => def.DataSource.SelectMany(g => g.ToArray()).Select(p => p.Value.Trim()).OrderBy(v => v).SequenceEqual(expected.OrderBy(v => v)), "the DEF values");
-            Close(def);
+            app.Close(def);
         }
 
         [Theory]
@@ -378,7 +366,7 @@ namespace FenleBex.Tests
             }
             AppHarness.WaitUntil(() => productivity.HardBrakingEvents == "1", "one hard-braking event (" + productivity.HardBrakingEvents + ")");
             bleService.HardBrakingThreshold = 12;
-            Close(productivity);
+            app.Close(productivity);
         }
 
         [Theory]
@@ -397,7 +385,7 @@ namespace FenleBex.Tests
             // The local DM12 entry (the second file's MIL) stays until the next session.
             AppHarness.WaitUntil(() => faults.DataSource.Count == 0 && faults.LightCountRSL + faults.LightCountAWL == 0,
                 () => "empty lists (" + string.Join(" || ", Rows(faults.DataSource)) + "; lamps " + faults.LightCountMIL + faults.LightCountRSL + faults.LightCountAWL + ")");
-            Close(faults);
+            app.Close(faults);
         }
 
         [Fact]
@@ -416,12 +404,12 @@ namespace FenleBex.Tests
             string url = WaitForOpen("the punch-out for the entered VIN");
             Assert.Contains("&s=1XKYDP9X5KJ278345&sa=0&m=", url);
             Assert.EndsWith("&dt=110&fmi=16", url);
-            Close(faults);
+            app.Close(faults);
 
             DieselRepairViewModel repair = Open<DieselRepairViewModel>(home.ShowDieselRepairViewModelCommand);
             Run(() => repair.SelectPunchoutToolCommand.Execute("DieselWiring"));
             Assert.Contains("Please select a valid vehicle", app.Dialogs.Answer("[ALERT]", ""));
-            Close(repair);
+            app.Close(repair);
 
             Run(() => home.ToggleConnectCommand.Execute(null));
             app.Dialogs.Answer("[ACTIONS]", "Disconnect");
