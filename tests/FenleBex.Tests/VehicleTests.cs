@@ -132,6 +132,14 @@ namespace FenleBex.Tests
                     "fas fa-cogs | Aftertreatment 1 Outlet NOx 1 | DTC:  SPN:3226  FTB:  0",
                 };
             AppHarness.WaitUntil(() => Rows(faults.DataSource).SequenceEqual(expected), () => "the faults (" + string.Join(" || ", Rows(faults.DataSource)) + ")");
+            // A reload may still read the faults it got while the next reload refills the repository.
+            Core.Repositories.Fault.IFaultRepository repository = app.Resolve<Core.Repositories.Fault.IFaultRepository>();
+            using (IEnumerator<IFault> reading = repository.GetAll().GetEnumerator())
+            {
+                Assert.True(reading.MoveNext());
+                repository.GetAll();
+                Assert.True(reading.MoveNext());
+            }
 
             // Lamps: the sample's DM1 has the amber lamp on; the second file's ABS DM1 has MIL and
             // red stop, its engine DM12 the MIL.

@@ -11,6 +11,7 @@ using FenleBex.Core.Brideren.WWHNameSpace;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace FenleBex.Core.Repositories.Fault
@@ -25,8 +26,8 @@ namespace FenleBex.Core.Repositories.Fault
         private ISettingsService _settingsService;
         private VinInfo.IVinInfoRepository _vinInfoRepository;
 		/// <summary>
-		/// Reused on every GetAll call, so a returned sequence is emptied and refilled by the next
-		/// call.
+		/// Refilled on every GetAll call; callers get a copy, which they may still read while the
+		/// next call refills this list.
 		/// </summary>
 		private List<IFault> _faultList;
 		/// <summary>
@@ -48,6 +49,7 @@ namespace FenleBex.Core.Repositories.Fault
 		/// Rebuilds the list from scratch in a fixed order: J1939 DMs, then CMMNS, J1587, J2012,
 		/// UDS, OBD modes and WWH, so callers see that grouping.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public IEnumerable<IFault> GetAll()
 		{
             bool proModeEnabled = _settingsService.IsProMode;
@@ -95,7 +97,7 @@ namespace FenleBex.Core.Repositories.Fault
 			AddToList(_bleService.WWHClass.J1939_DTCs.Where(dm => dm.bInUse));
 			AddToList(_bleService.WWHClass.J2012_DTCs.Where(dm => dm.bInUse));
 
-			return _faultList;
+			return _faultList.ToList();
         }
 
         /// <summary>
