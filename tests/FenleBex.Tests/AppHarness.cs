@@ -201,6 +201,9 @@ namespace FenleBex.Tests
             }
         }
 
+        public static IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
+
         /// <summary>Reads from a list the app keeps replacing, once the read gives something.</summary>
         public static T Read<T>(Func<T> read, string what) where T : class
         {

@@ -4,6 +4,7 @@ using FenleBex.Core.Services.Interfaces;
 using FenleBex.Core.ViewModels.Connections;
 using FenleBex.Core.ViewModels.Home;
 using Plugin.BluetoothLE.MiniVda;
+using Xamarin.Forms;
 using Xunit;
 using static FenleBex.Tests.AppHarness;
 
@@ -81,6 +82,13 @@ namespace FenleBex.Tests
         public void Step3_Password_SetThenReconnectWithTheSavedOne()
         {
             AutoConnect();
+            // The popup lists the rules, each following the typed password: "Short1" fails the length rule only.
+            SetPasswordDialogViewModel dialog = app.Popup<SetPasswordDialogViewModel>();
+            Element popup = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Single(page => page.BindingContext == dialog);
+            dialog.Password = "Short1";
+            Assert.Equal(new[] { false, true, true }, Descendants(popup).OfType<CheckBox>().Select(rule => rule.IsChecked));
+            dialog.Password = Password;
+            Assert.All(Descendants(popup).OfType<CheckBox>(), rule => Assert.True(rule.IsChecked));
             SetPasswordInPopup();
             Assert.Equal(DeviceProtectionStatus.PasswordSet, bleService.DeviceProtectionStatus);
             DisconnectFromHome();

@@ -303,7 +303,7 @@ namespace FenleBex.Tests
         [Fact]
         public void Ads_TheAdShowsAndATapOpensItsLinkAndPostsTheOpen()
         {
-            AdsView view = Descendants(CurrentPage()).OfType<AdsView>().First();
+            AdsView view = AppHarness.Descendants(CurrentPage()).OfType<AdsView>().First();
             AdsViewModel ads = (AdsViewModel)view.BindingContext;
             AppHarness.WaitUntil(() => ads.AdsImageUri != null, "the ad shown");
             Assert.Equal(Environment.GetEnvironmentVariable("AD_SERVER_URL") + "/images/ad.png", ads.AdsImageUri.ToString());
@@ -378,7 +378,7 @@ namespace FenleBex.Tests
 
         private static void Click(Page page, string text)
         {
-            ((IButtonController)Descendants(page).OfType<Button>().Single(b => b.Text == text)).SendClicked();
+            ((IButtonController)AppHarness.Descendants(page).OfType<Button>().Single(b => b.Text == text)).SendClicked();
         }
 
         private T Open<T>(MvvmCross.Commands.IMvxAsyncCommand command) where T : class
@@ -434,11 +434,8 @@ namespace FenleBex.Tests
             return page;
         }
 
-        private static IEnumerable<Element> Descendants(Element element) =>
-            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
-
         private static IEnumerable<TapGestureRecognizer> Taps(Page page) =>
-            Descendants(page).OfType<Label>().Where(label => label.FormattedText != null)
+            AppHarness.Descendants(page).OfType<Label>().Where(label => label.FormattedText != null)
                 .SelectMany(label => label.FormattedText.Spans).SelectMany(span => span.GestureRecognizers).OfType<TapGestureRecognizer>();
 
         private static string Snapshot(SettingsViewModel s) =>

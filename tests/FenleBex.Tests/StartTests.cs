@@ -23,7 +23,7 @@ namespace FenleBex.Tests
 
             AndroidHost.Program.Start(AppContext.BaseDirectory);
             var eula = WaitFor<EULAPage>();
-            var accept = Elements(eula).OfType<Button>().Single(b => b.Text == "Accept");
+            var accept = AppHarness.Descendants(eula).OfType<Button>().Single(b => b.Text == "Accept");
             accept.Command.Execute(accept.CommandParameter);
             var firstApplication = Application.Current;
             WaitFor<LicensePage>();
@@ -47,8 +47,5 @@ namespace FenleBex.Tests
             }
             throw new Xunit.Sdk.XunitException($"{typeof(TPage).Name} not shown; shown: {Application.Current?.MainPage}");
         }
-
-        private static IEnumerable<Element> Elements(Element element) =>
-            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Elements));
     }
 }

@@ -31,6 +31,7 @@ namespace FenleBex.Core.Adapters
                 // With no validator, the rule never passes.
                 IsValid = _Validator?.Invoke(value) ?? false;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Text)));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsValid)));
             }
         }
 
