@@ -200,6 +200,7 @@ namespace FenleBex.Tests
             string json = File.ReadAllText(stored.Last());
             Assert.Contains(SampleVin, json);
             Assert.Contains("1761", json); // DM1: SPN 1761 FMI 18
+            Assert.Contains("\"AWL\": \"1\"", json); // the DM1's amber lamp is on
             Assert.Empty(OutboxFiles());
         }
 

@@ -7,18 +7,19 @@ using api_weltenix_commons;
 namespace DtcJsonExport {
     internal static class DtcJsonBuilder {
         /// <summary>
-        /// Flash status wins when it is "0", "1" or "2" and is passed through unchanged. For any
-        /// other flash value, the steady lamp status decides, but only "1" survives. For example,
-        /// flash "3" with lamp "1" gives "1", and flash "3" with lamp "2" gives "0".
+        /// The fault holds the DM1's two-bit lamp values as FaultsClass.LampStatus gives them: "Off" 0,
+        /// "ON" 1, "Slow Flash" 2, "Fast Flash" 3. Flash status wins when it is 0, 1 or 2 and is passed
+        /// through as that value. For any other flash value, the steady lamp status decides, but only 1
+        /// survives. For example, flash 3 with lamp 1 gives "1", and flash 3 with lamp 2 gives "0".
         /// </summary>
         private static string ResolveLampStatus(string flashStatus, string lampStatus) {
-            if(flashStatus == "1") {
+            if(flashStatus == "ON") {
                 return "1";
-            } else if(flashStatus == "0") {
+            } else if(flashStatus == "Off") {
                 return "0";
-            } else if(flashStatus == "2") {
+            } else if(flashStatus == "Slow Flash") {
                 return "2";
-            } else if(lampStatus == "1") {
+            } else if(lampStatus == "ON") {
                 return "1";
             }
             // A null flash or lamp status also ends here, since the equality checks just fail and
