@@ -31,6 +31,9 @@ namespace AndroidHost
             if (name.StartsWith("."))
                 name = (string)manifest.Root.Attribute("package") + name;
             var type = Assembly.Load(new AssemblyName("FenleBex.Droid")).GetType(name, true);
+            // Android gives the app its own documents folder (MyDocuments: the outbox, the report images); here one
+            // inside the app's data folder, where .NET finds it through XDG_DOCUMENTS_DIR.
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "Documents")).FullName);
             var activity = (Android.App.Activity)Activator.CreateInstance(type);
             activity.PerformCreate(null);
             return activity;

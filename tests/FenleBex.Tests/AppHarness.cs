@@ -40,13 +40,11 @@ namespace FenleBex.Tests
             string szData = Path.Combine(Path.GetTempPath(), "fenlebex-link-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(szData);
             Environment.SetEnvironmentVariable("FENLEBEX_DATA", szData);
-            // MyDocuments (the back office outbox) follows HOME: keep it in the data folder.
-            Environment.SetEnvironmentVariable("HOME", szData);
             DialogConsole.In = Dialogs;
             DialogConsole.Out = Dialogs.Output;
             // Another test may have run the setup already; this start gets its own.
             MvvmCross.Forms.Platforms.Android.Core.MvxFormsAndroidSetup.Reset();
-            new FenleBex.Droid.MainActivity().PerformCreate(null);
+            AndroidHost.Program.Start(AppContext.BaseDirectory);
         }
 
         /// <summary>The next test that starts the app gets a setup of its own.</summary>

@@ -177,6 +177,8 @@ namespace FenleBex.Tests
             }
             string[] waiting = OutboxFiles();
             Assert.NotEmpty(waiting);
+            // The outbox is in the app's documents folder, inside its data folder.
+            Assert.All(waiting, file => Assert.StartsWith(Environment.GetEnvironmentVariable("FENLEBEX_DATA"), file));
             Disconnect();
 
             // The next connection's back office pass sends what the outbox holds.
