@@ -31,7 +31,6 @@ namespace FenleBex.Core.Adapters
                 // With no validator, the rule never passes.
                 IsValid = _Validator?.Invoke(value) ?? false;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Text)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsValid)));
             }
         }
 
@@ -44,7 +43,10 @@ namespace FenleBex.Core.Adapters
         public bool IsValid
         {
             get => m_IsValid;
-            private set => m_IsValid = value;
+            private set {
+                m_IsValid = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsValid)));
+            }
         }
     }
 }
