@@ -37,7 +37,7 @@ namespace FenleBex.Core.Adapters {
             protected set;
         }
 
-        public SimpleGroupAdapter(string header, IEnumerable<TModelAdapter> elements = null, string icon = null) : base(elements) {
+        public SimpleGroupAdapter(string header, IEnumerable<TModelAdapter> elements = null, string icon = null) : base(elements ?? Enumerable.Empty<TModelAdapter>()) {
             Header = header;
             Icon = icon;
         }
