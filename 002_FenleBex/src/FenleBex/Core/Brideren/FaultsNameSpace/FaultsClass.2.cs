@@ -1697,7 +1697,7 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
                             DM36.szVehicleContinuousMalfunctionIndicator = TestStatus[DM36.ucVehicleContinuousMalfunctionIndicator];
                             DM36.szVehicleMalfunctionIndicatorDisplayStrategy = DisplayStrategy[DM36.ucVehicleMalfunctionIndicatorDisplayStrategy];
 
-                            DM36.szVehicleMalfunctionIndicatorActivationMode = MILLight[DM36.ucVehicleMalfunctionIndicatorActivationMode];
+                            DM36.szVehicleMalfunctionIndicatorActivationMode = DM36.ucVehicleMalfunctionIndicatorActivationMode < MILLight.Length ? MILLight[DM36.ucVehicleMalfunctionIndicatorActivationMode] : DM36.ucVehicleMalfunctionIndicatorActivationMode.ToString();
                             DM36.ulVehicleIncompleteMonitorCount = Convert.ToUInt32(Utilities.UnPackTwoByteIntegerLSB(sMsg.ucData, 2, out bOverflow));
                             DM36.ulVehicleCurrentMIAccumulatedTime = Convert.ToUInt32(Utilities.UnPackTwoByteIntegerLSB(sMsg.ucData, 4, out bOverflow));
 
@@ -1743,7 +1743,7 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
                             DM37.szSystemContinuousMalfunctionIndicator = TestStatus[DM37.ucSystemContinuousMalfunctionIndicator];
                             DM37.szSystemMalfunctionIndicatorDisplayStrategy = DisplayStrategy[DM37.ucSystemMalfunctionIndicatorDisplayStrategy];
 
-                            DM37.szSystemMalfunctionIndicatorActivationMode = MILLight[DM37.ucSystemMalfunctionIndicatorActivationMode];
+                            DM37.szSystemMalfunctionIndicatorActivationMode = DM37.ucSystemMalfunctionIndicatorActivationMode < MILLight.Length ? MILLight[DM37.ucSystemMalfunctionIndicatorActivationMode] : DM37.ucSystemMalfunctionIndicatorActivationMode.ToString();
                             DM37.ulSystemIncompleteMonitorCount = Convert.ToUInt32(Utilities.UnPackTwoByteIntegerLSB(sMsg.ucData, 2, out bOverflow));
                             DM37.ucReservedForSAEAssignmentByte5 = sMsg.ucData[4];
                             DM37.ucReservedForSAEAssignmentByte6 = sMsg.ucData[5];
