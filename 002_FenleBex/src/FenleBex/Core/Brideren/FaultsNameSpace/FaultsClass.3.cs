@@ -484,10 +484,10 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
                 }
             } while (DateTime.Now < dtEndTime);
 
-            // When the time runs out with no matching reply, the client is not disconnected here.
+            // When the time runs out with no matching reply, the client is disconnected here.
             if (!bCommandAccepted)
             {
-
+                globals.cRP1210.pRP1210_ClientDisconnect(nClientID);
                 szOut = string.Format(Strings.IndividualDTCDM22_String12, ucEMCToClear);
                 Log.Logger.Information("    " + szOut);
                 return false;
