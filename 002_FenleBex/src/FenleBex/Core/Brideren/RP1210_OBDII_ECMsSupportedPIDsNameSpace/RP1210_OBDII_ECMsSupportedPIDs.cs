@@ -44,7 +44,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ECMsSupportedPIDsNameSpace
 
         /// <summary>
         /// Sends every "supported" request (each of 8 range starts in each of 5 modes, 40 requests)
-        /// and drains replies for each one until the read timeout passes or a read returns 0.
+        /// and drains replies for each one until the read timeout passes.
         /// Returns 0 when done, or the negative read code if the buffer-too-small error occurs.
         /// </summary>
         public short RequestOBDIIMode12689SupportedParameters(short nClientID, uint ulTesterID, byte ucDST, byte ucCANType)
@@ -99,9 +99,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ECMsSupportedPIDsNameSpace
                         dtNowTime = DateTime.Now;
                         if (dtNowTime.CompareTo(dtTimeOut) > 0) break;
                         returnValue = Globals.cRP1210.pRP1210_ReadMessage(Globals.nClientID_OBDII, ucTxRxBuffer, (short)ucTxRxBuffer.Length, 0);
-                        // A read of 0 means nothing is queued. The wait for this request ends
-                        // there, even if the deadline has not passed.
-                        if (returnValue == 0) break;
+                        // A read of 0 means nothing is queued yet. Keep polling until the
+                        // deadline passes so that late replies are still read.
+                        if (returnValue == 0) { System.Threading.Thread.Sleep(1); continue; }
 
                         if (returnValue < 0)
                         {
