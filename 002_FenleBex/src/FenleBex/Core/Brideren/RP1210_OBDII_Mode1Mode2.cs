@@ -83,7 +83,7 @@ namespace FenleBex.Core.Brideren
                 c.szSubPIDDescription[7] = $"Catalyst Monitor - Bank 1B Completed Bit";
                 c.szSubPIDDescription[8] = $"Catalyst Monitor - Bank 1B Enabled Bit";
                 c.szSubPIDDescription[9] = $"Catalyst Monitor - Bank 2B Completed Bit";
-                c.szSubPIDDescription[10] = $"Catalyst Monitor - Bank 2A Enabled Bit";
+                c.szSubPIDDescription[10] = $"Catalyst Monitor - Bank 2B Enabled Bit";
                 c.szSubPIDDescription[11] = $"Catalyst Monitor - Bank 1 Completed Bit";
                 c.szSubPIDDescription[12] = $"Catalyst Monitor - Bank 1 Enabled Bit";
                 c.szSubPIDDescription[13] = $"Catalyst Monitor - Bank 2 Completed Bit";
@@ -168,7 +168,7 @@ namespace FenleBex.Core.Brideren
                 c.szValueBinary[9] = $"{a10.ToString($"{"N"}")} {"Counts"}";
                 c.szValueBinary[10] = $"{a11.ToString($"{"N"}")} {"Counts"}";
                 c.szValueBinary[11] = $"{a12.ToString($"{"N"}")} {"Counts"}";
-                c.ucNumSubPIDs = 8;
+                c.ucNumSubPIDs = 12;
             }
         }
     }
