@@ -39,9 +39,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 			var tripFuelUsedG = Utilities.LitersToGallons(tripFuelUsedL);
 			// Same 0.005 scaling as fuel; 1000 counts gives 5 miles.
 			var tripMilesTraveled = Utilities.UnPackTwoByteIntegerMSB(rp1210payload, 3) * 0.005;
-			// This passes the mile figure through the litres-to-gallons routine, so the value
-			// printed as Km is whatever that routine returns.
-			var tripKMTraveled = Utilities.LitersToGallons(tripMilesTraveled);
+			// Converts the mile figure to kilometres (1 mile = 1.609344 km).
+			var tripKMTraveled = tripMilesTraveled * 1.609344;
 			// 0.392156 is about 100/255, so a raw byte of 255 gives about 100 percent and 128
 			// gives about 50.2.
 			var tripPercentLoad = rp1210payload[5]*0.392156;
