@@ -230,21 +230,21 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 			// Create array String of SPN's below
 			c.szSubPIDDescription[0] = String.Format("MILStatus");
 			// Descriptions 5-14 pair with the counters in offset order: 1, 5, 9 and so on up to
-			// 33. Index 5 has no matching status bit.
+			// 37. Index 5 has no matching status bit.
 			c.szSubPIDDescription[1] = String.Format("SlowFlashMode");
 			c.szSubPIDDescription[2] = String.Format("FastFlashMode");
 			c.szSubPIDDescription[3] = String.Format("EngineProtectionLampStatus");
 			c.szSubPIDDescription[4] = String.Format("ENGSPEED_LIMITCIRCUIT");
-			c.szSubPIDDescription[5] = String.Format("ENGSPEED_LIMITSECND_CIRCUIT");
-			c.szSubPIDDescription[6] = String.Format("ENGINERUNNING_TIME");
-			c.szSubPIDDescription[7] = String.Format("ENGINE_STARTS_COUNT");
-			c.szSubPIDDescription[8] = String.Format("ENGINE_FUELFLOW_TOTAL");
-			c.szSubPIDDescription[9] = String.Format("ENGINE_KNOCKRETARD_TOTAL");
-			c.szSubPIDDescription[10] = String.Format("ENGINE_RUNNING_TIME2");
-			c.szSubPIDDescription[11] = String.Format("ECMACTGOV_TOTAL");
-			c.szSubPIDDescription[12] = String.Format("CriticalEVENTHOURMETER");
-			c.szSubPIDDescription[13] = String.Format("CriticalEVENTDERATED25HOURMETER");
-			c.szSubPIDDescription[14] = String.Format("CriticalEVENTDERATED50HOURMETER");
+			c.szSubPIDDescription[5] = String.Format("ENGINERUNNING_TIME");
+			c.szSubPIDDescription[6] = String.Format("ENGINE_STARTS_COUNT");
+			c.szSubPIDDescription[7] = String.Format("ENGINE_FUELFLOW_TOTAL");
+			c.szSubPIDDescription[8] = String.Format("ENGINE_KNOCKRETARD_TOTAL");
+			c.szSubPIDDescription[9] = String.Format("ENGINE_RUNNING_TIME2");
+			c.szSubPIDDescription[10] = String.Format("ECMACTGOV_TOTAL");
+			c.szSubPIDDescription[11] = String.Format("CriticalEVENTHOURMETER");
+			c.szSubPIDDescription[12] = String.Format("CriticalEVENTDERATED25HOURMETER");
+			c.szSubPIDDescription[13] = String.Format("CriticalEVENTDERATED50HOURMETER");
+			c.szSubPIDDescription[14] = String.Format("CriticalEVENTSHUTDOWN100HOURMETER");
 
 			// Create array of binary bits below 
 			c.szValueBinary[0] = String.Format("{0}", (bfireLamp == 1) ? "No" : "Yes");
