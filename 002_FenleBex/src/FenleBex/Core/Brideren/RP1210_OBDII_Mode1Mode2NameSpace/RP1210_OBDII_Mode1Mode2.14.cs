@@ -111,11 +111,11 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             // complement helper, and then scaled by 0.01. For example, a decoded value of 1234
             // shows as 12.3 %, because {0:f1} keeps one decimal.
             double ScaleFactorA = Utilities.DecodeTwosComplementTwoBytes(Utilities.UnPackTwoByteIntegerMSB(b, 2)) * 0.01;
-            c.szValueBinary[6] = string.Format("Scale Factor A: {0:f1} %", ScaleFactorA);
-            // Value slots run in byte order, with slot 6 taken by Scale Factor A, so the byte 4
-            // flags land in slots 7 and 8.
-            c.szValueBinary[7] = "Evaporative System Supported = " + ((SecondaryAirSystem == 1) ? "TRUE" : "FALSE");
-            c.szValueBinary[8] = "Secondary Air Supported = " + ((EvaporativeSystem == 1) ? "TRUE" : "FALSE");
+            c.szValueBinary[8] = string.Format("Scale Factor A: {0:f1} %", ScaleFactorA);
+            // Value slots follow the descriptions, so the byte 4 flags land in slots 6 and 7 and
+            // the scale factors in slots 8 and 9.
+            c.szValueBinary[6] = "Evaporative System Supported = " + ((SecondaryAirSystem == 1) ? "TRUE" : "FALSE");
+            c.szValueBinary[7] = "Secondary Air Supported = " + ((EvaporativeSystem == 1) ? "TRUE" : "FALSE");
             double ScaleFactorB = Utilities.DecodeTwosComplementTwoBytes(Utilities.UnPackTwoByteIntegerMSB(b, 5)) * 0.01;
             c.szValueBinary[9] = string.Format("Scale Factor B: {0:f1} %", ScaleFactorB);
             // Ten slots are filled here, so entries past index 9 left by an earlier decode are
