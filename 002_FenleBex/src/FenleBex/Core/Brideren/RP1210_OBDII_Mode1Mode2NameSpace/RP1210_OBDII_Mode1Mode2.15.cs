@@ -129,9 +129,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             c.szSubPIDDescription[10] = "Misfire Cylinder 3 Data Available";
             c.szSubPIDDescription[11] = "Misfire Cylinder 4 Data Available";
             c.szSubPIDDescription[12] = "Misfire Cylinder 1 Data Available";
-            c.szSubPIDDescription[13] = "2 Trip Detection";
+            c.szSubPIDDescription[13] = "Misfire Cylinder 2 Data Available";
             c.szSubPIDDescription[14] = "Misfire ArrayIndexOutOfBoundsExceptioneral";
-            c.szSubPIDDescription[15] = "Misfire Cylinder 2 Data Available";
+            c.szSubPIDDescription[15] = "2 Trip Detection";
             // Slots 0 to 1, 6 to 9 and 14 to 15 read as enabled flags. Slots 2 to 5 and 10 to 13
             // read as support flags, so the mapping repeats in both bytes.
             c.szValueBinary[0] = string.Format("Misfire Moniotoring {0}", (bit0 == 1) ? "ENABLED" : "DISABLED");
