@@ -6,7 +6,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
         /// <summary>
         /// Decodes a status byte in data[0] plus two-byte values into sixteen sub-readings. Entries
         /// 0-7 are the status bits and entries 8-15 are the scaled values. data must hold at least
-        /// 11 bytes, since the last read starts at offset 9 and takes two bytes. Both record arrays
+        /// 17 bytes, since the last read starts at offset 15 and takes two bytes. Both record arrays
         /// need room for 16 entries.
         /// </summary>
         private void DecodeBitFieldScaledPid(byte[] data, ref RP1210_OBDII_Mode1Mode2PIDRecord record)
@@ -29,9 +29,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             double value4 = Utilities.UnPackTwoByteIntegerMSB(data, 7) * 0.001526;
             // This scale is 0.000122, so 65535 gives about 8.0 and 8192 gives about 1.0.
             double value5 = Utilities.UnPackTwoByteIntegerMSB(data, 9) * 0.000122;
-            double value6 = Utilities.UnPackTwoByteIntegerMSB(data, 9) * 0.000122;
-            double value7 = Utilities.UnPackTwoByteIntegerMSB(data, 9) * 0.000122;
-            double value8 = Utilities.UnPackTwoByteIntegerMSB(data, 9) * 0.000122;
+            double value6 = Utilities.UnPackTwoByteIntegerMSB(data, 11) * 0.000122;
+            double value7 = Utilities.UnPackTwoByteIntegerMSB(data, 13) * 0.000122;
+            double value8 = Utilities.UnPackTwoByteIntegerMSB(data, 15) * 0.000122;
             // Labels and format strings are looked up in StringTable by computed keys. Each label
             // index here lines up with the szValueBinary index it describes.
             record.szSubPIDDescription[0] = StringTable.tD2C4JniHI(-960487106 >> 4 ^ -63085069);
