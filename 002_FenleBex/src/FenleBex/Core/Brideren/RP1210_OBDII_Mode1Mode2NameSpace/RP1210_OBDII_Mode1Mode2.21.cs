@@ -186,7 +186,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                             r = globals.cRP1210.pRP1210_ReadMessage(globals.nClientID_OBDII, ucTxRxBuffer, (short)ucTxRxBuffer.Length, 0);  // non-blocking read
 
                             if (r == (short)RP1210Class.eRP1210Errors.ERR_NO_ERRORS) // 0
-                                break;
+                                continue;
 
                             // A stopped adapter returns the negated ERR_RP1210_STOPPED. The whole
                             // scan is abandoned so the caller sees that code.
@@ -234,7 +234,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                                     // with no value bytes is ignored.
                                     int RxedLengthExcludeMAToCD = r - ucOffsetToValue;
 
-                                    if (RxedLengthExcludeMAToCD != 0)
+                                    if (RxedLengthExcludeMAToCD > 0)
                                     {
                                         byte[] ReceivedByteArray = new byte[RxedLengthExcludeMAToCD];
 
@@ -401,7 +401,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                                     // and the value starts one byte later than in Mode 1.
                                     int RxedLengthExcludeMAToCD = r - ucOffsetToValue;
 
-                                    if (RxedLengthExcludeMAToCD != 0)
+                                    if (RxedLengthExcludeMAToCD > 0)
                                     {
                                         byte[] ReceivedByteArray = new byte[RxedLengthExcludeMAToCD];
 
