@@ -31,9 +31,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 			szDTCCausingFF = "";
 			for (int i = 0; i < RP1210Class.MAX_OBDII_ECMS; i++)
 			{
-				// Slot 2 of each engine module row is the freeze-frame PID entry; a non-empty
-				// binary array marks a module that has one.
-				if (Mode2ParameterMatrix[i, 2].szValueBinary.Length != 0)
+				// Slot 2 of each engine module row is the freeze-frame PID entry; a non-zero
+				// module id marks a module that has one.
+				if (Mode2ParameterMatrix[i, 2].ulECM != 0)
 				{
 					// Only the first sub-value's binary text is reported, so a freeze frame
 					// carrying several codes yields just the first.
@@ -43,7 +43,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 			}
 			for (int j = 0; j < RP1210Class.MAX_OBDII_ECMS; j++)
 			{
-				if (Mode1ParameterMatrix[j, 2].szValueBinary.Length != 0)
+				if (Mode1ParameterMatrix[j, 2].ulECM != 0)
 				{
 					szDTCCausingFF = string.Format(StringTable.StringTable.Get(-1356780002 ^ -1072125663 ^ 1869094269), Mode1ParameterMatrix[j, 2].ulECM.ToString(globals.szOBDIIECMFormat), Mode1ParameterMatrix[j, 2].szValueBinary[0]);
 					return true;
