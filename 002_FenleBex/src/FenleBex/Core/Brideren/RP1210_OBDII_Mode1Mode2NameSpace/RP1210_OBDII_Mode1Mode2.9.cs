@@ -155,7 +155,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             double Turbochrgr_Compr_Outlet_Speed_kpa = Utilities.kpatopsi(Turbochrgr_Compr_Outlet_Speed);
             double Charge_Air_Cooler_Outlet_Pressure = (double)(Utilities.UnPackTwoByteIntegerMSB(b, 3) * 0.01);
             double Charge_Air_Cooler_Outlet_Pressure_Kpa = Utilities.kpatopsi(Charge_Air_Cooler_Outlet_Pressure);
-            c.szValueBinary[2] = string.Format("{0}{1}({2:N2}{3})", new object[] {Turbochrgr_Compr_Outlet_Speed, " RPM ", Turbochrgr_Compr_Outlet_Speed_kpa, "kPa"});
+            c.szValueBinary[2] = string.Format("{0}{1}({2:N2}{3})", new object[] {Turbochrgr_Compr_Outlet_Speed, " RPM ", Turbochrgr_Compr_Outlet_Speed_kpa, "psi"});
             c.szValueBinary[3] = string.Format("{0}{1}({2:N2}{3})", new object[] { Charge_Air_Cooler_Outlet_Pressure, " KPa ", Charge_Air_Cooler_Outlet_Pressure_Kpa, "psi" });
 
             c.ucNumSubPIDs = 4;
