@@ -104,8 +104,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
 
             c.szSubPIDDescription[0] = string.Format("Status - MIL", new object[] { });
             c.szSubPIDDescription[1] = string.Format("Status - DTC C-Model Diesel Vehicle", new object[] { });
-            c.szValueBinary[0] = string.Format("bytes 0x{0}:Reserved", a1_DTC_count);
-            c.szValueBinary[1] = string.Format("{0}", (a2_MIL_status == 1) ? "ON" : "Off");
+            c.szValueBinary[0] = string.Format("{0}", (a2_MIL_status == 1) ? "ON" : "Off");
+            c.szValueBinary[1] = string.Format("{0}", a1_DTC_count);
 
             // This is a side effect outside the record: every status decode overwrites the shared
             // MIL flag, so the most recently decoded response decides it.
