@@ -46,12 +46,12 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             double Data4 = (double)((double)Utilities.UnPackTwoByteIntegerMSB(b, 5) * 0.1 - 40.0);
             double Data4F = Utilities.celsiustofahrenheit(Data4);
 
-            // Each line is given four arguments, but the format string uses only {0} and {1}. The
-            // extra arguments are ignored.
-            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}C {1}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
-            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}C {1}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
-            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}C {1}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
-            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}C {1}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
+            // Each line is given four arguments: the Celsius value, a degree sign, the Fahrenheit
+            // value and a degree sign.
+            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}{1}C {2}{3}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
+            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}{1}C {2}{3}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
+            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}{1}C {2}{3}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
+            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}{1}C {2}{3}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
 
             // Marks all 8 entries as filled. It is set after every slot has been written.
             c.ucNumSubPIDs = 8;
@@ -94,10 +94,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             double Data4 = (double)((double)b[4] * 1.0 - 40.0);
             double Data4F = Utilities.celsiustofahrenheit(Data4);
 
-            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}C {1}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
-            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}C {1}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
-            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}C {1}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
-            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}C {1}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
+            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}{1}C {2}{3}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
+            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}{1}C {2}{3}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
+            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}{1}C {2}{3}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
+            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}{1}C {2}{3}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
 
             // Marks all 8 entries as filled, after every slot is written.
             c.ucNumSubPIDs = 8;
@@ -141,10 +141,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             double Data4 = (double)((double)Utilities.UnPackTwoByteIntegerMSB(b, 7) * 0.1 - 40.0);
             double Data4F = Utilities.celsiustofahrenheit(Data4);
 
-            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}C {1}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
-            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}C {1}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
-            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}C {1}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
-            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}C {1}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
+            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}{1}C {2}{3}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
+            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}{1}C {2}{3}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
+            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}{1}C {2}{3}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
+            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}{1}C {2}{3}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
 
             // Marks all 8 entries as filled, after every slot is written.
             c.ucNumSubPIDs = 8;
@@ -188,10 +188,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             double Data4 = (double)((double)Utilities.UnPackTwoByteIntegerMSB(b, 7) * 0.1 - 40.0);
             double Data4F = Utilities.celsiustofahrenheit(Data4);
 
-            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}C {1}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
-            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}C {1}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
-            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}C {1}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
-            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}C {1}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
+            c.szValueBinary[4] = string.Format("Engine Coolant Temperature : {0}{1}C {2}{3}F", new object[] { Data1, "\u00b0", Data1F, "\u00b0" });
+            c.szValueBinary[5] = string.Format("Exhaust Gas Temperature : {0}{1}C {2}{3}F", new object[] { Data2, "\u00b0", Data2F, "\u00b0" });
+            c.szValueBinary[6] = string.Format("Oxygen/Lambda Sensor Position : {0}{1}C {2}{3}F", new object[] { Data3, "\u00b0", Data3F, "\u00b0" });
+            c.szValueBinary[7] = string.Format("Engine Coolant Level : {0}{1}C {2}{3}F", new object[] { Data4, "\u00b0", Data4F, "\u00b0" });
 
             // Marks all 8 entries as filled, after every slot is written.
             c.ucNumSubPIDs = 8;
