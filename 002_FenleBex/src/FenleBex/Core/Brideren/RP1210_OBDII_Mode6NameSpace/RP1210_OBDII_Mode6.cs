@@ -271,9 +271,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode6NameSpace
 										}
 										else if (string.Compare("kpa", testObdMidvalue.szUnitsMet.ToLower()) == 0)
 										{
-											testObdMidvalue.dTestValEng = Utilities.patopsi(testObdMidvalue.dTestValMet);
-											testObdMidvalue.dMinTestLimEng = Utilities.patopsi(testObdMidvalue.dMinTestLimMet);
-											testObdMidvalue.dMaxTestLimEng = Utilities.patopsi(testObdMidvalue.dMaxTestLimMet);
+											testObdMidvalue.dTestValEng = Utilities.kpatopsi(testObdMidvalue.dTestValMet);
+											testObdMidvalue.dMinTestLimEng = Utilities.kpatopsi(testObdMidvalue.dMinTestLimMet);
+											testObdMidvalue.dMaxTestLimEng = Utilities.kpatopsi(testObdMidvalue.dMaxTestLimMet);
 										}
 										else if (string.Compare("bar", testObdMidvalue.szUnitsMet.ToLower()) == 0)
 										{
