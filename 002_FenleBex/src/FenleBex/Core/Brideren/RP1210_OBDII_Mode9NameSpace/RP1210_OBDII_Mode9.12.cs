@@ -165,7 +165,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         {
             szOutP = "";
             szOutP += String.Format("Mode 9 INFOTYPE Parameters");
-            szOutP += String.Format("{0}{1}{2}", ulECM.ToString(globals.szOBDIIECMFormat), cMode9INFOTYPERecordPointerIn.ucINFOTYPE.ToString("03"), cMode9INFOTYPERecordPointerIn.szINFOTYPEName);
+            szOutP += String.Format("{0}{1}{2}", ulECM.ToString(globals.szOBDIIECMFormat), cMode9INFOTYPERecordPointerIn.ucINFOTYPE.ToString("D3"), cMode9INFOTYPERecordPointerIn.szINFOTYPEName);
 
             // Only the first ucNumSubINFOTYPES values are printed; slots above that count can hold
             // stale text and are never shown.
