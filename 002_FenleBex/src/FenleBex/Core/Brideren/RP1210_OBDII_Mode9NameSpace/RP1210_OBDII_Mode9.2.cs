@@ -86,7 +86,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                         TimeToQuit = DateTime.Now.AddSeconds((double)Obd2Session.iNumSecsForOBDIIRead);
                         DateTime thisDateTime;
                         // Several ECMs can answer one request, so reading goes on past the first
-                        // reply. It stops when the window has passed or a read returns 0.
+                        // reply. It stops when the window has passed.
                         while (true)
                         {
                             thisDateTime = DateTime.Now;
@@ -102,11 +102,11 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                             lRes = Obd2Session.cRP1210.pRP1210_ReadMessage(Obd2Session.nClientID_OBDII,
                                 ReadMsgsBuf, (short)ReadMsgsBuf.Length, 0);
 
-                            // A read result of 0 ends the wait for this item even if time remains.
-                            // The next item is requested right away.
+                            // A read result of 0 means no reply is waiting yet. The read is tried
+                            // again until the window has passed.
                             if (lRes == 0)
                             {
-                                break;
+                                continue;
                             }
 
                             // Negative read results are driver error codes. Only 142 aborts the
