@@ -39,8 +39,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
                 }
 
                 DecodedArray.szSubINFOTYPEName[0] = $"ASCII Data";
-                // Only the first 17 bytes are decoded. With 20 bytes, the last 3 are never shown.
-                DecodedArray.szSubINFOTYPEValue[0] = System.Text.Encoding.ASCII.GetString(InformationArray, 0, nameBytes).Trim();
+                // All received bytes are decoded, and the padding is trimmed.
+                DecodedArray.szSubINFOTYPEValue[0] = System.Text.Encoding.ASCII.GetString(InformationArray, 0, InformationLength).Trim();
 
                 DecodedArray.ucNumSubINFOTYPES = 1;
             }
@@ -193,8 +193,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             double Packed_EGR_OBDCOUNTER_7NUM = Utilities.UnPackTwoByteIntegerMSB(InformationArray, 52);
             double Packed_EGR_OBDCOUNTER_7DEN = Utilities.UnPackTwoByteIntegerMSB(InformationArray, 54);
 
-            // The value is printed as the raw integer with no scaling, followed by "kPa". A
-            // decoded 300 shows as "300kPa".
+            // The value is printed as the raw integer with no scaling. Pressure rows add "kPa", so a
+            // decoded 300 shows as "300kPa"; counter rows show the bare count.
             DecodedArray.szSubINFOTYPEValue[0] = string.Format("{0}kPa", Packed_NITRO_OXIDE_SENSOR_MAX_1RATED);
             DecodedArray.szSubINFOTYPEValue[1] = string.Format("{0}kPa", Packed_NITRO_OXIDE_SENSOR_MAX_2RATED);
             DecodedArray.szSubINFOTYPEValue[2] = string.Format("{0}kPa", Packed_NITRO_OXIDE_SENSOR_MAX_3RATED);
@@ -203,26 +203,26 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             DecodedArray.szSubINFOTYPEValue[5] = string.Format("{0}kPa", Packed_MASS_FUEL_RATIO_MAX_2RATED);
             DecodedArray.szSubINFOTYPEValue[6] = string.Format("{0}kPa", Packed_MASS_FUEL_RATIO_MAX_3RATED);
             DecodedArray.szSubINFOTYPEValue[7] = string.Format("{0}kPa", Packed_MASS_FUEL_RATIO_MAX_4RATED);
-            DecodedArray.szSubINFOTYPEValue[8] = string.Format("{0}kPa", Packed_PARTICATE_MATTER_FILTER_MAX_PRESSURE_1RATED);
-            DecodedArray.szSubINFOTYPEValue[9] = string.Format("{0}kPa", Packed_PARTICATE_MATTER_FILTER_MAX_PRESSURE_2RATED);
-            DecodedArray.szSubINFOTYPEValue[10] = string.Format("{0}kPa", Packed_EGR_MAX_PRESSURE_DIFFERENTIAL_1RATED);
-            DecodedArray.szSubINFOTYPEValue[11] = string.Format("{0}kPa", Packed_EGR_MAX_PRESSURE_DIFFERENTIAL_2RATED);
-            DecodedArray.szSubINFOTYPEValue[12] = string.Format("{0}kPa", Packed_EGR_MAX_TEMPERATURE_DIFFERENTIAL_1RATED);
-            DecodedArray.szSubINFOTYPEValue[13] = string.Format("{0}kPa", Packed_EGR_MAX_TEMPERATURE_DIFFERENTIAL_2RATED);
-            DecodedArray.szSubINFOTYPEValue[14] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_1NUM);
-            DecodedArray.szSubINFOTYPEValue[15] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_1DEN);
-            DecodedArray.szSubINFOTYPEValue[16] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_2NUM);
-            DecodedArray.szSubINFOTYPEValue[17] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_2DEN);
-            DecodedArray.szSubINFOTYPEValue[18] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_3NUM);
-            DecodedArray.szSubINFOTYPEValue[19] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_3DEN);
-            DecodedArray.szSubINFOTYPEValue[20] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_4NUM);
-            DecodedArray.szSubINFOTYPEValue[21] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_4DEN);
-            DecodedArray.szSubINFOTYPEValue[22] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_5NUM);
-            DecodedArray.szSubINFOTYPEValue[23] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_5DEN);
-            DecodedArray.szSubINFOTYPEValue[24] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_6NUM);
-            DecodedArray.szSubINFOTYPEValue[25] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_6DEN);
-            DecodedArray.szSubINFOTYPEValue[26] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_7NUM);
-            DecodedArray.szSubINFOTYPEValue[27] = string.Format("{0}kPa", Packed_EGR_OBDCOUNTER_7DEN);
+            DecodedArray.szSubINFOTYPEValue[8] = string.Format("{0}", Packed_PARTICATE_MATTER_FILTER_MAX_PRESSURE_1RATED);
+            DecodedArray.szSubINFOTYPEValue[9] = string.Format("{0}", Packed_PARTICATE_MATTER_FILTER_MAX_PRESSURE_2RATED);
+            DecodedArray.szSubINFOTYPEValue[10] = string.Format("{0}", Packed_EGR_MAX_PRESSURE_DIFFERENTIAL_1RATED);
+            DecodedArray.szSubINFOTYPEValue[11] = string.Format("{0}", Packed_EGR_MAX_PRESSURE_DIFFERENTIAL_2RATED);
+            DecodedArray.szSubINFOTYPEValue[12] = string.Format("{0}", Packed_EGR_MAX_TEMPERATURE_DIFFERENTIAL_1RATED);
+            DecodedArray.szSubINFOTYPEValue[13] = string.Format("{0}", Packed_EGR_MAX_TEMPERATURE_DIFFERENTIAL_2RATED);
+            DecodedArray.szSubINFOTYPEValue[14] = string.Format("{0}", Packed_EGR_OBDCOUNTER_1NUM);
+            DecodedArray.szSubINFOTYPEValue[15] = string.Format("{0}", Packed_EGR_OBDCOUNTER_1DEN);
+            DecodedArray.szSubINFOTYPEValue[16] = string.Format("{0}", Packed_EGR_OBDCOUNTER_2NUM);
+            DecodedArray.szSubINFOTYPEValue[17] = string.Format("{0}", Packed_EGR_OBDCOUNTER_2DEN);
+            DecodedArray.szSubINFOTYPEValue[18] = string.Format("{0}", Packed_EGR_OBDCOUNTER_3NUM);
+            DecodedArray.szSubINFOTYPEValue[19] = string.Format("{0}", Packed_EGR_OBDCOUNTER_3DEN);
+            DecodedArray.szSubINFOTYPEValue[20] = string.Format("{0}", Packed_EGR_OBDCOUNTER_4NUM);
+            DecodedArray.szSubINFOTYPEValue[21] = string.Format("{0}", Packed_EGR_OBDCOUNTER_4DEN);
+            DecodedArray.szSubINFOTYPEValue[22] = string.Format("{0}", Packed_EGR_OBDCOUNTER_5NUM);
+            DecodedArray.szSubINFOTYPEValue[23] = string.Format("{0}", Packed_EGR_OBDCOUNTER_5DEN);
+            DecodedArray.szSubINFOTYPEValue[24] = string.Format("{0}", Packed_EGR_OBDCOUNTER_6NUM);
+            DecodedArray.szSubINFOTYPEValue[25] = string.Format("{0}", Packed_EGR_OBDCOUNTER_6DEN);
+            DecodedArray.szSubINFOTYPEValue[26] = string.Format("{0}", Packed_EGR_OBDCOUNTER_7NUM);
+            DecodedArray.szSubINFOTYPEValue[27] = string.Format("{0}", Packed_EGR_OBDCOUNTER_7DEN);
 
 
             DecodedArray.ucNumSubINFOTYPES = 28;
