@@ -279,14 +279,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             var dwTotalDistanceDrivenyMiles = Utilities.kmtomiles(dwTotalDistanceDriven);
 
             var dwTotalIdleHours = (Utilities.UnPackFourByteIntegerMSB(InputData, 4) * 0.1);
-            var dwTotalIdleHoursMiles = Utilities.kmtomiles(dwTotalIdleHours);
+            var dwTotalIdleHoursMiles = dwTotalIdleHours;
 
             // Applies a 0.01 scale to the raw value. For example, a raw 250 becomes 2.5 L.
             var dwTotalIdleFuel = (Utilities.UnPackFourByteIntegerMSB(InputData, 8) * 0.01);
             var dwTotalIdleFuelMiles = Utilities.LitersToGallons(dwTotalIdleFuel);
 
             var dwStart = (Utilities.UnPackFourByteIntegerMSB(InputData, 12) * 0.01);
-            var dwStartMiles = Utilities.LitersToGallons(dwTotalIdleFuel);
+            var dwStartMiles = dwStart;
 
             // Each row shows the scaled value first and a converted value in parentheses, with a
             // unit label after each.
