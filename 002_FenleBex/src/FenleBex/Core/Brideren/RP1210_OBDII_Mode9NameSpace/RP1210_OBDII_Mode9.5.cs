@@ -32,9 +32,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             double milesWorking = Utilities.kmtomiles(kilometersWorking);
             // Trip fields use a 0.1 scale: a raw 1234 becomes 123.4, shown as "123.40".
             double kilometresTrip = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 8) * (0.1D);
-            double milesTrip = Utilities.KwToHp(kilometresTrip);
+            double milesTrip = Utilities.kmtomiles(kilometresTrip);
             double tripTime = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 12) * (0.1D);
-            double tripTimeHours = Utilities.KwToHp(tripTime);
+            double tripTimeHours = tripTime / 60D;
             // The "##.00" custom format drops a leading zero, so 0.5 prints as ".50 Km" and 0 as
             // ".00 Km". The text after the pattern is copied as literal characters. The fourth
             // argument has no placeholder in the format string, so it never appears in the output.
@@ -43,7 +43,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 
             d.szSubINFOTYPEValue[2] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", kilometresTrip, "-", milesTrip, "(obdii)");
 
-            d.szSubINFOTYPEValue[3] = String.Format("{0:##.00 Min} {1} {2:##.00 Min} (obdii)", tripTime, "-", tripTimeHours, "(obdii)");
+            d.szSubINFOTYPEValue[3] = String.Format("{0:##.00 Min} {1} {2:##.00 Hours} (obdii)", tripTime, "-", tripTimeHours, "(obdii)");
             // The count is set after every slot it covers has been written. Slots above the count
             // are not cleared and can still hold text from an earlier record.
             d.ucNumSubINFOTYPES = 4;
@@ -87,14 +87,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         /// </summary>
         private void Process_OBDR2_INFOTYPE_MODE9_ITEM1A(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
         {
-            // The names are not assigned in the same order as the values. The value from offset 20
-            // lands in slot 5, while the name "Warm-ups Since DTCs Cleared" sits in slot 0.
-            d.szSubINFOTYPEName[0] = "Warm-ups Since DTCs Cleared";
-            d.szSubINFOTYPEName[1] = "Engine Distance";
-            d.szSubINFOTYPEName[2] = "Vehicle Distance";
-            d.szSubINFOTYPEName[3] = "MIL Distance";
-            d.szSubINFOTYPEName[4] = "DTCs Cleared Distance";
-            d.szSubINFOTYPEName[5] = "Distance OBD Conditions Met";
+            // The names are assigned in the same order as the values. The value from offset 20
+            // lands in slot 5, where the name "Warm-ups Since DTCs Cleared" also sits.
+            d.szSubINFOTYPEName[0] = "Engine Distance";
+            d.szSubINFOTYPEName[1] = "Vehicle Distance";
+            d.szSubINFOTYPEName[2] = "MIL Distance";
+            d.szSubINFOTYPEName[3] = "DTCs Cleared Distance";
+            d.szSubINFOTYPEName[4] = "Distance OBD Conditions Met";
+            d.szSubINFOTYPEName[5] = "Warm-ups Since DTCs Cleared";
             double engineMiles = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 0) * (0.1D);
             double engineKm = Utilities.kmtomiles(engineMiles);
             double vehicleMiles = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 4) * (0.1D);
@@ -106,14 +106,13 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             double OBDkm = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 16) * (0.1D);
             double OBDmi = Utilities.kmtomiles(OBDkm);
             double warmups = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 20) * (0.1D);
-            double warmupsMi = Utilities.kmtomiles(warmups);
 
             d.szSubINFOTYPEValue[0] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", engineMiles, "-", engineKm, "(obdii)");
             d.szSubINFOTYPEValue[1] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", vehicleMiles, "-", vehicleKm, "(obdii)");
             d.szSubINFOTYPEValue[2] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", MILMiles, "-", MILKm, "(obdii)");
             d.szSubINFOTYPEValue[3] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", ClearedMiles, "-", ClearedKm, "(obdii)");
             d.szSubINFOTYPEValue[4] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", OBDkm, "-", OBDmi, "(obdii)");
-            d.szSubINFOTYPEValue[5] = String.Format("{0:##.00 Km} {1} {2:##.00 Miles} (obdii)", warmups, "-", warmupsMi, "(obdii)");
+            d.szSubINFOTYPEValue[5] = String.Format("{0} (obdii)", warmups);
             d.ucNumSubINFOTYPES = 6;
         }
 
