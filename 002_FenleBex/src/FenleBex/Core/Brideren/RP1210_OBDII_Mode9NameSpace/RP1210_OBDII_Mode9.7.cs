@@ -231,17 +231,15 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             info.szSubINFOTYPEName[5] = "Ignition Cycle Average Fuel Rate";
             info.szSubINFOTYPEName[6] = "Ignition Cycle Counter";
 
-            // Fields here are read at offsets 0, 2, 4, 6, 8, 10 and 12, so the four-byte reads
-            // overlap. For example, the read at 2 takes bytes 2..5, which shares bytes 2..3 with
-            // the read at 0 and bytes 4..5 with the read at 4. The highest read, at offset 12,
-            // needs b to hold at least 16 bytes.
+            // Fields here are read at offsets 0, 4, 8, 12, 16, 20 and 24, one four-byte field
+            // after another. The highest read, at offset 24, needs b to hold at least 28 bytes.
             double vh = Utilities.UnPackFourByteIntegerMSB(b, 0) * 0.5;
-            double arh = Utilities.UnPackFourByteIntegerMSB(b, 2) * 1;
-            double tf = Utilities.UnPackFourByteIntegerMSB(b, 4) * 0.5;
-            double f = Utilities.UnPackFourByteIntegerMSB(b, 6) * 1;
-            double tfr = Utilities.UnPackFourByteIntegerMSB(b, 8) * 5;
-            double atr = Utilities.UnPackFourByteIntegerMSB(b, 10) * 1;
-            double ic = Utilities.UnPackFourByteIntegerMSB(b, 12) * 0.5;
+            double arh = Utilities.UnPackFourByteIntegerMSB(b, 4) * 1;
+            double tf = Utilities.UnPackFourByteIntegerMSB(b, 8) * 0.5;
+            double f = Utilities.UnPackFourByteIntegerMSB(b, 12) * 1;
+            double tfr = Utilities.UnPackFourByteIntegerMSB(b, 16) * 5;
+            double atr = Utilities.UnPackFourByteIntegerMSB(b, 20) * 1;
+            double ic = Utilities.UnPackFourByteIntegerMSB(b, 24) * 0.5;
 
             info.szSubINFOTYPEValue[0] = string.Format("{0} {1}", vh, "Hours");
             info.szSubINFOTYPEValue[1] = string.Format("{0} {1}", arh, "Hours");
