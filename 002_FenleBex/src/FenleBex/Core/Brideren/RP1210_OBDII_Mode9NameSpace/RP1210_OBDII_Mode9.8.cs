@@ -171,7 +171,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         #region INFOTYPE=0x0C - 5.56 Num DPF Regenerations - F3.6
         /// <summary>
         /// Reads only the first 8 bytes: two 10-second-step fields and one four-byte field taken as
-        /// seconds.
+        /// a count.
         /// </summary>
         private void DecodeShortDurationInfoSet(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
         {
@@ -181,13 +181,12 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 
             string sDPF_THOURS_LIFE_Value = Utilities.SecondsToDDHHMMSS((double)Utilities.UnPackTwoByteIntegerMSB(b, 0) * 10);
             string sDPF_THOURS_Value = Utilities.SecondsToDDHHMMSS((double)Utilities.UnPackTwoByteIntegerMSB(b, 2) * 10);
-            // The cycle-count field is also formatted as a duration, so a raw count of 90 displays
-            // as 90 seconds in DDHHMMSS form rather than as a plain number.
-            string sDPF_REGENS_NUM_Value = Utilities.SecondsToDDHHMMSS((double)Utilities.UnPackFourByteIntegerMSB(b, 4) * 1);
+            // The cycle-count field is shown as a plain number, so a raw count of 90 displays as 90.
+            string sDPF_REGENS_NUM_Value = string.Format("{0}", (double)Utilities.UnPackFourByteIntegerMSB(b, 4) * 1);
 
             d.szSubINFOTYPEValue[0] = string.Format("{0} (sec)", sDPF_THOURS_LIFE_Value);
             d.szSubINFOTYPEValue[1] = string.Format("{0} (sec)", sDPF_THOURS_Value);
-            d.szSubINFOTYPEValue[2] = string.Format("{0} (sec)", sDPF_REGENS_NUM_Value);
+            d.szSubINFOTYPEValue[2] = string.Format("{0} (counts)", sDPF_REGENS_NUM_Value);
             d.ucNumSubINFOTYPES = 3;
         }
         #endregion
