@@ -93,8 +93,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 						// The semaphore is held only around the single request call. Other threads
 						// can then use the adapter between requests.
 						Globals.sOBDIISemaphore.WaitOne();
-						sRetVal = Globals.cSuppPIDs.RequestOBDIIMode12689SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType);
-						Globals.sOBDIISemaphore.Release();
+						try
+						{
+							sRetVal = Globals.cSuppPIDs.RequestOBDIIMode12689SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType);
+						}
+						finally
+						{
+							Globals.sOBDIISemaphore.Release();
+						}
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestOBDIIMode12689SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -119,8 +125,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 					if(bFirstTimeThrough == true || dtLastDTCsMode03Mode07Mode0A.Seconds > iNumSecondsToRequestDTCsMode03Mode07Mode0A)
 					{
 						Globals.sOBDIISemaphore.WaitOne();
-						sRetVal = Globals.cDTCs.RequestMode3Mode7ModeADTCs(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType);
-						Globals.sOBDIISemaphore.Release();
+						try
+						{
+							sRetVal = Globals.cDTCs.RequestMode3Mode7ModeADTCs(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType);
+						}
+						finally
+						{
+							Globals.sOBDIISemaphore.Release();
+						}
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestMode3Mode7ModeADTCs() returned error [{0}]", sRetVal), true);
@@ -141,8 +153,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 
 					// Mode 1 data has no timer and is requested on every pass.
 					Globals.sOBDIISemaphore.WaitOne();
-					sRetVal = Globals.cMode1Mode2.RequestAllMode1SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-					Globals.sOBDIISemaphore.Release();
+					try
+					{
+						sRetVal = Globals.cMode1Mode2.RequestAllMode1SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
+					}
+					finally
+					{
+						Globals.sOBDIISemaphore.Release();
+					}
 					if (sRetVal != 0)
 					{
 						Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode1SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -160,8 +178,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 					if(bFirstTimeThrough == true || dtLastMode02FFData.Seconds > iNumSecondsToRequestMode02FFData)
 					{
 						Globals.sOBDIISemaphore.WaitOne();
-						sRetVal = Globals.cMode1Mode2.RequestAllMode2SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-						Globals.sOBDIISemaphore.Release();
+						try
+						{
+							sRetVal = Globals.cMode1Mode2.RequestAllMode2SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
+						}
+						finally
+						{
+							Globals.sOBDIISemaphore.Release();
+						}
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode2SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -181,8 +205,14 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 					if(bFirstTimeThrough == true || dtLastMode06TestResults.Seconds > iNumSecondsToRequestMode06TestResults)
 					{
 						Globals.sOBDIISemaphore.WaitOne();
-						sRetVal = Globals.cMode6.RequestAllMode6SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-						Globals.sOBDIISemaphore.Release();
+						try
+						{
+							sRetVal = Globals.cMode6.RequestAllMode6SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
+						}
+						finally
+						{
+							Globals.sOBDIISemaphore.Release();
+						}
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode6SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -199,11 +229,17 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 						dtLastRequestOfMode06TestResults = DateTime.Now;
 					}
 
-					if(bFirstTimeThrough == true || dtLastMode09Components.Seconds > iNumSecondsToRequestMode09Components)
+					if(bFirstTimeThrough == true || dtLastMode09Components.TotalSeconds > iNumSecondsToRequestMode09Components)
 					{
 						Globals.sOBDIISemaphore.WaitOne();
-						sRetVal = Globals.cMode9.RequestAllMode9SupportedINFOTYPEs(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-						Globals.sOBDIISemaphore.Release();
+						try
+						{
+							sRetVal = Globals.cMode9.RequestAllMode9SupportedINFOTYPEs(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
+						}
+						finally
+						{
+							Globals.sOBDIISemaphore.Release();
+						}
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode9SupportedINFOTYPEs() returned error [{0}]", sRetVal), true);
