@@ -225,7 +225,7 @@ namespace FenleBex.Core.Brideren.RawDataNameSpace
                     {
                         // increment the counter
                         RawDataList[b].ulCounter++;
-                        // The first hit on a row has no earlier timestamp, so no gap is reported.
+                        // A row with no earlier message has no earlier timestamp, so no gap is reported.
                         if (RawDataList[b].ulCounter == 1)
                         {
                             // if counter was 0 make the delta 0
@@ -301,6 +301,7 @@ namespace FenleBex.Core.Brideren.RawDataNameSpace
                     //
                     // since the search for existing entries are done first
                     // just put it in the free location and sort
+                    sRD.ulCounter = 1;
                     RawDataList[b] = sRD;
                     // The table is sorted again after each insert, because a new row can land in
                     // any free slot and would break the order.
