@@ -134,9 +134,9 @@ namespace FenleBex.Core.Brideren.UDSNameSpace
                     }
 
                     // A negative reply carries 7F and the service at bytes 11 and 12. It leaves
-                    // the loop so the NRC at byte 13 can be looked up; any other unmatched frame
-                    // keeps polling until the deadline.
-                    if ((0x7F == ucTxRxBuffer[11]) && (0x19 == ucTxRxBuffer[12]))
+                    // the loop so the NRC at byte 13 can be looked up; a response pending NRC 0x78
+                    // or any other unmatched frame keeps polling until the deadline.
+                    if ((0x7F == ucTxRxBuffer[11]) && (0x19 == ucTxRxBuffer[12]) && (0x78 != ucTxRxBuffer[13]))
                     {   // NRC 7F 19 occurred
                         break;
                     }
