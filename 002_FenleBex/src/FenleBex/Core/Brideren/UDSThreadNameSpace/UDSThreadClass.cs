@@ -26,6 +26,7 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
         public eStateMachine eState;
         public GlobalsClass Globals;
         public bool bTraceOn;
+        private bool bCAN1SetupFailed, bCAN2SetupFailed, bCAN3SetupFailed;
         public static Thread tUDSThread;
         public static EventWaitHandle hUDSThreadShutdownEvent;
         public static string szUDSThreadName = "UDS_Reader_Thread";
@@ -68,6 +69,9 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
                         //This first loop just determines if any of the valid client id's have been assigned by the main thread, if so
                         //we need to go ahead an load the ISO15765 parameters
                         eState = eStateMachine.eDisconnected;
+                        bCAN1SetupFailed = false;
+                        bCAN2SetupFailed = false;
+                        bCAN3SetupFailed = false;
                         // The state machine loop. Only one state is handled per iteration, so each
                         // branch either sleeps or does real work before the next shutdown check.
                         while (true)
@@ -151,6 +155,7 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
                                     if (bValidCAN1ClientID == true)
                                     {
                                         iStatus = SetupISO15765(Globals.nClientID_UDS_1, 1);
+                                        bCAN1SetupFailed = (iStatus != 0);
                                         if (iStatus != 0)
                                         {
                                             // A failed channel gets -1, the value the rest of this
@@ -167,6 +172,7 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
                                     if (bValidCAN2ClientID == true)
                                     {
                                         iStatus = SetupISO15765(Globals.nClientID_UDS_2, 2);
+                                        bCAN2SetupFailed = (iStatus != 0);
                                         if (iStatus != 0)
                                         {
                                             Globals.nClientID_UDS_2 = -1;
@@ -180,6 +186,7 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
                                     if (bValidCAN3ClientID == true)
                                     {
                                         iStatus = SetupISO15765(Globals.nClientID_UDS_3, 3);
+                                        bCAN3SetupFailed = (iStatus != 0);
                                         if (iStatus != 0)
                                         {
                                             Globals.nClientID_UDS_3 = -1;
@@ -1010,17 +1017,17 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
             // This only applies to a channel whose protocol string is exactly "ISO15765". A
             // channel with any other protocol, or a null string, may have client ID -1 without
             // setting off the check.
-            if ( (String.Compare("ISO15765", Globals.szCAN1Protocol) == 0)&&(Globals.nClientID_UDS_1 == -1) )
+            if ( (String.Compare("ISO15765", Globals.szCAN1Protocol) == 0)&&(Globals.nClientID_UDS_1 == -1)&&(bCAN1SetupFailed == false) )
             {
                 bRetVal = true;
                 Globals.cRP1210.ProgramTrace("CheckToSeeIfSomethingReallyBadHappened", "ISO15765.1 Client ID is Invalid", true);
             }
-            if ((String.Compare("ISO15765", Globals.szCAN2Protocol) == 0) && (Globals.nClientID_UDS_2 == -1))
+            if ((String.Compare("ISO15765", Globals.szCAN2Protocol) == 0) && (Globals.nClientID_UDS_2 == -1) && (bCAN2SetupFailed == false))
             {
                 bRetVal = true;
                 Globals.cRP1210.ProgramTrace("CheckToSeeIfSomethingReallyBadHappened", "ISO15765.2 Client ID is Invalid", true);
             }
-            if ((String.Compare("ISO15765", Globals.szCAN3Protocol) == 0) && (Globals.nClientID_UDS_3 == -1))
+            if ((String.Compare("ISO15765", Globals.szCAN3Protocol) == 0) && (Globals.nClientID_UDS_3 == -1) && (bCAN3SetupFailed == false))
             {
                 bRetVal = true;
                 Globals.cRP1210.ProgramTrace("CheckToSeeIfSomethingReallyBadHappened", "ISO15765.3 Client ID is Invalid", true);
