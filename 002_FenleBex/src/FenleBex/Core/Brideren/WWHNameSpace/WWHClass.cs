@@ -333,12 +333,12 @@ namespace FenleBex.Core.Brideren.WWHNameSpace
             }
 
             // The top two bits select the letter and the low 14 bits the number; 0x4123 gives
-            // letter index 1 and number 0x123, written as C291.
+            // letter index 1 and number 0x123, written as C0123.
             var letterIndex = (byte)((rawCode & 0xC000) >> 14);
             var codeNumber = (ushort)(rawCode & 0x3FFF);
             var letter = GetCodeLetter(letterIndex);
-            // D3 only sets a minimum width, so numbers above 999 print with four or five digits.
-            dtc.szCode = $"{letter}{codeNumber:D3}";
+            // X4 prints the 14-bit number as four hex digits.
+            dtc.szCode = $"{letter}{codeNumber:X4}";
             dtc.ucFTB = failureType;
             // Same status mapping as the J1939 path: no relevant bit gives one Unknown entry,
             // otherwise one entry per set bit.
