@@ -15,14 +15,15 @@ namespace FenleBex.Core.FileUpload
         {
             try 
             { 
-                // A new client is created for every call and is never disposed here.
-                var client = new HttpClient();
-                var content = new ByteArrayContent(ucData);
-                var response = await client.PostAsync(szURL, content, cancellationToken).ConfigureAwait(false);
-
-                if (!response.IsSuccessStatusCode)
+                // A new client is created for every call and is disposed when the call ends.
+                using (var client = new HttpClient())
+                using (var content = new ByteArrayContent(ucData))
+                using (var response = await client.PostAsync(szURL, content, cancellationToken).ConfigureAwait(false))
                 {
-                    return new Tuple<bool, string>(false, $"{response.StatusCode} - {response.ReasonPhrase}");
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        return new Tuple<bool, string>(false, $"{response.StatusCode} - {response.ReasonPhrase}");
+                    }
                 }
             }
             catch(Exception ex)
