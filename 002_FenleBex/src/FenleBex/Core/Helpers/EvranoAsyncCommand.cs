@@ -6,13 +6,13 @@ using MvvmCross.Commands;
 namespace FenleBex.Core.Helpers
 {
     /// <summary>
-    /// MvxAsyncCommand with this app's constructor shape. The base receives the literal true, not
+    /// MvxAsyncCommand with this app's constructor shape. The base receives
     /// allowConcurrentExecutions.
     /// </summary>
     public class EvranoAsyncCommand : MvxAsyncCommand
     {
         public EvranoAsyncCommand(Func<Task> execute, Func<bool>? canExecute = null, bool allowConcurrentExecutions = false)
-            : base(execute, canExecute, true)
+            : base(execute, canExecute, allowConcurrentExecutions)
         {
 
         }
