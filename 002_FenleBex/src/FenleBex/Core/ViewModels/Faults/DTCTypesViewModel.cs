@@ -103,7 +103,7 @@ namespace FenleBex.Core.ViewModels.Faults
             {
                 Title = _repository.GetGenericDTCTypeDGDStyleDescription(manufacturerId),
                 Icon = "ic_dm" + _repository.GetGenericDTCTypeDM(manufacturerId).ToString(),
-                Subtitle = string.Format("Consult the repair manual for {0} descriptions of how these faults affect your engine’s performance", manufacturerId)
+                Subtitle = string.Format("Consult the repair manual for {0} descriptions of how these faults affect your engine’s performance", _repository.GetGenericDTCTypeDGDStyleDescription(manufacturerId))
             };
             _dataSource.Add(adapter);
         }
