@@ -128,11 +128,18 @@ namespace FenleBex.Core.ViewModels.Report
 			var messageTask = Task.Run(() => BleService.PrintTruckDataReport(title, subtitle,
 				technicianName, workOrderNumber, reportBundle));
 
-			var message = await messageTask;
+			try
+			{
+				await messageTask;
+			}
+			finally
+			{
+				// HideLoading must run before any alert is shown. If PrintTruckDataReport throws, the
+				// loading dialog is still hidden before the await rethrows.
+				UserDialogs.HideLoading();
+			}
 
-			// HideLoading must run before any alert is shown. If PrintTruckDataReport throws, the
-			// await rethrows here and this line is skipped.
-			UserDialogs.HideLoading();
+			var message = await messageTask;
 
 			// A null result means no report was produced, so no alert or email follows. Otherwise
 			// the result is treated as a file path and attached as-is.
