@@ -32,7 +32,7 @@ namespace FenleBex.Core.ViewModels.Settings
                 new SimpleTextAdapter("Firmware Build ID", BleService.DeviceInfo.FirmwareBuildID),
                 new SimpleTextAdapter("CAN 1 Status", mfaCan1),
                 new SimpleTextAdapter("CAN 2 Status", mfaCan2),
-                new SimpleTextAdapter("CAN 3 Status", mfaCan3.StartsWith("J1850") ? mfaCan3 : mfaJ1708),
+                new SimpleTextAdapter("CAN 3 Status", mfaCan3.StartsWith("0.0.1") ? mfaCan3 : mfaJ1708),
                 new SimpleTextAdapter("Connection Time", BleService.ConnectionTime),
                 new SimpleTextAdapter("BT Recv/Send", BleService.BluetoothRecvSent),
                 new SimpleTextAdapter("BT Idle", BleService.BluetoothIdle),
