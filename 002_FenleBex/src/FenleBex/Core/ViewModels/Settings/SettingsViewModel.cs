@@ -596,6 +596,7 @@ namespace FenleBex.Core.ViewModels.Settings
             {
                 _settingsService.ReportShouldAutoEmail = value;
                 RaisePropertyChanged(() => ReportShouldAutoEmail);
+                RaisePropertyChanged(() => ReportAutoEmailHeight);
             }
         }
 
