@@ -61,6 +61,11 @@ namespace GpsSensors
                 // After the kind byte, the fields are null-separated in the order latitude,
                 // longitude, satellite count.
                 List<byte[]> pElements = ByteSplitter.SplitOnNull(bResponsePayload.Skip(1).ToArray());
+                if (pElements.Count < 3)
+                {
+                    Serilog.Log.Logger.Information("GPS SENSOR INFO: Incomplete location reply");
+                    return;
+                }
                 GpsLocation pGpsLocation = new GpsLocation(
                     Encoding.UTF8.GetString(pElements.ElementAtOrDefault(0)),
                     Encoding.UTF8.GetString(pElements.ElementAtOrDefault(1)),
