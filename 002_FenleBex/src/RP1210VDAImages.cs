@@ -29,13 +29,14 @@ public static class RP1210VDAImages
             szVendor = szVendor.Trim();
         }
 
-        // Throws if the device string is shorter than 4 characters or its first 4 are not an
-        // integer.
-        int nDeviceID = Convert.ToInt32(szDeviceString.Substring(0, 4).Trim());
+        // Falls back to the generic image if the device string is shorter than 4 characters or
+        // its first 4 are not an integer.
+        int nDeviceID = 0;
+        Boolean bHaveDeviceID = szDeviceString.Length>=4 && Int32.TryParse(szDeviceString.Substring(0, 4).Trim(), out nDeviceID);
 
         // The directory already ends with a separator, so this path contains a doubled backslash.
         szImageFileName = GetAdapterImagesDirectory()+"\\"+szVendor+"_"+nDeviceID.ToString()+".png";
-        if (!File.Exists(szImageFileName))
+        if (!bHaveDeviceID || !File.Exists(szImageFileName))
         {
             szImageFileName = GetAdapterImagesDirectory()+"\\"+szVendor+"-Generic.png";
             if (!File.Exists(szImageFileName))
