@@ -294,10 +294,10 @@ namespace ReportDataBuilder
             // The scan time is the moment of building, converted to UTC and written in round-trip
             // "o" form.
             dn.datetime_scan = DateTime.Now.ToUniversalTime().ToString("o");
-            // Coordinates keep four decimals, e.g. 41.87654 becomes "41.8765". The format follows
-            // the current culture, so the decimal separator may be a comma.
-            dn.gps_lat = string.Format("{0:F4}", b.dGPSLatitude);
-            dn.gps_long = string.Format("{0:F4}", b.dGPSLongitude);
+            // Coordinates keep four decimals, e.g. 41.87654 becomes "41.8765". The format uses
+            // the invariant culture, so the decimal separator is always a period.
+            dn.gps_lat = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F4}", b.dGPSLatitude);
+            dn.gps_long = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F4}", b.dGPSLongitude);
             // The dealer code doubles as the shop id of the scan.
             dn.shop_id = NullIfEmpty(b.szDealerCode);
             dl.SetHeader(dm, dn);
