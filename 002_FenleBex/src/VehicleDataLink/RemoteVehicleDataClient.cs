@@ -467,6 +467,10 @@ namespace VehicleDataLink
                 {
                     EnqueueCommand(new EnableProtocolVariantCommand() { Variant = 1 });
                 }
+                else
+                {
+                    m_strAccumRx = "";
+                }
             }
         }
 
