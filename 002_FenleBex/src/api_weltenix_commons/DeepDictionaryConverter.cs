@@ -46,7 +46,7 @@ namespace api_weltenix_commons
                 writer.WriteStartObject();
                 // The cast requires string keys; any other key type throws InvalidCastException.
                 writer.WritePropertyName((string)key);
-                writer.WriteValue(vals.Current);
+                serializer.Serialize(writer, vals.Current);
                 writer.WriteEndObject();
             }
             writer.WriteEndArray();
