@@ -115,6 +115,8 @@ namespace FenleBex.Tests
             settings.ReportShouldIncludeFaultsJ1587DTCs = false;
             settings.ReportShouldPromptTechnicianName = true;
             settings.ReportShouldAutoEmail = true;
+            // The page's auto-email entry (the e-mail entry with a bound height) opens with the setting.
+            Assert.Equal(50, AppHarness.Descendants(CurrentPage()).OfType<Entry>().Single(e => e.Keyboard == Keyboard.Email && e.HeightRequest >= 0).HeightRequest);
             settings.ReportAutoEmailAddress = "shop@example.com";
             settings.DealerCode = "D-7";
             settings.DealerName = "Route 9 Diesel";

@@ -157,6 +157,7 @@ namespace FenleBex.Tests
             DTCTypesViewModel types = Open<DTCTypesViewModel>(faults.ShowDTCTypesViewModelCommand);
             Assert.Equal(24, types.DataSource.Count);
             Assert.Equal(new[] { "Generic", "Manufacturer" }, types.DataSource.Take(2).Select(t => t.Title));
+            Assert.All(types.DataSource.Skip(2), t => Assert.Contains(t.Title, t.Subtitle));
             app.Close(types);
             app.Close(faults);
             // Back on Home, its lamp follows the counts: Home reads MIL, RSL and AWL as its stop,
