@@ -25,7 +25,7 @@ using Xunit;
 namespace FenleBex.Tests
 {
     /// <summary>
-    /// The screens off Home's menus (issue 11), reached behind the licence by navigating to Home, as
+    /// The screens off Home's menus, reached behind the licence by navigating to Home, as
     /// the user drives them: regeneration, settings, support and adapter info, application logs, ads.
     /// The ad server stand-in runs for the whole test run, as AD_SERVER_URL names it before the app
     /// starts; console lines (OPEN, EMAIL) are kept for the checks.
