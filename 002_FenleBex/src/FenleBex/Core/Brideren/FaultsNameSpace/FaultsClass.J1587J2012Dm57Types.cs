@@ -229,7 +229,7 @@ namespace FenleBex.Core.Brideren.FaultsNameSpace
         /// </summary>
         public partial struct Dm56Message : IComparable
         {
-            // bInUse (true if this structure is in use) and ucSRC are declared in FaultsClass.9.cs.
+            // bInUse (true if this structure is in use) and ucSRC are declared in FaultsClass.Dm31ToDm56Records.cs.
 
 
             /// <summary>
