@@ -152,11 +152,11 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             // Raw word times 0.01, so 0x1234 (4660) gives 46.6. The result then goes through the
             // kPa-to-psi helper, and the output string puts that second value in brackets.
             double Turbochrgr_Compr_Outlet_Speed = (double)(Utilities.UnPackTwoByteIntegerMSB(b, 1) * 0.01);
-            double Turbochrgr_Compr_Outlet_Speed_kpa = Utilities.kpatopsi(Turbochrgr_Compr_Outlet_Speed);
+            double Turbochrgr_Compr_Outlet_Speed_psi = Utilities.kpatopsi(Turbochrgr_Compr_Outlet_Speed);
             double Charge_Air_Cooler_Outlet_Pressure = (double)(Utilities.UnPackTwoByteIntegerMSB(b, 3) * 0.01);
-            double Charge_Air_Cooler_Outlet_Pressure_Kpa = Utilities.kpatopsi(Charge_Air_Cooler_Outlet_Pressure);
-            c.szValueBinary[2] = string.Format("{0}{1}({2:N2}{3})", new object[] {Turbochrgr_Compr_Outlet_Speed, " RPM ", Turbochrgr_Compr_Outlet_Speed_kpa, "psi"});
-            c.szValueBinary[3] = string.Format("{0}{1}({2:N2}{3})", new object[] { Charge_Air_Cooler_Outlet_Pressure, " KPa ", Charge_Air_Cooler_Outlet_Pressure_Kpa, "psi" });
+            double Charge_Air_Cooler_Outlet_Pressure_Psi = Utilities.kpatopsi(Charge_Air_Cooler_Outlet_Pressure);
+            c.szValueBinary[2] = string.Format("{0}{1}({2:N2}{3})", new object[] {Turbochrgr_Compr_Outlet_Speed, " RPM ", Turbochrgr_Compr_Outlet_Speed_psi, "psi"});
+            c.szValueBinary[3] = string.Format("{0}{1}({2:N2}{3})", new object[] { Charge_Air_Cooler_Outlet_Pressure, " KPa ", Charge_Air_Cooler_Outlet_Pressure_Psi, "psi" });
 
             c.ucNumSubPIDs = 4;
         }

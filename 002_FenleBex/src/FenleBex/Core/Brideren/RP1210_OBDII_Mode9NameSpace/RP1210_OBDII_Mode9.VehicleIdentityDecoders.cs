@@ -276,24 +276,22 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
 
             // Applies a 0.1 scale to the raw value. For example, a raw 12345 becomes 1234.5 km.
             var dwTotalDistanceDriven = (Utilities.UnPackFourByteIntegerMSB(InputData, 0) * 0.1);
-            var dwTotalDistanceDrivenyMiles = Utilities.kmtomiles(dwTotalDistanceDriven);
+            var dwTotalDistanceDrivenMiles = Utilities.kmtomiles(dwTotalDistanceDriven);
 
             var dwTotalIdleHours = (Utilities.UnPackFourByteIntegerMSB(InputData, 4) * 0.1);
-            var dwTotalIdleHoursMiles = dwTotalIdleHours;
 
             // Applies a 0.01 scale to the raw value. For example, a raw 250 becomes 2.5 L.
             var dwTotalIdleFuel = (Utilities.UnPackFourByteIntegerMSB(InputData, 8) * 0.01);
-            var dwTotalIdleFuelMiles = Utilities.LitersToGallons(dwTotalIdleFuel);
+            var dwTotalIdleFuelGallons = Utilities.LitersToGallons(dwTotalIdleFuel);
 
             var dwStart = (Utilities.UnPackFourByteIntegerMSB(InputData, 12) * 0.01);
-            var dwStartMiles = dwStart;
 
             // Each row shows the scaled value first and a converted value in parentheses, with a
             // unit label after each.
-            TargetData.szSubINFOTYPEValue[0] = string.Format("{0} {1} ({2} {3})", dwTotalDistanceDriven, "km", dwTotalDistanceDrivenyMiles, "miles");
-            TargetData.szSubINFOTYPEValue[1] = string.Format("{0} {1} ({2} {3})", dwTotalIdleHours, "Hr", dwTotalIdleHoursMiles, "Hr");
-            TargetData.szSubINFOTYPEValue[2] = string.Format("{0} {1} ({2} {3})", dwTotalIdleFuel, "L", dwTotalIdleFuelMiles, "g");
-            TargetData.szSubINFOTYPEValue[3] = string.Format("{0} {1} ({2} {3})", dwStart, "ms", dwStartMiles, "ms");
+            TargetData.szSubINFOTYPEValue[0] = string.Format("{0} {1} ({2} {3})", dwTotalDistanceDriven, "km", dwTotalDistanceDrivenMiles, "miles");
+            TargetData.szSubINFOTYPEValue[1] = string.Format("{0} {1} ({2} {3})", dwTotalIdleHours, "Hr", dwTotalIdleHours, "Hr");
+            TargetData.szSubINFOTYPEValue[2] = string.Format("{0} {1} ({2} {3})", dwTotalIdleFuel, "L", dwTotalIdleFuelGallons, "g");
+            TargetData.szSubINFOTYPEValue[3] = string.Format("{0} {1} ({2} {3})", dwStart, "ms", dwStart, "ms");
 
             // Must match the four rows filled above.
             TargetData.ucNumSubINFOTYPES = 4;
