@@ -60,8 +60,9 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
             Globals.cRP1210.ProgramTrace("UDS Class Thread Starting!", "UDS_ReaderThread", true);
             try
             {
-                // One pass of this loop is one attempt at the whole state machine. Line 582 starts
-                // a new pass, and line 588 leaves the loop for good.
+                // One pass of this loop is one attempt at the whole state machine. The
+                // InvalidOperationException handler starts a new pass; the break after the handlers
+                // leaves the loop for good.
                 while (true)
                 {
                     try
