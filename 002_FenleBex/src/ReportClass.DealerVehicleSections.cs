@@ -15,7 +15,7 @@ public static partial class ReportClass
         Serilog.Log.Logger.Information(StringTable.StringTable.GetString(-567534860 << 4 ^ -488084338));
 
         // Starts empty but is always replaced by one of the three branches below, so it is never
-        // blank when used at line 78.
+        // blank when used below.
         string szScanType = "";
         if (global.eConnectionType == FenleBex.Core.Brideren.GlobalsNameSpace.GlobalsClass.eConnectType.ePreScan)
         {
@@ -35,7 +35,7 @@ public static partial class ReportClass
         sbFile.AppendLine(CreateStyledTable(StringTable.StringTable.GetString(-53207467 ^ -53867113), StringTable.StringTable.GetString(~-202525080 ^ 205488927), StringTable.StringTable.GetString(-(1312081627) ^ -1311429895), StringTable.StringTable.GetString(1908042311 >> 6 ^ 30997061), StringTable.StringTable.GetString(70450637 + -346194603 ^ -275879728), StringTable.StringTable.GetString(-1093863014 ^ -1093473694)));
 
         // This heading uses its own pre/post choice and falls back to an empty string, not to the
-        // third text picked at line 28, for any other connection type.
+        // third scan-type text picked above, for any other connection type.
         sbFile.AppendLine(FormatColoredText(string.Format(StringTable.StringTable.GetString(unchecked(-350771311 - 1656212971) ^ -2005789904), global.eConnectionType == FenleBex.Core.Brideren.GlobalsNameSpace.GlobalsClass.eConnectType.ePreScan ? StringTable.StringTable.GetString(50384152 ^ 53282752) : global.eConnectionType == FenleBex.Core.Brideren.GlobalsNameSpace.GlobalsClass.eConnectType.ePostScan ? StringTable.StringTable.GetString(28795936 ^ 26914528) : ""), StringTable.StringTable.GetString(886566425 << 6 ^ 904238478)));
 
 

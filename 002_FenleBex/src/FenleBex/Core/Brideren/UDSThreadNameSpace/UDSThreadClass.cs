@@ -682,9 +682,9 @@ namespace FenleBex.Core.Brideren.UDSThreadNameSpace
                                         //Verify that all the UDS Globals are still valid!
                                         CheckToSeeIfSomethingReallyBadHappened();
                                     }
-                                    // break leaves the state machine loop at line 46. Control then
-                                    // passes to line 576 and to the break at line 588, which ends
-                                    // the thread through the finally block.
+                                    // break leaves the state machine loop. Control then passes to
+                                    // the break after the handlers, which ends the thread through
+                                    // the finally block.
                                     if (hUDSThreadShutdownEvent.WaitOne(0))
                                     {
                                         break;
