@@ -92,15 +92,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 
 						// The semaphore is held only around the single request call. Other threads
 						// can then use the adapter between requests.
-						Globals.sOBDIISemaphore.WaitOne();
-						try
-						{
-							sRetVal = Globals.cSuppPIDs.RequestOBDIIMode12689SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType);
-						}
-						finally
-						{
-							Globals.sOBDIISemaphore.Release();
-						}
+						sRetVal = RequestHoldingSemaphore(() => Globals.cSuppPIDs.RequestOBDIIMode12689SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType));
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestOBDIIMode12689SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -124,15 +116,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 					// all data is gathered at once after a (re)connect.
 					if(bFirstTimeThrough == true || dtLastDTCsMode03Mode07Mode0A.Seconds > iNumSecondsToRequestDTCsMode03Mode07Mode0A)
 					{
-						Globals.sOBDIISemaphore.WaitOne();
-						try
-						{
-							sRetVal = Globals.cDTCs.RequestMode3Mode7ModeADTCs(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType);
-						}
-						finally
-						{
-							Globals.sOBDIISemaphore.Release();
-						}
+						sRetVal = RequestHoldingSemaphore(() => Globals.cDTCs.RequestMode3Mode7ModeADTCs(Globals.nClientID_OBDII, Globals.ulTesterAddress, ucToolAddress, Globals.ucCANType));
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestMode3Mode7ModeADTCs() returned error [{0}]", sRetVal), true);
@@ -152,15 +136,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 					}
 
 					// Mode 1 data has no timer and is requested on every pass.
-					Globals.sOBDIISemaphore.WaitOne();
-					try
-					{
-						sRetVal = Globals.cMode1Mode2.RequestAllMode1SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-					}
-					finally
-					{
-						Globals.sOBDIISemaphore.Release();
-					}
+					sRetVal = RequestHoldingSemaphore(() => Globals.cMode1Mode2.RequestAllMode1SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType));
 					if (sRetVal != 0)
 					{
 						Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode1SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -177,15 +153,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 
 					if(bFirstTimeThrough == true || dtLastMode02FFData.Seconds > iNumSecondsToRequestMode02FFData)
 					{
-						Globals.sOBDIISemaphore.WaitOne();
-						try
-						{
-							sRetVal = Globals.cMode1Mode2.RequestAllMode2SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-						}
-						finally
-						{
-							Globals.sOBDIISemaphore.Release();
-						}
+						sRetVal = RequestHoldingSemaphore(() => Globals.cMode1Mode2.RequestAllMode2SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType));
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode2SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -204,15 +172,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 
 					if(bFirstTimeThrough == true || dtLastMode06TestResults.Seconds > iNumSecondsToRequestMode06TestResults)
 					{
-						Globals.sOBDIISemaphore.WaitOne();
-						try
-						{
-							sRetVal = Globals.cMode6.RequestAllMode6SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-						}
-						finally
-						{
-							Globals.sOBDIISemaphore.Release();
-						}
+						sRetVal = RequestHoldingSemaphore(() => Globals.cMode6.RequestAllMode6SupportedParameters(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType));
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode6SupportedParameters() returned error [{0}]", sRetVal), true);
@@ -231,15 +191,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 
 					if(bFirstTimeThrough == true || dtLastMode09Components.TotalSeconds > iNumSecondsToRequestMode09Components)
 					{
-						Globals.sOBDIISemaphore.WaitOne();
-						try
-						{
-							sRetVal = Globals.cMode9.RequestAllMode9SupportedINFOTYPEs(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType);
-						}
-						finally
-						{
-							Globals.sOBDIISemaphore.Release();
-						}
+						sRetVal = RequestHoldingSemaphore(() => Globals.cMode9.RequestAllMode9SupportedINFOTYPEs(Globals.nClientID_OBDII, Globals.ulTesterAddress, Globals.ucCANType));
 						if (sRetVal != 0)
 						{
 							Globals.cRP1210.ProgramTrace(nameof(RP1210_OBDII_ReaderThread), string.Format("RequestAllMode9SupportedINFOTYPEs() returned error [{0}]", sRetVal), true);
@@ -338,6 +290,25 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_ReaderNameSpace
 		} // end RP1210_OBDII_ReaderThread()
 
 		//	···················································································
+
+		/// <summary>
+		/// Runs one request while holding Globals.sOBDIISemaphore, and releases it even when the
+		/// request throws.
+		/// </summary>
+		private short RequestHoldingSemaphore(Func<short> request)
+		{
+			Globals.sOBDIISemaphore.WaitOne();
+			try
+			{
+				return request();
+			}
+			finally
+			{
+				Globals.sOBDIISemaphore.Release();
+			}
+		}
+
+		//·····················································································
 
 		public void Initialize()
 		{

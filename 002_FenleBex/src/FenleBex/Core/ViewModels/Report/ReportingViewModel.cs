@@ -128,9 +128,10 @@ namespace FenleBex.Core.ViewModels.Report
 			var messageTask = Task.Run(() => BleService.PrintTruckDataReport(title, subtitle,
 				technicianName, workOrderNumber, reportBundle));
 
+			string message;
 			try
 			{
-				await messageTask;
+				message = await messageTask;
 			}
 			finally
 			{
@@ -138,8 +139,6 @@ namespace FenleBex.Core.ViewModels.Report
 				// loading dialog is still hidden before the await rethrows.
 				UserDialogs.HideLoading();
 			}
-
-			var message = await messageTask;
 
 			// A null result means no report was produced, so no alert or email follows. Otherwise
 			// the result is treated as a file path and attached as-is.
