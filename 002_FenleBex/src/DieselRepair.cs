@@ -184,7 +184,7 @@ public static class DieselRepair
         {
             string szDatabusType = "9";
 
-            szUrl = String.Format("{0}/?login&cloud/store-link&nitro=1&app={1}&s={2}", szURLString, szDatabusType, szAppID, szVIN);
+            szUrl = String.Format("{0}/?login&cloud/store-link&nitro=1&app={2}&s={3}", szURLString, szDatabusType, szAppID, szVIN);
         }
         else
         {

@@ -232,6 +232,8 @@ namespace FenleBex.Tests
             AppHarness.WaitUntil(() => repair.VinNumber == vin, "the VIN on the repair screen");
             Run(() => repair.SelectPunchoutToolCommand.Execute("DieselDocs"));
             Assert.Equal("OPEN https://punchout.example/?l=1&nitro=1&cmd=p&module=4&databus=1&databustype=YOUR_PUNCHOUT_APP_ID&s=" + vin, WaitForOpen("the documents punch-out"));
+            Run(() => repair.SelectPunchoutToolCommand.Execute("LaborTimeGuide"));
+            Assert.EndsWith("&app=YOUR_PUNCHOUT_APP_ID&s=" + vin, WaitForOpen("the labor time guide punch-out"));
             app.Close(repair);
         }
 
