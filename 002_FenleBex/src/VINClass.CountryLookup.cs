@@ -32,6 +32,7 @@ public static partial class VINClass
 				break;
 
 			case '1':
+			case '4':
 				szCountry = "USA";
 				break;
 
@@ -39,9 +40,7 @@ public static partial class VINClass
 				szCountry = "Canada";
 				break;
 				
-			// Both '3' and '4' map to the same country.
 			case '3':
-			case '4':
 				szCountry = "Mexico";
 				break;
 				

@@ -511,6 +511,14 @@ namespace FenleBex.Tests
         }
 
         [Fact]
+        public void VinStartingWith4IsFromTheUnitedStates()
+        {
+            Assert.True(VINClass.LookupStaticVINInformationFromWikiLookupTables("4V4NC9EH0LN223456", out VINClass.StaticVIN sVIN, out _));
+
+            Assert.Equal("USA", sVIN.szCountry);
+        }
+
+        [Fact]
         public void ObdIICoolantTemperatureGoesToFahrenheit()
         {
             // Mode 1 PID 05: 0x7B - 40 = 83 C = 181.4 F.
