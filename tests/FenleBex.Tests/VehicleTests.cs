@@ -519,6 +519,25 @@ namespace FenleBex.Tests
         }
 
         [Fact]
+        public void Mode9RecordsShowEachFieldUnderItsName()
+        {
+            // 0x47: engine 1 hours and revolutions, vehicle hours, engine 2 hours and revolutions,
+            // vehicle revolutions, ... (2, 2 and 4 bytes a group); 0x1C: fuel type 3 at offset 8 and
+            // its configuration 2 at offset 12 among the powers.
+            globals.cMode9.Process_RequestAllMode9SupportedINFOTYPEs(Iso15765(0x7E8, 0x49, 0x47, 0x01,
+                0, 1, 0, 2, 0, 0, 0, 3, 0, 4, 0, 5, 0, 0, 0, 6, 0, 7, 0, 8, 0, 0, 0, 9), 9);
+            globals.cMode9.Process_RequestAllMode9SupportedINFOTYPEs(Iso15765(0x7E8, 0x49, 0x1C, 0x01,
+                0, 0, 5, 0xDC, 0, 0, 0x0B, 0xB8, 0, 0, 0, 3, 0, 0, 0, 2, 0, 0, 1, 0x2C, 0, 0, 1, 0xF4), 9);
+
+            var records = globals.cMode9.Mode9ParameterMatrix.Cast<Core.Brideren.RP1210_OBDII_Mode9NameSpace.RP1210_OBDII_Mode9.RP1210_OBDII_Mode9INFOTYPERecord>().Where(r => r.ulECM == 0x7E8);
+            var durations = records.First(r => r.ucINFOTYPE == 0x47);
+            Assert.Equal(("Vehicle Total Revolutions", "00:00:00:06 (sec)"), (durations.szSubINFOTYPEName[3], durations.szSubINFOTYPEValue[3]));
+            Assert.Equal(("Engine 2 Total Hours", "00:00:00:40 (sec)"), (durations.szSubINFOTYPEName[4], durations.szSubINFOTYPEValue[4]));
+            var powers = records.First(r => r.ucINFOTYPE == 0x1C);
+            Assert.Equal(new[] { "3 (obdii)", "2 (obdii)" }, powers.szSubINFOTYPEValue.Skip(2).Take(2));
+        }
+
+        [Fact]
         public void ObdIICoolantTemperatureGoesToFahrenheit()
         {
             // Mode 1 PID 05: 0x7B - 40 = 83 C = 181.4 F.

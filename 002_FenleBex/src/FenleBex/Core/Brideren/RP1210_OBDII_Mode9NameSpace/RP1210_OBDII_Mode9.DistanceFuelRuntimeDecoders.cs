@@ -147,8 +147,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
         }
 
         /// <summary>
-        /// Six fields at offsets 0 to 20, so b needs at least 24 bytes. Every field is scaled by
-        /// 0.1 and then passed through KwToHp. A raw 1500 gives 150.00 in the first column.
+        /// Six fields at offsets 0 to 20, so b needs at least 24 bytes. The fuel type and its
+        /// configuration (offsets 8 and 12) are codes shown as read; every other field is scaled
+        /// by 0.1 and then passed through KwToHp. A raw 1500 gives 150.00 in the first column.
         /// </summary>
         private void ParsePowerValues(byte[] b, int c, ref RP1210_OBDII_Mode9INFOTYPERecord d)
         {
@@ -162,10 +163,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             Double vehicleHP = Utilities.KwToHp(kilowatthoursVehicle);
             Double kilowatthoursEngine = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 4) * (0.1D);
             Double engineHP = Utilities.KwToHp(kilowatthoursEngine);
-            Double FuelConfiguration = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 8) * (0.1D);
-            Double FuelType = Utilities.KwToHp(FuelConfiguration);
-            Double CurrentPower = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 12) * (0.1D);
-            Double SpareMins = Utilities.KwToHp(CurrentPower);
+            uint FuelType = Utilities.UnPackFourByteIntegerMSB(b, 0 + 8);
+            uint FuelConfiguration = Utilities.UnPackFourByteIntegerMSB(b, 0 + 12);
             double vehiclecurrentpower = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 16) * (0.1D);
             double vehiclecurrenthp = Utilities.KwToHp(vehiclecurrentpower);
             double engineeurrentpower = (double)Utilities.UnPackFourByteIntegerMSB(b, 0 + 20) * (0.1D);
@@ -174,8 +173,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             // The two-letter suffixes are copied literally by the custom format, after the digits.
             d.szSubINFOTYPEValue[0] = String.Format("{0:##.00 VK} {1} {2:##.00 VH} (obdii)", kilowatthoursVehicle, "-", vehicleHP, "(obdii)");
             d.szSubINFOTYPEValue[1] = String.Format("{0:##.00 VK} {1} {2:##.00 EH} (obdii)", kilowatthoursEngine, "-", engineHP, "(obdii)");
-            d.szSubINFOTYPEValue[2] = String.Format("{0:##.00 VM} {1} {2:##.00 DT} (obdii)", FuelConfiguration, "-", FuelType, "(obdii)");
-            d.szSubINFOTYPEValue[3] = String.Format("{0:##.00 HU} {1} {2:##.00 AO} (obdii)", CurrentPower, "-", SpareMins, "(obdii)");
+            d.szSubINFOTYPEValue[2] = String.Format("{0} (obdii)", FuelType);
+            d.szSubINFOTYPEValue[3] = String.Format("{0} (obdii)", FuelConfiguration);
             d.szSubINFOTYPEValue[4] = String.Format("{0:##.00 VK} {1} {2:##.00 VH  Distance (mi)} (obdii)", vehiclecurrentpower, "-", vehiclecurrenthp, "(obdii)");
             d.szSubINFOTYPEValue[5] = String.Format("{0:##.00 EK} {1} {2:##.00 EH Distance (mi)} (obdii)", engineeurrentpower, "-", enginecurrenthp, "(obdii)");
             d.ucNumSubINFOTYPES = 6;

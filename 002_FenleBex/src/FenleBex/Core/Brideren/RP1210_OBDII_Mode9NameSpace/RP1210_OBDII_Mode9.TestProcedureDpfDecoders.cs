@@ -34,16 +34,15 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode9NameSpace
             string sE3_TREV_Value = Utilities.SecondsToDDHHMMSS((double)Utilities.UnPackTwoByteIntegerMSB(b, 18) * 10);
             string sE4_THOURS_Value = Utilities.SecondsToDDHHMMSS((double)Utilities.UnPackFourByteIntegerMSB(b, 20) * 1);
 
-            // Value slots follow byte order, not name order: slot 2 takes the four-byte field at
-            // offset 4 while name 2 reads "Vehicle Total Hours", and slot 3 holds Engine 2 hours
-            // under the name "Vehicle Total Revolutions". Reordering either list changes which
-            // label a reading appears under.
+            // Value slots follow name order, not byte order: slot 3 ("Vehicle Total Revolutions")
+            // takes the four-byte field at offset 12, and Engine 2 follows in slots 4 and 5.
+            // Reordering either list changes which label a reading appears under.
             d.szSubINFOTYPEValue[0] = string.Format("{0} (sec)", sE1_THOURS_Value);
             d.szSubINFOTYPEValue[1] = string.Format("{0} (sec)", sE1_TREV_Value);
             d.szSubINFOTYPEValue[2] = string.Format("{0} (sec)", sVEH_THOURS_Value);
-            d.szSubINFOTYPEValue[3] = string.Format("{0} (sec)", sE2_THOURS_Value);
-            d.szSubINFOTYPEValue[4] = string.Format("{0} (sec)", sE2_TREV_Value);
-            d.szSubINFOTYPEValue[5] = string.Format("{0} (sec)", sVEH_TREV_Value);
+            d.szSubINFOTYPEValue[3] = string.Format("{0} (sec)", sVEH_TREV_Value);
+            d.szSubINFOTYPEValue[4] = string.Format("{0} (sec)", sE2_THOURS_Value);
+            d.szSubINFOTYPEValue[5] = string.Format("{0} (sec)", sE2_TREV_Value);
             d.szSubINFOTYPEValue[6] = string.Format("{0} (sec)", sE3_THOURS_Value);
             d.szSubINFOTYPEValue[7] = string.Format("{0} (sec)", sE3_TREV_Value);
             d.szSubINFOTYPEValue[8] = string.Format("{0} (sec)", sE4_THOURS_Value);
