@@ -44,8 +44,10 @@ public static partial class ReportClass
             {
                 // The literals "30" and "128" are written as fixed values in place of fields read
                 // from the record. The values are numbers and doubles that FormatObjectListTable
-                // renders, not pre-escaped text.
-                sbOut.AppendLine(FormatObjectListTable(new List<object>    { Globals.cFaults.DM30List[i].ucSRC, Globals.cFaults.DM30List[i].szSRCDescription, "30", Globals.cFaults.DM30List[i].ulTestIdentifier, "128", Globals.cFaults.DM30List[i].Spn, Globals.cFaults.DM30List[i].szSAESPNDescription, Globals.cFaults.DM30List[i].Fmi, Globals.cFaults.DM30List[i].szSAEFMIDescription, Globals.cFaults.DM30List[i].ulSLOTIdentifier, Globals.cFaults.DM30List[i].dTestValue, Globals.cFaults.DM30List[i].dTestLimitMaximum, Globals.cFaults.DM30List[i].dTestLimitMinimum, Globals.cFaults.DM30List[i].szTestInterpretation, }));
+                // renders, not pre-escaped text. The row has the header's twelve cells, as the DM8
+                // row does: the SPN, FMI and SLOT fill the three columns that DM8 leaves at "0",
+                // "False" and "31", and the table has no description columns.
+                sbOut.AppendLine(FormatObjectListTable(new List<object>    { Globals.cFaults.DM30List[i].ucSRC, Globals.cFaults.DM30List[i].szSRCDescription, "30", Globals.cFaults.DM30List[i].ulTestIdentifier, "128", Globals.cFaults.DM30List[i].Spn, Globals.cFaults.DM30List[i].Fmi, Globals.cFaults.DM30List[i].ulSLOTIdentifier, Globals.cFaults.DM30List[i].dTestValue, Globals.cFaults.DM30List[i].dTestLimitMaximum, Globals.cFaults.DM30List[i].dTestLimitMinimum, Globals.cFaults.DM30List[i].szTestInterpretation, }));
             }
         }
 

@@ -457,6 +457,8 @@ namespace FenleBex.Tests
 
 namespace FenleBex.Tests
 {
+    using System.Text;
+    using System.Text.RegularExpressions;
     using FenleBex.Core.Brideren.GlobalsNameSpace;
     using FenleBex.Core.Brideren.RP1210NameSpace;
     using FenleBex.Core.Repositories.Fault;
@@ -516,6 +518,22 @@ namespace FenleBex.Tests
             Assert.True(VINClass.LookupStaticVINInformationFromWikiLookupTables("4V4NC9EH0LN223456", out VINClass.StaticVIN sVIN, out _));
 
             Assert.Equal("USA", sVIN.szCountry);
+        }
+
+        [Fact]
+        public void Dm30ReportRowHasTheHeadersCells()
+        {
+            // DM30: test F7, SPN 110 FMI 16, SLOT 11, value 500, limits 600 and 400.
+            byte[] raw = { 0, 0, 0, 1, 0x00, 0xA4, 0x00, 6, 0x00, 0xFF, 0xF7, 0x6E, 0x00, 0x10, 0x0B, 0x00, 0xF4, 0x01, 0x58, 0x02, 0x90, 0x01 };
+            RP1210Class.ConvertRawRxJ1939MessageToJ1939Structure(0, 1, raw, (short)raw.Length, out RP1210Class.sJ1939Message sMsg);
+            globals.cFaults.ProcessJ1939Message(sMsg);
+            StringBuilder report = new StringBuilder();
+
+            ReportClass.PrintJ1939CommandedTestResultsDM8DM30(globals, report);
+
+            // The section's title row, its column headers, then the DM30 row.
+            int[] cells = Regex.Matches(report.ToString(), "<tr>(.*?)</tr>", RegexOptions.Singleline).Select(row => Regex.Matches(row.Value, "<font").Count).ToArray();
+            Assert.Equal(new[] { 1, 12, 12 }, cells);
         }
 
         [Fact]
