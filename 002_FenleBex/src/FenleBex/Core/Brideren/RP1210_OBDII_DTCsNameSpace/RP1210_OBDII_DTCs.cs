@@ -129,8 +129,8 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace
                     DateTime dStart, dEnd;
                     //read out all response messages in the buffer
                     dStart = DateTime.Now;
-                    // Each mode gets a fresh read window of iNumSecsForOBDIIRead seconds. The loop
-                    // ends early on the first empty read, so late responders can be missed.
+                    // Each mode gets a fresh read window of iNumSecsForOBDIIRead seconds, so
+                    // responders that answer late in the window are still read.
                     dEnd = DateTime.Now.AddSeconds(cG.iNumSecsForOBDIIRead);
 
                     while (dStart.CompareTo(dEnd) <= 0) 
@@ -141,9 +141,9 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace
                         //Leave this call non-blocking so some of the ECMs from the previous call can chip in even if we're not getting any new
                         sRetVal = cG.cRP1210.pRP1210_ReadMessage((short)cG.nClientID_OBDII, ucTxRxBuffer, (short)ucTxRxBuffer.Length, 0);
 
-                        //nothing there waiting for us, so leave
+                        //nothing there waiting for us yet, so keep reading until the window closes
                         if (sRetVal == 0)
-                            break;
+                            continue;
 
                         //Serious error, so bail                        
                         if (sRetVal < 0)
@@ -207,11 +207,10 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace
                                     //--------------------------------------------------
                                     ushort usConvByteFL             = Utilities.UnPackTwoByteIntegerMSB(ucTxRxBuffer, iCodeIndex);
                                     // The top two bits select the system letter and the low 14
-                                    // bits become the four digits. For example, 0x4123 gives
-                                    // qualifier 1 and digits 0x0123 = 291, which formats as C0291.
+                                    // bits become the four digits, written as their hex nibbles.
+                                    // For example, 0x4123 gives qualifier 1 and digits 0x0123,
+                                    // which formats as C0123.
                                     byte ucDTCQual                  = (byte)((usConvByteFL & QUAL_MASK) >> 14);
-                                    // The digits are printed in decimal, not as the hex nibbles of
-                                    // the raw code.
                                     ushort usFirstDigits            = (ushort)(usConvByteFL & 0x3FFF);
                                     //Skip 0000 as SAE doesn't say anything about that, why show anything?
                                     if (usFirstDigits != 0)
@@ -220,22 +219,22 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace
                                         {
                                             case 0:
                                                 {
-                                                    szCode = String.Format("P{0}", usFirstDigits.ToString("D4"));
+                                                    szCode = String.Format("P{0}", usFirstDigits.ToString("X4"));
                                                     break;
                                                 }
                                             case 1:
                                                 {
-                                                    szCode = String.Format("C{0}", usFirstDigits.ToString("D4"));
+                                                    szCode = String.Format("C{0}", usFirstDigits.ToString("X4"));
                                                     break;
                                                 }
                                             case 2:
                                                 {
-                                                    szCode = String.Format("B{0}", usFirstDigits.ToString("D4"));
+                                                    szCode = String.Format("B{0}", usFirstDigits.ToString("X4"));
                                                     break;
                                                 }
                                             case 3:
                                                 {
-                                                    szCode = String.Format("U{0}", usFirstDigits.ToString("D4"));
+                                                    szCode = String.Format("U{0}", usFirstDigits.ToString("X4"));
                                                     break;
                                                 }
                                             // A two-bit value is always 0 to 3, so this branch is
@@ -243,7 +242,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_DTCsNameSpace
                                             // therefore never match.
                                             default:
                                                 {
-                                                    szCode = String.Format("X{0}", usFirstDigits.ToString("D4"));   //Shouldn't hit this ever
+                                                    szCode = String.Format("X{0}", usFirstDigits.ToString("X4"));   //Shouldn't hit this ever
                                                     break;
                                                 }
                                         }

@@ -329,7 +329,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
             globals.cRP1210.ProgramTrace("SO5", szDebug, true);
 
             // Same scan as Mode 1, using the Mode 2 support matrix. Inside this wait loop only a
-            // stopped adapter or a read result of 0 ends the wait before the deadline.
+            // stopped adapter ends the wait before the deadline.
             for (int iECM = 0; iECM < RP1210Class.MAX_OBDII_ECMS; iECM++)
             {
                 for (ushort PIDIndex = 0; PIDIndex < 256; PIDIndex++)
@@ -364,7 +364,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                             r = globals.cRP1210.pRP1210_ReadMessage(globals.nClientID_OBDII, ucTxRxBuffer, (short)ucTxRxBuffer.Length, 0);  // non-blocking read
 
                             if (r == (short)RP1210Class.eRP1210Errors.ERR_NO_ERRORS) // 0
-                                break;
+                                continue;
 
                             if (r < 0 && -r == (short)RP1210Class.eRP1210Errors.ERR_RP1210_STOPPED) // IDS unplugged, for example.
                             {
