@@ -207,7 +207,7 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cKgPerHrUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cPoundsPerHourUnits);
-                    record.dValueEnglish[0] = Utilities.gramstopounds(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = Utilities.kgtopound(record.dValueMetric[0]);
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cLskUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
@@ -222,27 +222,27 @@ namespace FenleBex.Core.Brideren.RP1210_OBDII_Mode1Mode2NameSpace
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cKpaSecondUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cKpaSecondUnits);
-                    record.dValueEnglish[0] = Utilities.celsiustofahrenheit(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = record.dValueMetric[0];
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cDegPerSecondUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cDegPerSecondUnits);
-                    record.dValueEnglish[0] = Utilities.gramstopounds(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = record.dValueMetric[0];
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cPercentUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cPercentUnits);
-                    record.dValueEnglish[0] = Utilities.kgtopound(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = record.dValueMetric[0];
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cGpsUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cGramsPerSecUnits);
-                    record.dValueEnglish[0] = Utilities.patopsi(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = record.dValueMetric[0];
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cKgPerSecUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
                     record.szUnitsEnglish = (App2Resources.RP1210TrackerResources.cPoundsPerSecUnits);
-                    record.dValueEnglish[0] = Utilities.patopsi(record.dValueMetric[0]);
+                    record.dValueEnglish[0] = Utilities.kgtopound(record.dValueMetric[0]);
                 }
                 else if (String.Compare((App2Resources.RP1210TrackerResources.cKmUnits), (definition.szUnitsMetric).ToLower()) == (0))
                 {
