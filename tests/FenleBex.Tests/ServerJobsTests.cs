@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using api_weltenix_commons;
 using FenleBex.Core.Models.BleDevice;
 using FenleBex.Core.Services.Interfaces;
 using FenleBex.Core.ViewModels.Connections;
@@ -298,6 +301,23 @@ namespace FenleBex.Tests
         public void Step9_Disconnect_LeavingTheAdapterAsFound()
         {
             app.Disconnect(home, resetAdapter: foundUnprotected == true);
+        }
+    }
+
+    /// <summary>The back office's encryption, with the scan upload stand-in's key pair.</summary>
+    public class BackOfficeRuleTests
+    {
+        [Fact]
+        public void AKeyEncryptedWithThePublicKeyOpensWithThePrivateExponent()
+        {
+            using RSA key = RSA.Create();
+            key.ImportFromPem(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scan-upload-private.pem")));
+            RSAParameters parameters = key.ExportParameters(true);
+            byte[] aesKey = Encoding.UTF8.GetBytes("0123456789abcdefghijklmnopqrstuv");
+
+            byte[] encrypted = RSAOperation.EncryptWithPublicKey(aesKey, false);
+
+            Assert.Equal(aesKey, RSAOperation.DecryptWithPrivateKey(encrypted, parameters.D, parameters.Modulus, false));
         }
     }
 }

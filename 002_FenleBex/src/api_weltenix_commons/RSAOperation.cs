@@ -1,4 +1,5 @@
 using Serilog;
+using System.Numerics;
 using System.Security.Cryptography;
 
 namespace api_weltenix_commons
@@ -53,8 +54,8 @@ namespace api_weltenix_commons
         }
 
         /// <summary>
-        /// The exponent argument is used as the private exponent D, together with modulus. Returns
-        /// null on a CryptographicException.
+        /// The exponent argument is used as the private exponent D, together with modulus and the
+        /// public Exponent above. Returns null on a CryptographicException.
         /// </summary>
         internal static byte[] DecryptWithPrivateKey(byte[] DataToDecrypt, byte[] exponent, byte[] modulus, bool DoOAEPPadding)
         {
@@ -65,13 +66,14 @@ namespace api_weltenix_commons
                 using (RSACryptoServiceProvider RSA = new RSACryptoServiceProvider())
                 {
 
-                    //Create a new instance of RSAParameters.
-                    RSAParameters RSAKeyInfo = new RSAParameters
+                    //Create a new instance of RSAParameters. A private key is imported only with
+                    //its primes, so WithPrimes recovers them from the modulus and D.
+                    RSAParameters RSAKeyInfo = WithPrimes(new RSAParameters
                     {
 
                         Modulus = modulus,
                         D = exponent
-                    };
+                    });
 
                     //Import key parameters into RSA.
                     RSA.ImportParameters(RSAKeyInfo);
@@ -90,6 +92,55 @@ namespace api_weltenix_commons
 
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Adds the public Exponent and the primes and CRT values, recovered from the modulus and
+        /// D: d * e - 1 is a multiple of (p - 1) and (q - 1), so for some base g a power g^(t * 2^i)
+        /// with t its odd part is a square root of 1 other than 1 and n - 1, and p divides it less 1.
+        /// </summary>
+        static RSAParameters WithPrimes(RSAParameters key)
+        {
+            BigInteger n = new BigInteger(key.Modulus, true, true), d = new BigInteger(key.D, true, true);
+            BigInteger k = d * new BigInteger(Exponent, true, true) - 1, t = k, p = BigInteger.One;
+            while (t.IsEven)
+                t >>= 1;
+            for (BigInteger g = 2; p == BigInteger.One; g++)
+            {
+                // Each base finds a prime at least half the time; a pair that makes no key never does.
+                if (g > 100)
+                    throw new CryptographicException("The modulus and D make no key");
+                BigInteger x = BigInteger.ModPow(g, t, n);
+                for (BigInteger s = t; s < k && x != BigInteger.One && x != n - 1; s <<= 1)
+                {
+                    BigInteger y = BigInteger.ModPow(x, 2, n);
+                    if (y == BigInteger.One)
+                    {
+                        p = BigInteger.GreatestCommonDivisor(x - 1, n);
+                        break;
+                    }
+                    x = y;
+                }
+            }
+            BigInteger q = n / p;
+            int half = (key.Modulus.Length + 1) / 2;
+            key.Exponent = Exponent;
+            key.D = Bytes(d, key.Modulus.Length);
+            key.P = Bytes(p, half);
+            key.Q = Bytes(q, half);
+            key.DP = Bytes(d % (p - 1), half);
+            key.DQ = Bytes(d % (q - 1), half);
+            key.InverseQ = Bytes(BigInteger.ModPow(q, p - 2, p), half);
+            return key;
+        }
+
+        /// <summary>The value as big-endian bytes, zero-padded on the left to length.</summary>
+        static byte[] Bytes(BigInteger value, int length)
+        {
+            byte[] bytes = value.ToByteArray(true, true);
+            byte[] padded = new byte[length];
+            bytes.CopyTo(padded, length - bytes.Length);
+            return padded;
         }
     }
 }
